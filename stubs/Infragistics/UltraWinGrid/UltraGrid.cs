@@ -33,6 +33,8 @@ public class UltraGridBase : DataGridView, ISupportInitialize {
     object _source;
     string _member;
     bool _bInit;
+    // Above 0 between BeginUpdate and EndUpdate, while layout changes wait.
+    int _iUpdate;
 
     public UltraGridBase()
     {
@@ -41,6 +43,22 @@ public class UltraGridBase : DataGridView, ISupportInitialize {
     }
 
     public UltraGridLayout DisplayLayout { get; }
+
+    public LayoutsCollection Layouts { get; } = new LayoutsCollection();
+
+    /// <summary>
+    /// Holds back the layout's changes until the matching EndUpdate, which applies them at once.
+    /// </summary>
+    public void BeginUpdate()
+    {
+        _iUpdate++;
+    }
+
+    public void EndUpdate()
+    {
+        if (--_iUpdate == 0)
+            ApplyLayout();
+    }
 
     public new object DataSource
     {
@@ -91,7 +109,7 @@ public class UltraGridBase : DataGridView, ISupportInitialize {
     /// </summary>
     internal void ApplyLayout()
     {
-        if (_bInit)
+        if (_bInit || _iUpdate > 0)
             return;
         UltraGridLayout l = DisplayLayout;
         AutoSizeColumnsMode = l.AutoFitColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
@@ -115,6 +133,7 @@ public class UltraGridBase : DataGridView, ISupportInitialize {
     }
 }
 
+[Designer(typeof(Design.UltraGridDesigner))]
 public class UltraGrid : UltraGridBase {
     // True while DataGridView.OnKeyDown runs, which has already raised KeyDown.
     bool _bInKeyDown;
@@ -140,6 +159,10 @@ public class UltraGrid : UltraGridBase {
     public UpdateMode UpdateMode { get; set; }
 
     public AlphaBlendMode AlphaBlendMode { get; set; }
+
+    public bool AlphaBlendEnabled { get; set; }
+
+    public bool FlatMode { get; set; }
 
     public bool ExitEditModeOnLeave { get; set; }
 
@@ -356,6 +379,13 @@ public class UltraGrid : UltraGridBase {
         UltraGridColumn c = Columns[columnIndex].Tag as UltraGridColumn;
         return c != null && (c.CellActivation == Activation.Disabled || !mouse && !c.TabStop);
     }
+}
+
+/// <summary>
+/// The grid-based combo of the grid family; here a plain UltraGridBase, for 005's UltraComboDesigner.
+/// </summary>
+[Designer(typeof(Design.UltraComboDesigner))]
+public class UltraCombo : UltraGridBase {
 }
 
 public class RowsCollection {

@@ -1,13 +1,56 @@
 // Stand-in for the layout part of the Infragistics UltraGrid (Infragistics.Win.UltraWinGrid): the display layout and
 // the designer-serialized bands and columns. A band applies to the bound table of the same name, a column to the
-// table column of the same key; the grid (UltraGrid.cs) builds its DataGridView columns from them.
+// table column of the same key; the grid (UltraGrid.cs) builds its DataGridView columns from them. The layout's
+// own settings (those of the layout, its boxes and its Override) are what 005's wizards edit, copy, reset, save
+// and load; bands and value lists stay with the grid.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid {
-public enum ViewStyle { SingleBand }
+public enum ViewStyle { SingleBand, MultiBand }
+
+public enum ViewStyleBand { Vertical, Horizontal, OutlookGroupBy }
+
+public enum TabNavigation { NextCell, NextControl }
+
+public enum AddNewBoxStyle { Full, Compact }
+
+public enum ShowBandLabels { All, None }
+
+public enum TipStyle { Default, Show, Hide }
+
+public enum RowSizing { Default, Fixed, Free }
+
+public enum RowSizingArea { Default, RowSelectorsOnly, EntireRow }
+
+public enum HeaderClickAction { Default, Select, Sort }
+
+public enum AllowColSwapping { Default, NotAllowed, WithinBand }
+
+public enum AllowColSizing { Default, None, Free }
+
+public enum AllowColMoving { Default, NotAllowed, WithinBand }
+
+public enum AllowGroupSwapping { Default, NotAllowed, WithinBand }
+
+public enum AllowGroupMoving { Default, NotAllowed, WithinBand }
+
+public enum AllowAddNew { Default, No, Yes }
+
+public enum SelectType { Default, None, Single, Extended }
+
+public enum CellClickAction { Default, Edit, RowSelect, CellSelect }
+
+/// <summary>
+/// The groups of layout settings that the layout wizard copies, resets, saves and loads.
+/// </summary>
+[Flags]
+public enum PropertyCategories { General = 1, Override = 2, All = General | Override }
 
 public enum Scrollbars { Default, Vertical }
 
@@ -21,10 +64,16 @@ public enum ButtonDisplayStyle { Default, Always }
 
 public class AddNewBox {
     public string Prompt { get; set; }
+
+    public AddNewBoxStyle Style { get; set; }
+
+    public bool Hidden { get; set; } = true;
 }
 
 public class GroupByBox {
     public string Prompt { get; set; }
+
+    public ShowBandLabels ShowBandLabels { get; set; }
 }
 
 public class UltraGridOverride {
@@ -48,12 +97,88 @@ public class UltraGridOverride {
             _layout.Changed();
         }
     }
+
+    public string GroupByRowDescriptionMask { get; set; }
+
+    public int RowSpacingAfter { get; set; }
+
+    public int RowSpacingBefore { get; set; }
+
+    public int RowSizingAutoMaxLines { get; set; }
+
+    public int MaxSelectedCells { get; set; }
+
+    public int MaxSelectedRows { get; set; }
+
+    public int CellSpacing { get; set; }
+
+    public int CellPadding { get; set; }
+
+    public int GroupByRowPadding { get; set; }
+
+    public int DefaultRowHeight { get; set; }
+
+    public int DefaultColWidth { get; set; }
+
+    public RowSizingArea RowSizingArea { get; set; }
+
+    public RowSizing RowSizing { get; set; }
+
+    public HeaderClickAction HeaderClickAction { get; set; }
+
+    public AllowColSwapping AllowColSwapping { get; set; }
+
+    public AllowColSizing AllowColSizing { get; set; }
+
+    public AllowColMoving AllowColMoving { get; set; }
+
+    public AllowGroupSwapping AllowGroupSwapping { get; set; }
+
+    public AllowGroupMoving AllowGroupMoving { get; set; }
+
+    public AllowAddNew AllowAddNew { get; set; }
+
+    public SelectType SelectTypeGroupByRow { get; set; }
+
+    public SelectType SelectTypeRow { get; set; }
+
+    public SelectType SelectTypeCol { get; set; }
+
+    public SelectType SelectTypeCell { get; set; }
+
+    public CellClickAction CellClickAction { get; set; }
+
+    public DefaultableBoolean RowSelectors { get; set; }
+
+    public DefaultableBoolean AllowUpdate { get; set; }
+
+    public DefaultableBoolean AllowDelete { get; set; }
+
+    public DefaultableBoolean GroupByColumnsHidden { get; set; }
+
+    public DefaultableBoolean CellMultiLine { get; set; }
+
+    public TipStyle TipStyleRowConnector { get; set; }
+
+    public TipStyle TipStyleScroll { get; set; }
+
+    public TipStyle TipStyleCell { get; set; }
 }
 
-public class UltraGridLayout {
+public class UltraGridLayout : IDisposable {
+    // The first line of a saved layout, and its last (what follows is not read).
+    const string Header = "UltraGridLayout", End = "End";
     internal readonly UltraGridBase Grid;
     bool _bAutoFit;
     Scrollbars _scrollbars;
+
+    /// <summary>
+    /// A layout of no grid (to load, save or keep settings).
+    /// </summary>
+    public UltraGridLayout()
+        : this(null)
+    {
+    }
 
     internal UltraGridLayout(UltraGridBase grid)
     {
@@ -62,6 +187,11 @@ public class UltraGridLayout {
         BandsSerializer = new BandsSerializer(this);
         ValueLists.Changed = Changed;
     }
+
+    /// <summary>
+    /// The name of a layout of the grid's Layouts.
+    /// </summary>
+    internal string Key { get; set; }
 
     public AddNewBox AddNewBox { get; } = new AddNewBox();
 
@@ -74,6 +204,16 @@ public class UltraGridLayout {
     public ValueListsCollection ValueLists { get; } = new ValueListsCollection();
 
     public ViewStyle ViewStyle { get; set; }
+
+    public ViewStyleBand ViewStyleBand { get; set; }
+
+    public int InterBandSpacing { get; set; }
+
+    public int MaxRowScrollRegions { get; set; }
+
+    public int MaxColScrollRegions { get; set; }
+
+    public TabNavigation TabNavigation { get; set; }
 
     /// <summary>
     /// Columns share the grid's width (in proportion to their widths).
@@ -100,7 +240,177 @@ public class UltraGridLayout {
 
     internal void Changed()
     {
-        Grid.ApplyLayout();
+        if (Grid != null)
+            Grid.ApplyLayout();
+    }
+
+    public override string ToString()
+    {
+        return Key ?? string.Empty;
+    }
+
+    public void Dispose()
+    {
+    }
+
+    public UltraGridLayout Clone()
+    {
+        UltraGridLayout clone = new UltraGridLayout();
+        clone.Key = Key;
+        clone.CopyFrom(this);
+        return clone;
+    }
+
+    /// <summary>
+    /// Gives every setting its default.
+    /// </summary>
+    public void Reset()
+    {
+        CopyFrom(new UltraGridLayout());
+    }
+
+    public void CopyFrom(UltraGridLayout source)
+    {
+        CopyFrom(source, PropertyCategories.All);
+    }
+
+    /// <summary>
+    /// Takes the settings of the categories from source.
+    /// </summary>
+    public void CopyFrom(UltraGridLayout source, PropertyCategories categories)
+    {
+        if (Grid != null)
+            Grid.BeginUpdate();
+        try
+        {
+            foreach (Setting s in Settings(categories))
+                s.Property.SetValue(s.Of(this), s.Property.GetValue(s.Of(source), null), null);
+        }
+        finally
+        {
+            if (Grid != null)
+                Grid.EndUpdate();
+        }
+    }
+
+    public void Save(Stream stream)
+    {
+        Save(stream, PropertyCategories.All);
+    }
+
+    /// <summary>
+    /// Writes the settings of the categories, a line "name=value" each, between a header and an end line.
+    /// </summary>
+    public void Save(Stream stream, PropertyCategories categories)
+    {
+        StreamWriter w = new StreamWriter(stream);
+        w.WriteLine(Header);
+        foreach (Setting s in Settings(categories))
+        {
+            object value = s.Property.GetValue(s.Of(this), null);
+            if (value != null)
+                w.WriteLine(s.Name + "=" + Uri.EscapeDataString(value.ToString()));
+        }
+        w.WriteLine(End);
+        w.Flush();
+    }
+
+    /// <summary>
+    /// Reads what Save wrote into this layout; throws InvalidDataException when the stream holds no layout.
+    /// </summary>
+    public void Load(Stream stream)
+    {
+        StreamReader r = new StreamReader(stream);
+        if (r.ReadLine() != Header)
+            throw new InvalidDataException("Not a grid layout.");
+        Dictionary<string, Setting> settings = new Dictionary<string, Setting>();
+        foreach (Setting s in Settings(PropertyCategories.All))
+            settings.Add(s.Name, s);
+        for (string line = r.ReadLine(); line != End; line = r.ReadLine())
+        {
+            int eq = line == null ? -1 : line.IndexOf('=');
+            Setting s;
+            if (eq < 0 || !settings.TryGetValue(line.Substring(0, eq), out s))
+                throw new InvalidDataException("Not a grid layout setting: " + line);
+            string text = Uri.UnescapeDataString(line.Substring(eq + 1));
+            Type t = s.Property.PropertyType;
+            s.Property.SetValue(s.Of(this), t.IsEnum ? Enum.Parse(t, text) : Convert.ChangeType(text, t), null);
+        }
+    }
+
+    // A setting: a settable string, int, bool or enum property of the layout, of one of its boxes or of its
+    // Override, named by its path ("Override.NullText").
+    struct Setting {
+        internal string Part;
+        internal string Name;
+        internal PropertyInfo Property;
+
+        internal object Of(UltraGridLayout layout)
+        {
+            return Part == "" ? (object)layout : Part == "AddNewBox" ? (object)layout.AddNewBox
+                : Part == "GroupByBox" ? (object)layout.GroupByBox : layout.Override;
+        }
+    }
+
+    static IEnumerable<Setting> Settings(PropertyCategories categories)
+    {
+        foreach (string part in new[] { "", "AddNewBox", "GroupByBox", "Override" })
+        {
+            PropertyCategories category = part == "Override" ? PropertyCategories.Override : PropertyCategories.General;
+            if ((categories & category) == 0)
+                continue;
+            Setting s = new Setting { Part = part };
+            foreach (PropertyInfo p in s.Of(new UltraGridLayout()).GetType().GetProperties())
+            {
+                Type t = p.PropertyType;
+                if (p.CanWrite && (t.IsEnum || t == typeof(string) || t == typeof(int) || t == typeof(bool)))
+                    yield return new Setting { Part = part, Name = part == "" ? p.Name : part + "." + p.Name, Property = p };
+            }
+        }
+    }
+}
+
+/// <summary>
+/// The named layouts a grid keeps besides its DisplayLayout.
+/// </summary>
+public class LayoutsCollection {
+    readonly List<UltraGridLayout> _layouts = new List<UltraGridLayout>();
+
+    public UltraGridLayout Add(string key)
+    {
+        UltraGridLayout layout = new UltraGridLayout();
+        layout.Key = key;
+        _layouts.Add(layout);
+        return layout;
+    }
+
+    public LayoutEnumerator GetEnumerator()
+    {
+        return new LayoutEnumerator(_layouts);
+    }
+}
+
+public class LayoutEnumerator : IEnumerator {
+    readonly IEnumerator _e;
+
+    internal LayoutEnumerator(List<UltraGridLayout> layouts)
+    {
+        _e = layouts.GetEnumerator();
+    }
+
+    public object Current
+    {
+        get { return _e.Current; }
+    }
+
+    public bool MoveNext()
+    {
+        return _e.MoveNext();
+    }
+
+    public void Reset()
+    {
+        _e.Reset();
     }
 }
 
@@ -234,8 +544,9 @@ public class UltraGridColumn {
         {
             if (!CellAppearance.BackColor.IsEmpty)
                 style.BackColor = CellAppearance.BackColor;
-            if (CellAppearance.TextHAlign == HAlign.Center)
-                style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            // DataGridViewContentAlignment has ContentAlignment's values.
+            if (CellAppearance.TextHAlign != HAlign.Default)
+                style.Alignment = (DataGridViewContentAlignment)AppearanceData.ContentAlignmentFromHVAlign(CellAppearance.TextHAlign, VAlign.Middle);
         }
         if (CellMultiLine == DefaultableBoolean.False)
             style.WrapMode = DataGridViewTriState.False;

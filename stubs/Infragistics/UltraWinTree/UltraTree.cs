@@ -89,6 +89,20 @@ public class UltraTree : TreeView, ISupportInitialize {
     }
 
     /// <summary>
+    /// The colour of the lines between nodes (the TreeView's LineColor).
+    /// </summary>
+    public Color NodeConnectorColor
+    {
+        get { return LineColor; }
+        set { LineColor = value; }
+    }
+
+    /// <summary>
+    /// How the connector lines are drawn where they meet a node's border (004's NodeConnectorUIElement).
+    /// </summary>
+    public UIElementBorderStyle NodeConnectorBorderStyle { get; set; }
+
+    /// <summary>
     /// The node the context menu acts on; it is kept apart from the selection.
     /// </summary>
     public UltraTreeNode ActiveNode

@@ -1,25 +1,54 @@
 // Stand-in for the Infragistics.Win part of the Infragistics controls (appearance, value lists, shared enums).
-// Only what 001 and 002 call; the grid (UltraWinGrid) reads these settings when it builds its columns.
+// What 001, 002 and the fragments 004-006 call; the grid (UltraWinGrid) reads these settings when it builds its
+// columns. An Appearance keeps its values in 006's AppearanceData.
 using System.Collections.Generic;
 using System.Drawing;
 
 namespace Infragistics.Win {
 // Enums: Default is 0 wherever "not set" must be the starting value.
-public enum HAlign { Default, Center }
+public enum HAlign { Default, Left, Center, Right }
 
-public enum DefaultableBoolean { Default, False }
+public enum VAlign { Default, Top, Middle, Bottom }
+
+public enum DefaultableBoolean { Default, False, True }
 
 public enum AlphaBlendMode { Default, Disabled }
 
-public enum UIElementBorderStyle { Default, Dotted }
+public enum UIElementBorderStyle { Default, None, Dotted, Solid, Inset, InsetSoft, RaisedSoft }
 
 /// <summary>
 /// Display settings of a grid column's cells; Color.Empty and HAlign.Default leave the grid's own.
 /// </summary>
 public class Appearance {
-    public Color BackColor { get; set; }
+    // The values, with the flags of those that are set; this appearance is the data's owner.
+    AppearanceData _data;
 
-    public HAlign TextHAlign { get; set; }
+    public Appearance()
+    {
+        _data.InternalSetOwner(this);
+    }
+
+    public Color BackColor
+    {
+        get { return _data.BackColor; }
+        set { _data.BackColor = value; }
+    }
+
+    public HAlign TextHAlign
+    {
+        get { return _data.TextHAlign; }
+        set { _data.TextHAlign = value; }
+    }
+
+    // AppearanceData tells its owner of each change. The stand-in's controls read an appearance when they build
+    // their columns, so nothing waits for the notice.
+    internal void NotifyPropChange(AppearancePropIds id)
+    {
+    }
+
+    internal void OnFontDataCreated()
+    {
+    }
 }
 
 /// <summary>
@@ -44,7 +73,7 @@ public class ValueListItemsCollection {
 /// <summary>
 /// A list of choices, found by the number it was made with (a grid column names its list that way).
 /// </summary>
-public class ValueList {
+public class ValueList : IValueList {
     internal readonly int Key;
 
     public ValueListItemsCollection ValueListItems { get; } = new ValueListItemsCollection();
@@ -52,6 +81,65 @@ public class ValueList {
     public ValueList(int key)
     {
         Key = key;
+    }
+
+    List<ValueListItem> Items
+    {
+        get { return ValueListItems.Items; }
+    }
+
+    // The items have text only: no item has a picture and no recently-used list is kept.
+    public bool ItemHasImages
+    {
+        get { return false; }
+    }
+
+    public IMRUListProvider MRUListProvider
+    {
+        get { return null; }
+    }
+
+    public bool ShouldDisplayImage
+    {
+        get { return ItemHasImages; }
+    }
+
+    public bool ShouldDisplayText
+    {
+        get { return true; }
+    }
+
+    // The list itself has no picked item (-1); an editor keeps its own value.
+    public int SelectedItemIndex
+    {
+        get { return -1; }
+    }
+
+    public int ItemCount
+    {
+        get { return Items.Count; }
+    }
+
+    public void ResolveItemAppearance(int index, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
+    {
+    }
+
+    /// <summary>
+    /// The value of the item showing text; index is set to the item's, -1 when none shows it.
+    /// </summary>
+    public object GetValue(string text, ref int index)
+    {
+        index = Items.FindIndex(i => i.DisplayText == text);
+        return index < 0 ? null : Items[index].DataValue;
+    }
+
+    /// <summary>
+    /// The text of the item holding value; index is set to the item's, -1 when none holds it.
+    /// </summary>
+    public string GetText(object value, ref int index)
+    {
+        index = Items.FindIndex(i => Equals(i.DataValue, value));
+        return index < 0 ? null : Items[index].DisplayText;
     }
 }
 

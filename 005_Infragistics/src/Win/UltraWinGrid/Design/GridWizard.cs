@@ -11,19 +11,8 @@ namespace Infragistics.Win.UltraWinGrid.Design
 	/// UltraGridInitializationWizard - A wizard used for initialization an UltraGrid control.
 	/// Inherits form WizardForm.
 	/// </summary>
-	public class UltraGridInitializationWizard : Infragistics.Win.Forms.WizardForm
+	public partial class UltraGridInitializationWizard : Infragistics.Win.Forms.WizardForm
 	{
-		internal UltraGrid grid;
-
-		/// <summary>
-		/// Initializes a new <see cref="UltraGridInitializationWizard"/>
-		/// </summary>
-		/// <param name="grid">The grid the <see cref="UltraGridInitializationWizard"/> belongs to</param>
-		public UltraGridInitializationWizard(UltraGrid grid)
-		{
-			this.Init(grid);
-		}
-
 		#region Private Methods
 
 		/// <summary>
@@ -75,7 +64,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
 	/// <summary>
 	/// UltraGridLayoutWizard class
 	/// </summary>
-	public class UltraGridLayoutWizard : Infragistics.Win.Forms.WizardForm
+	public partial class UltraGridLayoutWizard : Infragistics.Win.Forms.WizardForm
 	{
 		#region Private vars
 		internal UltraGridBase grid;
@@ -89,7 +78,9 @@ namespace Infragistics.Win.UltraWinGrid.Design
 		public UltraGridLayoutWizard( UltraGridBase grid )
 		{
 			this.grid = grid;
+			this.InitializeComponent();
 			this.Initialize();
+			this.InitializeControls();
 		}
 		#endregion // Constructor
 

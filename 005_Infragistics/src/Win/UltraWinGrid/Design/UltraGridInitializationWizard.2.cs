@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
 	/// <summary>
 	/// Summary description for UltraGridInitializationWizard.
 	/// </summary>
-	public partial class UltraGridInitializationWizard : System.Windows.Forms.Form
+	public partial class UltraGridInitializationWizard
 	{
 		private void TabChanged()
 		{

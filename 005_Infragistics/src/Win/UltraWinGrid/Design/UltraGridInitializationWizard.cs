@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
     /// <summary>
     /// Summary description for UltraGridInitializationWizard.
     /// </summary>
-    public partial class UltraGridInitializationWizard : System.Windows.Forms.Form
+    public partial class UltraGridInitializationWizard
     {
         #region Members
         /// <summary>
@@ -168,6 +168,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
             // Required for Windows Form Designer support
             //
             this.InitializeComponent();
+            this.Init( grid );
 
             // This must follow InitializeComponent. The control fields have no initializers and
             // stay null until InitializeComponent assigns them. The wizard's options are filled

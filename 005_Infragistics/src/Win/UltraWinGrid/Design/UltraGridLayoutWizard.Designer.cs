@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinGrid.Design {
 	/// <summary>
     /// UltraGridLayoutWizard Class
     /// </summary>
-    public partial class UltraGridLayoutWizard : System.Windows.Forms.Form
+    public partial class UltraGridLayoutWizard
     {
         private void radioButtonLoadSave_CheckedChanged(object sender, System.EventArgs e)
         {
