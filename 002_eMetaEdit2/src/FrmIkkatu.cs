@@ -63,7 +63,7 @@ namespace eMetaEdit2
 			}
 
 			_cbxSelectXml.Items.Clear();
-			_cbxSelectXml.Items.AddRange( _items.ToArray(typeof(XmlFileItem)) );
+			_cbxSelectXml.Items.AddRange( (object[])_items.ToArray(typeof(XmlFileItem)) );
 			_cbxSelectXml.DisplayMember = "Name";
 
 			if ( _cbxSelectXml.Items.Count > 0 )

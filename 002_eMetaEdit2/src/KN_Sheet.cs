@@ -17,7 +17,7 @@ using GrapeCity.Views.ElTabelle;
 
 namespace eMetaEdit2 {
     public class KN_Sheet {
-        private Frm f = null;
+        private MainForm f = null;
         public WorkBook WB0 { get {
                                   return f.WorkBookElemntKihonNyuuryoku;
                               }}
@@ -49,7 +49,7 @@ namespace eMetaEdit2 {
 
         int _iInitializing = 0;
 
-        public KN_Sheet(Frm f) {
+        public KN_Sheet(MainForm f) {
             this.f = f;
         }
         /// <summary>

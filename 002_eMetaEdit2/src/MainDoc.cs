@@ -130,6 +130,12 @@ namespace eMetaEdit2
 		public static string XmlNameSpaceJmp20
 		{ get { return "http://zgate.gsi.go.jp/ch/jmp/" ;} }
 
+        /// <summary>
+        /// 参照系情報の出版資料の日付。PgRefSysInfoの要素からの相対パス。
+        /// </summary>
+        public static string xsdName_PgRefSysInfo_citation_date_date
+        { get { return "./" + PgRefSysInfo.日付要素._PATH_refDate; } }
+
         public static string DateFormat
         { get { return "yyyy-MM-dd"; } }
 
@@ -137,7 +143,7 @@ namespace eMetaEdit2
 		/// <summary>
 		/// メインフォームクラスへの参照
 		/// </summary>
-		public Frm f
+		public MainForm f
 		{ get { return _f ;} }
 
 		/// <summary>
@@ -204,7 +210,7 @@ namespace eMetaEdit2
 		public string _DocumentFileName = "";
 		private bool _XsdCheck = true;
 		private XmlNamespaceManager _NamespaceManager = null;
-		private Frm _f = null;
+		private MainForm _f = null;
 		private XmlSchema _xsd = null;
 		private XmlDocument _xml = null;
 		/// <summary>
@@ -260,7 +266,7 @@ namespace eMetaEdit2
         #endregion
 
         #region コンストラクタ
-        public MainDoc(Frm f)
+        public MainDoc(MainForm f)
         {
             _f = f;
             Doc = this;

@@ -88,7 +88,7 @@ namespace eMetaEdit2
 		private System.Data.OleDb.OleDbCommand oleDbUpdateCommand1;
 		private System.Data.OleDb.OleDbCommand oleDbDeleteCommand1;
 		private System.Data.OleDb.OleDbDataAdapter oleDbDataAdapter1;
-		internal FieldDefinitionDataSet dataSet;
+		internal dd dataSet;
 		private GrapeCity.Win.ElTabelle.Sheet shKihon;
 		internal System.Windows.Forms.TextBox textHelp;
 		internal System.Windows.Forms.Panel panelHelp;
@@ -231,6 +231,14 @@ namespace eMetaEdit2
 			}
 		}
 
+		/// <summary>
+		/// 辞書(dd.csv)。デザイナのdataSetと同じもの。
+		/// </summary>
+		internal dd dd
+		{
+			get{ return dataSet; }
+		}
+
 		public WorkBook WorkBookElemntKihonNyuuryoku
 		{
 			get{ return wbKihon; }
@@ -252,6 +260,12 @@ namespace eMetaEdit2
 			// Windows フォーム デザイナ サポートに必要です。
 			//
 			InitializeComponent();
+
+			// OLE DB のアダプタとコマンドは接続を持たず使われない。Mono の OleDb は破棄で例外を投げるので、ファイナライズしない。
+			foreach( Component c in new Component[] { oleDbDataAdapter1, oleDbSelectCommand1, oleDbInsertCommand1, oleDbUpdateCommand1, oleDbDeleteCommand1 } )
+			{
+				GC.SuppressFinalize( c );
+			}
 		}
 
 		public BZ.Windows.XSetStatusText CreateTempStatusText()
@@ -1148,7 +1162,7 @@ namespace eMetaEdit2
 			this.oleDbUpdateCommand1 = new System.Data.OleDb.OleDbCommand();
 			this.oleDbDeleteCommand1 = new System.Data.OleDb.OleDbCommand();
 			this.oleDbDataAdapter1 = new System.Data.OleDb.OleDbDataAdapter();
-			this.dataSet = new eMetaEdit2.FieldDefinitionDataSet();
+			this.dataSet = new eMetaEdit2.dd();
 			this.saveTempXmlFileDialog = new System.Windows.Forms.SaveFileDialog();
 			((System.ComponentModel.ISupportInitialize)(this.tree)).BeginInit();
 			this.tabControl.SuspendLayout();
@@ -3078,13 +3092,13 @@ namespace eMetaEdit2
 
 				for( int i=0;i<iCount;i++ )
 				{
-					XXmlSchemaElement e = new XXmlSchemaElement( (XmlSchemaElement)_alAddElementMenu[ i ] );
-					mu[ i ] = new MenuItem( e.Name );
+					XXmlSchemaElement xe = new XXmlSchemaElement( (XmlSchemaElement)_alAddElementMenu[ i ] );
+					mu[ i ] = new MenuItem( xe.Name );
 					mu[ i ].Click += new EventHandler( _element_add_Click );
-					string sJname = Doc.GetJNameFromPath( sElementPath + "/" + e.Name );
+					string sJname = Doc.GetJNameFromPath( sElementPath + "/" + xe.Name );
 					if( sJname == null || sJname.Length < 1 )
 					{
-						mu[ i ].Text = e.Name;
+						mu[ i ].Text = xe.Name;
 					}
 					else
 					{

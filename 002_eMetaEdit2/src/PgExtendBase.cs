@@ -455,7 +455,7 @@ namespace eMetaEdit2
                     XXmlSchemaElement ex = c.info.XSchemaElement.GetSubSchemaElement2(sPath);
                     if (ex != null)
                     {
-                        PgBase.EnumDisp[] assrR = ex.GetEnumDisplays();
+                        string[] assrR = ex.GetEnumDisplays();
                         return new StandardValuesCollection(assrR);
                     }
                     else if (context.Instance is PgBase)
@@ -465,7 +465,7 @@ namespace eMetaEdit2
                         ex = c.info.XSchemaElement.GetSubSchemaElement2(sPath);
                         if (ex != null)
                         {
-                            PgBase.EnumDisp[] assrR = ex.GetEnumDisplays();
+                            string[] assrR = ex.GetEnumDisplays();
                             return new StandardValuesCollection(assrR);
                         }
                     }

@@ -275,7 +275,7 @@ namespace eMetaEdit2 {
         private const string _mdHrLvName = "mdHrLvName";
         [MyElementName(_mdHrLvName)]
         [TypeConverter(typeof(DefArrayConverter))]
-        [System.Drawing.Design.Editor(typeof(StringCollectionEditor), typeof(UITypeEditor))]
+        [Editor(typeof(StringCollectionEditor), typeof(UITypeEditor))]
         public string[] mdHrLvName {
             get {
                 return GetInnerTextAry(_mdHrLvName);
@@ -288,7 +288,7 @@ namespace eMetaEdit2 {
         //--メタデータ 問い合わせ先＜連絡先要素＞--
         internal const string _mdContact = "mdContact";
         [MyElementName(_mdContact)]
-        [System.Drawing.Design.Editor(typeof(JumpEditor), typeof(UITypeEditor))]
+        [Editor(typeof(JumpEditor), typeof(UITypeEditor))]
         public string mdContact {
             // The value is always empty. Editing goes through JumpEditor.
             get { return ""; }
@@ -381,7 +381,7 @@ namespace eMetaEdit2 {
         //--地理識別情報 ＜地理識別情報要素＞------
         internal const string _dataIdInfo = "dataIdInfo";
         [MyElementName(_dataIdInfo)]
-        [System.Drawing.Design.Editor(typeof(JumpEditor), typeof(UITypeEditor))]
+        [Editor(typeof(JumpEditor), typeof(UITypeEditor))]
         public string dataIdInfo {
             get {
                 return "";
@@ -390,7 +390,7 @@ namespace eMetaEdit2 {
         //--配布情報 ＜配布情報要素＞------
         internal const string _distInfo = "distInfo";
         [MyElementName(_distInfo)]
-        [System.Drawing.Design.Editor(typeof(JumpEditor), typeof(UITypeEditor))]
+        [Editor(typeof(JumpEditor), typeof(UITypeEditor))]
         public string distInfo {
             get {
                 return "";

@@ -18,7 +18,7 @@ namespace eMetaEdit2
         }
 
 
-        Frm f = null;
+        MainForm f = null;
         TreeXmlNodeInfo _info = null;
         KN_Sheet _Sheet0 = null;
 
@@ -27,7 +27,7 @@ namespace eMetaEdit2
         EInputMode _eInputMode = EInputMode.NONE;
 
 
-        public TabKihonNyuuryoku(Frm f)
+        public TabKihonNyuuryoku(MainForm f)
         {
             this.f = f;
         }
@@ -110,7 +110,7 @@ namespace eMetaEdit2
         /// </summary>
         public void DoResize()
         {
-            if (f.TabMode != Frm.ETabMode.KihonNyuuryoku)
+            if (f.TabMode != MainForm.ETabMode.KihonNyuuryoku)
             {
                 return;
             }

@@ -9,12 +9,12 @@ namespace eMetaEdit2
 {
     public class TreeXml
     {
-        public TreeXml (Frm f)
+        public TreeXml (MainForm f)
         {
             this.f = f;
         }
 
-        Frm f = null;
+        MainForm f = null;
         public MainDoc Doc
         {
             get
