@@ -228,11 +228,15 @@ namespace eMetaEdit
 
 							rd.MoveToElement();
 						}
+						// An empty element such as <a/> raises no EndElement, so it leaves the
+						// stack here and later siblings stay beside it.
+						if( rd.IsEmptyElement )
+						{
+							stackElement.Pop();
+						}
 					}
 					else if( rd.NodeType == XmlNodeType.EndElement ) 
 					{
-						// An empty element such as <a/> raises no EndElement, so it stays on the
-						// stack and later siblings would be attached beneath it.
 						stackElement.Pop();
 					}
 					else if( rd.NodeType == XmlNodeType.Text )

@@ -194,9 +194,6 @@ namespace eMetaEdit
             this.Doc.ElementEdit = this._ElementEdit;
             this.Doc.Encoding = ((System.Text.Encoding)(resources.GetObject("Doc.Encoding")));
             this.Doc.MainWindow = this;
-            this.Doc.OpenXsdList = new string[] {
-        "D:\\work\\JMP20_prototype_shortTag.xsd",
-        "D:\\work\\Untitled2.xsd"};
             this.Doc.XmlTree = this._XmlTree;
             // 
             // _ElementEdit
@@ -326,6 +323,8 @@ namespace eMetaEdit
             if (Doc.XsdFileName == "")
             {
                 this.DialogResult = DialogResult.Cancel;
+                // Mono gives the window its menu after Load, which fails on a form closed here.
+                this.Menu = null;
                 this.Close();
             }
             // For example, schema "a.xsd" gives the title "eMetaEdit - a.xsd". The first open or
