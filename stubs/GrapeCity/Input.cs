@@ -287,4 +287,13 @@ public class Date : TextBox, ISupportInitialize {
         base.OnKeyDown(e);
     }
 }
+
+// Masked input (the wizard's postal-code box, 003 CtlWiz0030.mask1), built on MaskedTextBox.
+// Value is the typed characters without the mask's literals and prompts: "" when nothing is typed.
+public class Mask : MaskedTextBox {
+    public string Value {
+        get { return MaskedTextProvider == null ? Text : MaskedTextProvider.ToString(false, false); }
+        set { Text = value; }
+    }
+}
 }
