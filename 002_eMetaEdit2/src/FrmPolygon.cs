@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Data;
 using System.Windows.Forms;
 
 namespace eMetaEdit2
@@ -23,7 +22,6 @@ namespace eMetaEdit2
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Button _btnOK;
 		private System.Windows.Forms.Button _btnCancel;
-		private DataTable _table = new DataTable( "座標" );
 
 		/// <summary>
 		/// 入力値を受け渡しするプロパティ
@@ -41,9 +39,11 @@ namespace eMetaEdit2
 		public FrmPolygon( TreeXmlNodeInfo info )
 		{
 			InitializeComponent();
-			_table.Columns.Add( "X", typeof(decimal) );
-			_table.Columns.Add( "Y", typeof(decimal) );
-			_grid.DataSource = _table;
+			// 表に結び付けない行で持つ(Monoでは表に結び付けると新規行の入力が別の行に入る)
+			foreach( string s in new string[] { "X", "Y" } )
+			{
+				_grid.Columns[ _grid.Columns.Add( s, s ) ].ValueType = typeof(decimal);
+			}
 			if( info != null && info.Element != null )
 			{
 				this.Text = info.GetJName() + " - " + this.Text;
@@ -115,7 +115,7 @@ namespace eMetaEdit2
 			{
 				foreach( InputType o in _InputDatas )
 				{
-					_table.Rows.Add( new object[] { o._x, o._y } );
+					_grid.Rows.Add( o._x, o._y );
 				}
 			}
 		}
@@ -126,20 +126,24 @@ namespace eMetaEdit2
 		private void _btnOK_Click( object sender, System.EventArgs e )
 		{
 			_grid.EndEdit();
-			BindingContext[ _table ].EndCurrentEdit();
 			ArrayList al = new ArrayList();
-			foreach( DataRow r in _table.Rows )
+			foreach( DataGridViewRow r in _grid.Rows )
 			{
-				if( r.RowState == DataRowState.Deleted || r.IsNull( "X" ) || r.IsNull( "Y" ) )
+				if( r.IsNewRow || IsNull( r.Cells[ 0 ].Value ) || IsNull( r.Cells[ 1 ].Value ) )
 				{
 					continue;
 				}
 				InputType o = new InputType();
-				o._x = (decimal)r[ "X" ];
-				o._y = (decimal)r[ "Y" ];
+				o._x = Convert.ToDecimal( r.Cells[ 0 ].Value );
+				o._y = Convert.ToDecimal( r.Cells[ 1 ].Value );
 				al.Add( o );
 			}
 			_InputDatas = (InputType[])al.ToArray( typeof(InputType) );
+		}
+
+		private static bool IsNull( object o )
+		{
+			return o == null || o is DBNull;
 		}
 	}
 }
