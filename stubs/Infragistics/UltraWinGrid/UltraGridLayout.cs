@@ -591,6 +591,16 @@ internal class ValueListCell : DataGridViewComboBoxCell {
         return value == null || value is DBNull ? cellStyle.NullValue : value.ToString();
     }
 
+    // The editor shows the cell's item (Mono's cell gives the editor the list but leaves its first item selected).
+    public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle style)
+    {
+        base.InitializeEditingControl(rowIndex, initialFormattedValue, style);
+        object value = GetValue(rowIndex);
+        int i = ListItems.FindIndex(item => Equals(item.DataValue, value));
+        if (i >= 0)
+            ((ComboBox)DataGridView.EditingControl).SelectedIndex = i;
+    }
+
     public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
         TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
     {
