@@ -46,6 +46,8 @@ namespace eMetaEdit2
             {
                 FrmDateCollection frm = new FrmDateCollection();
                 ArrayList alin = new ArrayList();
+                // 日付タイプは表示名で持つので、ダイアログにはコードで渡す
+                XXmlSchemaElement xseType = ((PgBase)context.Instance).info.XSchemaElement.GetSubSchemaElement2((((PgBasePropertyDescripter)context.PropertyDescriptor).GetPath() + "/refDateType").Split('/'));
 
                 Array av = (Array)value;
                 foreach (object o in av)
@@ -59,7 +61,7 @@ namespace eMetaEdit2
                         i._bUpdateRealTime = false;
                         FrmDateCollection.InputType inp = new FrmDateCollection.InputType();
                         inp._dt = i.refDate;
-                        inp._sType = i.refDateType;
+                        inp._sType = xseType.GetCodeFromEnumDisplay(i.refDateType);
                         alin.Add(inp);
                     }
                     else if (o is PgIdCitation.日付要素)
@@ -68,7 +70,7 @@ namespace eMetaEdit2
                         i._bUpdateRealTime = false;
                         FrmDateCollection.InputType inp = new FrmDateCollection.InputType();
                         inp._dt = i.refDate;
-                        inp._sType = i.refDateType;
+                        inp._sType = xseType.GetCodeFromEnumDisplay(i.refDateType);
                         alin.Add(inp);
                     }
                 }
