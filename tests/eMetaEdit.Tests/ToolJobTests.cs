@@ -48,13 +48,17 @@ public class ToolJobTests : IDisposable {
         Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
         HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
         Exception error = null;
+        Form pending = null;
         using (Timer timer = new Timer()) {
             timer.Interval = 50;
             timer.Tick += delegate {
-                // The newest form is the one on top (a form may still be loading under its first dialog).
+                // The newest form is the one on top (a form may still be loading under its first dialog,
+                // so a form is only taken when it is still the newest at the next tick).
                 Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !seen.Contains(f));
-                if (form == null)
+                if (form == null || form != pending) {
+                    pending = form;
                     return;
+                }
                 seen.Add(form);
                 object text = Field(form, "msgbox_text");
                 if (text != null) {
