@@ -39,8 +39,8 @@ public class WizardTests : IDisposable {
                 if (q.Count > 0 && error == null) {
                     try { q.Dequeue()(frm); }
                     catch (Exception x) { error = x; }
-                } else if (++idle == 30) {
-                    // Out of steps with windows still open: close them so the test ends.
+                } else if (++idle >= 30 && idle % 10 == 0) {
+                    // Out of steps with windows still open: close them (again) so the test ends.
                     List<Form> open = new List<Form>();
                     foreach (Form f in Application.OpenForms)
                         if (f != main) open.Add(f);
