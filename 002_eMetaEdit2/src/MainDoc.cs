@@ -707,6 +707,9 @@ namespace eMetaEdit2
                                 // Swapping them changes which stored value is read as X.
                                 Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, dW, dS, ref resultS, ref resultW);
                                 Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, dE, dN, ref resultN, ref resultE);
+                                // Xy2bl gives Tokyo-datum latitude/longitude: the datum change makes them JGD2000.
+                                Tky2JgdX.Convert.Tky2Jgd2kBL(resultS, resultW, false, ref resultS, ref resultW);
+                                Tky2JgdX.Convert.Tky2Jgd2kBL(resultN, resultE, false, ref resultN, ref resultE);
                             }
 
                             // Three Parent steps climb from identCode past exRefSys and the
@@ -775,6 +778,7 @@ namespace eMetaEdit2
                                             double d2 = 0.0;
                                             double d3 = 0.0;
                                             Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, Convert.ToDouble(pt1[i]._x), Convert.ToDouble(pt1[i]._y), ref d3, ref d2);
+                                            Tky2JgdX.Convert.Tky2Jgd2kBL(d3, d2, false, ref d3, ref d2);
                                             nodesA.Add(new AppX.DecimalXY(Convert.ToDecimal(d2), Convert.ToDecimal(d3)));
                                         }
                                     }
@@ -856,6 +860,8 @@ namespace eMetaEdit2
                                 int n = int.Parse(group9);
                                 Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, dW, dS, ref resultS, ref resultW);
                                 Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, dE, dN, ref resultN, ref resultE);
+                                Tky2JgdX.Convert.Tky2Jgd2kBL(resultS, resultW, false, ref resultS, ref resultW);
+                                Tky2JgdX.Convert.Tky2Jgd2kBL(resultN, resultE, false, ref resultN, ref resultE);
                             }
 
                             TreeXmlNodeInfo ti = f.TreeXml.GetInfo((XmlElement)xn);
@@ -1346,7 +1352,7 @@ namespace eMetaEdit2
         }
 
         /// <summary>
-        /// Finds every dictionary NAME that occurs as a substring of the message. Each occurrence
+        /// Finds every dictionary NAME that occurs as a word of the message. Each occurrence
         /// is replaced with the JPATH minus its first segment, e.g. "JMP2.0/問合せ先" gives "問合せ先".
         /// </summary>
         private static string CheckXml_ReCheckLog_RepJPATH_1(BZ.XML.XLoadXml.ErrorInfo er)
@@ -1355,8 +1361,7 @@ namespace eMetaEdit2
             Hashtable ht = new Hashtable();
             foreach (eMetaEdit2.dd._dd_csvRow r in MainDoc.Doc.f.dd._dd_csv.Rows)
             {
-                int n = er._ex.Message.IndexOf(r.NAME);
-                if (n != -1)
+                if (System.Text.RegularExpressions.Regex.IsMatch(er._ex.Message, @"\b" + System.Text.RegularExpressions.Regex.Escape(r.NAME) + @"\b"))
                 {
                     if (ht[r.NAME] == null)
                         ht[r.NAME] = new System.Collections.ArrayList();
@@ -1380,7 +1385,7 @@ namespace eMetaEdit2
                     else
                         s = r.JPATH.Substring(n + 1);
 
-                    sb.Replace((string)ent.Key, s);
+                    sb = new System.Text.StringBuilder(System.Text.RegularExpressions.Regex.Replace(sb.ToString(), @"\b" + System.Text.RegularExpressions.Regex.Escape((string)ent.Key) + @"\b", s));
                 }
             }
             return sb.ToString();
@@ -1455,11 +1460,10 @@ namespace eMetaEdit2
                         @"file:///.*/\S+.(xml|xmlsave)$",
                         ""));
 
-            // Plain substring replacement in dictionary order, so a short NAME contained in a
-            // longer one can change part of the longer name first.
+            // Whole words only, so that a short NAME never changes part of a longer one or of a word.
             foreach(BZ.Tool.PairString ps in Doc._alCheckXml_Elements)
             {
-                sb.Replace(ps.first, ps.second);
+                sb = new System.Text.StringBuilder(System.Text.RegularExpressions.Regex.Replace(sb.ToString(), @"\b" + System.Text.RegularExpressions.Regex.Escape(ps.first) + @"\b", ps.second));
             }
 
             return sb.ToString();

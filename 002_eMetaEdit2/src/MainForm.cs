@@ -838,8 +838,8 @@ namespace eMetaEdit2
 		}
 
 		/// <summary>
-		/// Opens through the input XSLT when it is present. Only the first mdContact/role found is
-		/// relabelled after the load. Undo is cleared so its history never spans two files.
+		/// Opens through the input XSLT when it is present. Each mdContact node is relabelled by its
+		/// role after the load. Undo is cleared so its history never spans two files.
 		/// </summary>
 		private void DoOpen()
 		{
@@ -861,8 +861,8 @@ namespace eMetaEdit2
 							// ファイル名を入れる
 							Doc.DocumentFileName = openXmlFileDialog.FileName;
 
-							XmlNode n = this.Doc.Xml.DocumentElement.SelectSingleNode( "./mdContact/role", MainDoc.Doc.NamespaceManager );
-							RoleChange( n );
+							foreach( XmlNode n in this.Doc.Xml.DocumentElement.SelectNodes( "./mdContact/role", MainDoc.Doc.NamespaceManager ) )
+								RoleChange( n );
 						}
 					}
 				}

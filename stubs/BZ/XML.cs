@@ -18,7 +18,8 @@ namespace BZ.XML {
 public class XLoadXml {
     public class ErrorInfo {
         public Exception _ex;
-        // Local names from the root to the element at fault, joined with '/', e.g. "Metadata/idInfo".
+        // Local names from the root to the element whose content is at fault, joined with '/',
+        // e.g. "Metadata/idInfo".
         public string _sPath;
 
         internal ErrorInfo(Exception ex, string sPath)
@@ -72,11 +73,10 @@ public class XLoadXml {
         rs.ValidationFlags |= XmlSchemaValidationFlags.ProcessSchemaLocation | XmlSchemaValidationFlags.ReportValidationWarnings;
         rs.XmlResolver = new Resolver();
         rs.ValidationEventHandler += delegate(object sender, ValidationEventArgs e) {
-            // At an element's start the reader already stands on it; at its end it is still on the path.
-            string s = String.Join("/", (string[])path.ToArray(typeof(string)));
-            if (reader != null && reader.NodeType == XmlNodeType.Element)
-                s = (s.Length > 0 ? s + "/" : "") + reader.LocalName;
-            Add(e.Exception, s);
+            // The element whose content is checked: the parent of an element refused at its start
+            // (whose message names the parent, the child and the expected siblings), the element
+            // itself at its end.
+            Add(e.Exception, String.Join("/", (string[])path.ToArray(typeof(string))));
         };
         try {
             using (reader = XmlReader.Create(file, rs)) {
