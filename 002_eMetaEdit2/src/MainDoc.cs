@@ -1011,9 +1011,10 @@ namespace eMetaEdit2
             }
 
             // The copy is written to the startup folder under the document's own file name, or
-            // "Check.xml" when there is none. The validator reads from a file, and the temporary
-            // file is deleted afterwards.
-            string s =AppX.StartupFolder +"\\" +sFileName ;
+            // "Check.xml" when there is none, after a "~" that keeps a document stored there from
+            // being overwritten. The validator reads from a file, and the temporary file is
+            // deleted afterwards.
+            string s =AppX.StartupFolder +"\\~" +sFileName ;
 
             
             reXml_ =ReXml();
