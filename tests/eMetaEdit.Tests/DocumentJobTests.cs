@@ -85,11 +85,12 @@ public class DocumentJobTests : IDisposable {
                     if (!f.Modal || !f.Visible || met.Contains(f))
                         continue;
                     met.Add(f);
-                    object text = f.GetType().GetField("msgbox_text", Private) == null ? null : f.GetType().GetField("msgbox_text", Private).GetValue(f);
+                    FieldInfo box = f.GetType().GetField("msgbox_text", Private);
+                    string text = box == null ? null : (string)box.GetValue(f);
                     foreach (Control c in All(f))
                         if (text == null && c is TextBox && ((TextBox)c).ReadOnly)
                             text = c.Text;
-                    said.Add(text == null ? f.Text : (string)text);
+                    said.Add(text ?? f.Text);
                     Action<Form> a = met.Count <= answers.Length ? answers[met.Count - 1] : Press(DialogResult.Cancel);
                     // Answered after the tick, so that a window it opens in turn is met too.
                     f.BeginInvoke((MethodInvoker)delegate {
