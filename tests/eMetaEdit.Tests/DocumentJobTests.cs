@@ -575,6 +575,8 @@ public class DocumentJobTests : IDisposable {
             }
         }
         finally {
+            foreach (string name in key.GetValueNames())
+                key.DeleteValue(name);
             foreach (KeyValuePair<string, object> v in before)
                 key.SetValue(v.Key, v.Value);
         }
