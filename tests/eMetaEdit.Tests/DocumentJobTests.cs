@@ -525,8 +525,10 @@ public class DocumentJobTests : IDisposable {
         Open(_a);
         if (PrinterSettings.InstalledPrinters.Count == 0) {
             // Mono previews only for an installed printer: it says so, and the program goes on.
-            List<string> said = Run(() => Click("印刷プレビュー"), f => { Application.DoEvents(); f.Close(); }, Press(DialogResult.OK));
-            Assert.Equal("No printers are installed.", said[1]);
+            // Either window may be met first: each is answered by its kind.
+            Action<Form> answer = f => { if (f is PrintPreviewDialog) { Application.DoEvents(); f.Close(); } else Press(DialogResult.OK)(f); };
+            List<string> said = Run(() => Click("印刷プレビュー"), answer, answer);
+            Assert.Contains("No printers are installed.", said);
             return;
         }
         int portrait = 0, landscape = 0;
