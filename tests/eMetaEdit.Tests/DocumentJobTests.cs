@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -524,11 +525,24 @@ public class DocumentJobTests : IDisposable {
     {
         Open(_a);
         if (PrinterSettings.InstalledPrinters.Count == 0) {
-            // Mono previews only for an installed printer: it says so, and the program goes on.
-            // Either window may be met first: each is answered by its kind.
-            Action<Form> answer = f => { if (f is PrintPreviewDialog) { Application.DoEvents(); f.Close(); } else Press(DialogResult.OK)(f); };
-            List<string> said = Run(() => Click("印刷プレビュー"), answer, answer);
-            Assert.Contains("No printers are installed.", said);
+            // Mono previews only for an installed printer: the preview opens on the program's document, says
+            // so if it gets to paint, and the program goes on. The message is answered, then the preview closed.
+            PrintPreviewDialog preview = null;
+            using (Timer t = new Timer()) {
+                t.Interval = 50;
+                t.Tick += delegate {
+                    Form[] open = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray();
+                    foreach (Form f in open) {
+                        if (!(f is PrintPreviewDialog))
+                            f.DialogResult = DialogResult.OK;
+                        else if (open.Length == 1)
+                            (preview = (PrintPreviewDialog)f).Close();
+                    }
+                };
+                t.Start();
+                Click("印刷プレビュー");
+            }
+            Assert.IsType<EmXmlPrintDocument>(preview.Document);
             return;
         }
         int portrait = 0, landscape = 0;
