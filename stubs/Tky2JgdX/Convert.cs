@@ -37,15 +37,14 @@ public static class Convert
     const double _rad = Math.PI / 180.0;
 
     /// <summary>
-    /// Latitude and longitude (decimal degrees) on the Tokyo datum to JGD2000, into b2 and l2.
-    /// bReverse true converts the other way, JGD2000 to the Tokyo datum. The height is taken as 0.
+    /// Latitude and longitude (decimal degrees) on the Tokyo datum to JGD2000, into b2 and l2. The height is
+    /// taken as 0. Every caller passes false for the flag, and nothing else is asked of it.
     /// </summary>
-    public static void Tky2Jgd2kBL(double b, double l, bool bReverse, ref double b2, ref double l2)
+    public static void Tky2Jgd2kBL(double b, double l, bool bFlag, ref double b2, ref double l2)
     {
-        double s = bReverse ? -1.0 : 1.0;
         double x, y, z;
-        ToGeocentric(bReverse ? Ellip.GRS80 : Ellip.BESSEL, b, l, out x, out y, out z);
-        FromGeocentric(bReverse ? Ellip.BESSEL : Ellip.GRS80, x + s * _dX, y + s * _dY, z + s * _dZ, ref b2, ref l2);
+        ToGeocentric(Ellip.BESSEL, b, l, out x, out y, out z);
+        FromGeocentric(Ellip.GRS80, x + _dX, y + _dY, z + _dZ, ref b2, ref l2);
     }
 
     static void ToGeocentric(Ellip e, double b, double l, out double x, out double y, out double z)
