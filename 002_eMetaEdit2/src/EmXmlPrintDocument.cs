@@ -88,7 +88,7 @@ namespace eMetaEdit2
 			}
 
 			// åJÇËï‘ÇµèàóùÇ≈èàóùÇ∑ÇÈçsÇë´ÇµçûÇ›
-			while(count < linesPerPage && 
+			while(count < linesPerPage && overflowText == null &&
 				((line=_sr.ReadLine()) != null)) 
 			{
 				yPos = topMargin + (count * 
@@ -100,8 +100,8 @@ namespace eMetaEdit2
 			// éüÇÃÉyÅ[ÉWÇÃóLñ≥
 			if(line != null)
 			{
-				// A line read from the reader ends the loop only because the page filled; any text
-				// it did not fit is carried in overflowText.
+				// A line read from the reader ends the loop only because the page filled or the
+				// line did not fit; the text it did not fit is carried in overflowText.
 				ev.HasMorePages = true;
 			}
 			else
@@ -120,16 +120,16 @@ namespace eMetaEdit2
 		{
 			Graphics g = e.Graphics;
 			Margins margins = e.PageSettings.Margins;
-			StringFormat format = new StringFormat();
+			StringFormat format = new StringFormat(StringFormatFlags.LineLimit);
 			int linesFilled;
 			int charactersFitted;
 			RectangleF printbound =  new RectangleF(margins.Left, yStartPos, e.MarginBounds.Width, 
-				(float)e.MarginBounds.Height);
+				e.MarginBounds.Bottom - yStartPos);
 
 			// ï∂éöóÒÇÕÇ«ÇÃà íuÇ≈é˚Ç‹ÇÈÇ©ï\é¶
 			g.MeasureString(text, printFont, printbound.Size, format, out charactersFitted, out linesFilled);
-			// A rectangle reaching to the bottom margin lets MeasureString report what fits on the
-			// rest of the page; the remainder is saved as overflow.
+			// A rectangle reaching to the bottom margin lets MeasureString report the whole lines
+			// that fit on the rest of the page; the remainder is saved as overflow.
 			if(charactersFitted < text.Length) 
 			{
 				overflowText = text.Substring(charactersFitted);

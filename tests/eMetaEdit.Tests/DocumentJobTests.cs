@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -524,28 +527,7 @@ public class DocumentJobTests : IDisposable {
     public void PrintPreview_ShowsTheIndentedDocumentOnThePagesOfPageSetup()
     {
         Open(_a);
-        if (PrinterSettings.InstalledPrinters.Count == 0) {
-            // Mono previews only for an installed printer: the preview opens on the program's document, says
-            // so if it gets to paint, and the program goes on. The message is answered, then the preview closed.
-            PrintPreviewDialog preview = null;
-            using (Timer t = new Timer()) {
-                t.Interval = 50;
-                t.Tick += delegate {
-                    Form[] open = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray();
-                    foreach (Form f in open) {
-                        if (!(f is PrintPreviewDialog))
-                            f.DialogResult = DialogResult.OK;
-                        else if (open.Length == 1)
-                            (preview = (PrintPreviewDialog)f).Close();
-                    }
-                };
-                t.Start();
-                Click("印刷プレビュー");
-            }
-            Assert.IsType<EmXmlPrintDocument>(preview.Document);
-            return;
-        }
-        int portrait = 0, landscape = 0;
+        int portrait = 0, landscape = 0, longer = 0;
         Run(() => Click("印刷プレビュー"), f => { portrait = Pages((PrintPreviewDialog)f); f.Close(); });
         Run(() => Click("ページ設定"), f => {
             foreach (Control c in All(f))
@@ -559,17 +541,64 @@ public class DocumentJobTests : IDisposable {
         // About 45 indented lines: one page upright, two across.
         Assert.Equal(1, portrait);
         Assert.Equal(2, landscape);
+        // Twenty more contacts, some eighty lines, go on over further pages.
+        Open(Write("long.xml", File.ReadAllText(_a).Replace("<mdDateSt>",
+            string.Concat(Enumerable.Repeat("<mdContact><rpOrgName>国土地理院</rpOrgName><role>003</role></mdContact>", 20)) + "<mdDateSt>")));
+        Run(() => Click("印刷プレビュー"), f => { longer = Pages((PrintPreviewDialog)f); f.Close(); });
+        Assert.True(longer > landscape, longer + " pages");
+
+        // Lines of the same text are each drawn whole, none cut off at the bottom margin, and none lost.
+        List<int>[] same = Pages(new EmXmlPrintDocument(string.Concat(Enumerable.Repeat("<a/>\n", 100))));
+        Assert.Equal(2, same.Length);
+        Assert.Equal(100, same.Sum(p => p.Count));
+        Assert.All(same.SelectMany(p => p), h => Assert.InRange(h, same[0][0] - 1, same[0][0] + 1));
+        // A line that does not fit above the bottom margin goes on at the top of the next page, the last line too.
+        float row = 0;
+        Rectangle bounds = Rectangle.Empty;
+        EmXmlPrintDocument probe = new EmXmlPrintDocument("");
+        probe.PrintPage += (s, e) => { row = new Font("ＭＳ Ｐゴシック", 10).GetHeight(e.Graphics); bounds = e.MarginBounds; };
+        Pages(probe);
+        int rows = (int)(bounds.Height / row) - 2;
+        Assert.Equal(2, Pages(new EmXmlPrintDocument(string.Concat(Enumerable.Repeat("<a/>\n", rows)) + new string('x', 600))).Length);
     }
 
-    // Renders the previewed document as the preview does, and checks that it is the document's text.
     static int Pages(PrintPreviewDialog d)
     {
-        Assert.IsType<EmXmlPrintDocument>(d.Document);
+        return Pages(Assert.IsType<EmXmlPrintDocument>(d.Document)).Length;
+    }
+
+    // Renders the document as the preview does, and gives each page's lines of text as the heights of the
+    // runs of pixel rows drawn on. Nothing is drawn in the bottom margin.
+    internal static List<int>[] Pages(PrintDocument d)
+    {
         PreviewPrintController c = new PreviewPrintController();
-        d.Document.PrintController = c;
-        d.Document.Print();
-        PreviewPageInfo[] pages = c.GetPreviewPageInfo();
-        return pages.Length;
+        d.PrintController = c;
+        d.Print();
+        return c.GetPreviewPageInfo().Select(page => {
+            Bitmap b = (Bitmap)page.Image;
+            BitmapData data = b.LockBits(new Rectangle(Point.Empty, b.Size), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            int[] argb = new int[b.Width * b.Height];
+            Marshal.Copy(data.Scan0, argb, 0, argb.Length);
+            b.UnlockBits(data);
+            List<int> lines = new List<int>();
+            int run = 0;
+            for (int y = 0; y < b.Height; y++) {
+                bool ink = false;
+                for (int i = y * b.Width; i < (y + 1) * b.Width && !ink; i++) {
+                    Color p = Color.FromArgb(argb[i]);
+                    ink = p.A > 0 && p.R < 128;
+                }
+                if (ink) {
+                    Assert.True(y < b.Height - d.DefaultPageSettings.Margins.Bottom, "drawn in the bottom margin at " + y);
+                    run++;
+                }
+                else if (run > 0) {
+                    lines.Add(run);
+                    run = 0;
+                }
+            }
+            return lines;
+        }).ToArray();
     }
 
     [Fact]

@@ -508,11 +508,18 @@ public class ToolJobTests : IDisposable {
     {
         FillFindDocument();
         string[] lines = null;
+        List<int>[] pages = null;
         Run(() => Menu("レイアウト印刷"), d => {
             lines = Get<TextBox>(d, "_text").Lines;
+            Click(d, "_btnPreview");
             d.Close();
+        }, preview => {
+            pages = DocumentJobTests.Pages(((PrintPreviewDialog)preview).Document);
+            preview.Close();
         });
         Assert.Equal("Metadata", lines[0]);
+        // The preview shows the text on one page.
+        Assert.NotEmpty(Assert.Single(pages));
         Assert.Contains("  mdFileID: MAP-1", lines);
         Assert.Contains("    rpOrgName: Tokyo Office", lines);
         Assert.Contains("      resTitle: Tokyo map", lines);
