@@ -78,7 +78,6 @@ namespace eMetaEdit2
 			// 
 			// _btnOK
 			// 
-			this._btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this._btnOK.Location = new System.Drawing.Point(224, 8);
 			this._btnOK.Name = "_btnOK";
 			this._btnOK.TabIndex = 1;
@@ -121,7 +120,7 @@ namespace eMetaEdit2
 		}
 
 		/// <summary>
-		/// XとYの両方が入力された行を頂点にする。
+		/// XとYの両方が入力された行を頂点にする。数値でない座標があればメッセージを出して閉じない。
 		/// </summary>
 		private void _btnOK_Click( object sender, System.EventArgs e )
 		{
@@ -134,11 +133,21 @@ namespace eMetaEdit2
 					continue;
 				}
 				InputType o = new InputType();
-				o._x = Convert.ToDecimal( r.Cells[ 0 ].Value );
-				o._y = Convert.ToDecimal( r.Cells[ 1 ].Value );
+				try
+				{
+					o._x = Convert.ToDecimal( r.Cells[ 0 ].Value );
+					o._y = Convert.ToDecimal( r.Cells[ 1 ].Value );
+				}
+				catch( FormatException )
+				{
+					_grid.CurrentCell = r.Cells[ 0 ];
+					MessageBox.Show( this, "座標には数値を入力してください。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
 				al.Add( o );
 			}
 			_InputDatas = (InputType[])al.ToArray( typeof(InputType) );
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private static bool IsNull( object o )

@@ -97,7 +97,6 @@ namespace eMetaEdit2
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(176, 80);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.TabIndex = 1;
@@ -234,8 +233,7 @@ namespace eMetaEdit2
 
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
-			// Keeps the dialog open unless a case below sets OK, since the button's own OK result
-			// would otherwise close it on invalid input.
+			// Keeps the dialog open unless a case below sets OK.
 			this.DialogResult = DialogResult.None;
 			if (_eMode == EMode.Open)
 			{

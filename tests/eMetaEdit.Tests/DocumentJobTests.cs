@@ -69,7 +69,7 @@ public class DocumentJobTests : IDisposable {
 
     // Runs act; each modal window that opens meanwhile gets the next answer (an unexpected one is
     // cancelled). Returns what each window said: a message box's text, a log's lines, else its title.
-    static List<string> Run(Action act, params Action<Form>[] answers)
+    internal static List<string> Run(Action act, params Action<Form>[] answers)
     {
         List<string> said = new List<string>();
         List<Form> met = new List<Form>();
@@ -117,6 +117,19 @@ public class DocumentJobTests : IDisposable {
         return said;
     }
 
+    // Runs act on a later tick of the dialog's message loop, if the dialog is still open then.
+    internal static void Later(Form f, Action act)
+    {
+        Timer t = new Timer();
+        t.Interval = 100;
+        t.Tick += delegate {
+            t.Dispose();
+            if (f.Visible)
+                act();
+        };
+        t.Start();
+    }
+
     static IEnumerable<Control> All(Control c)
     {
         foreach (Control x in c.Controls) {
@@ -126,7 +139,7 @@ public class DocumentJobTests : IDisposable {
         }
     }
 
-    static Action<Form> Press(DialogResult r)
+    internal static Action<Form> Press(DialogResult r)
     {
         return f => f.DialogResult = r;
     }

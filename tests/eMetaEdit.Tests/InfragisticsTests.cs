@@ -373,6 +373,17 @@ public class InfragisticsTests {
                 categories.SetItemChecked(categories.Items.IndexOf(PropertyCategories.Override), true);
                 Assert.True((bool)Call(load, "UpdateLayout"));
             }
+            // Cancel asks first: No keeps the wizard open, Yes closes it.
+            bool open = false;
+            using (UltraGridLayoutWizard w = new UltraGridLayoutWizard(target))
+                DocumentJobTests.Run(() => w.ShowDialog(), f => {
+                    Field<Button>(f, "buttonCancel").PerformClick();
+                    DocumentJobTests.Later(f, () => {
+                        open = true;
+                        Field<Button>(f, "buttonCancel").PerformClick();
+                    });
+                }, DocumentJobTests.Press(DialogResult.No), DocumentJobTests.Press(DialogResult.Yes));
+            Assert.True(open);
             Assert.Equal("(none)", target.DisplayLayout.Override.NullText);
             Assert.Equal(3, target.DisplayLayout.Override.CellPadding);
             Assert.Equal(ViewStyle.SingleBand, target.DisplayLayout.ViewStyle);

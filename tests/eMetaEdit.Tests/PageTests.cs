@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
@@ -645,6 +646,22 @@ public class PageTests : IDisposable {
         string[] shown = null;
         WithDialog(Vertices(s => shown = s, "7", "8"), () => Pick(Row("polygon"), "2"));
         Assert.Equal(new string[] { "1,2", "3,4", "5,6" }, shown);
+        Assert.Equal("1,2 3,4 5,6 7,8", Text(Saved(), path));
+
+        // A vertex that is not a number is refused with a message, and the dialog stays open.
+        bool open = false;
+        List<string> said = DocumentJobTests.Run(() => Pick(Row("polygon"), "2"), f => {
+            DataGridView g = Control<DataGridView>(f, "_grid");
+            Edit(g, g.Rows.Count - 1, 0).Text = "東経";
+            Edit(g, g.Rows.Count - 1, 1).Text = "35.5";
+            Click(f, "OK");
+            DocumentJobTests.Later(f, () => {
+                open = true;
+                Click(f, "キャンセル");
+            });
+        }, DocumentJobTests.Press(DialogResult.OK));
+        Assert.True(open);
+        Assert.Equal("座標には数値を入力してください。", said[1]);
         Assert.Equal("1,2 3,4 5,6 7,8", Text(Saved(), path));
     }
 

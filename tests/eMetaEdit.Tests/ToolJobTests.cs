@@ -237,16 +237,34 @@ public class ToolJobTests : IDisposable {
             XmlElement first = El("mdContact");
 
             Info(El("mdContact/rpOrgName")).Node.Selected = true;
+            bool open = false;
             Run(() => ToolButton("テンプレート保存"), d => {
-                Get<ComboBox>(d, "comboBox").Text = name;
-                Click(d, "btnOk");
+                Click(d, "btnOk");                   // no name yet: the dialog stays open
+                DocumentJobTests.Later(d, () => {
+                    open = true;
+                    Get<ComboBox>(d, "comboBox").Text = name;
+                    Click(d, "btnOk");
+                });
             });
+            Assert.True(open);
             XmlDocument saved = new XmlDocument();
             saved.Load(file);
             Assert.Equal("mdContact", saved.DocumentElement.Name);
             Assert.Equal("CI_ResponsibleParty", saved.DocumentElement.GetAttribute("_ComplexName"));
             Assert.Equal("Tokyo Office", saved.DocumentElement["rpOrgName"].InnerText);
             Assert.False(first.HasAttribute("_ComplexName"));
+
+            // No to overwriting keeps the dialog open for another name.
+            open = false;
+            DocumentJobTests.Run(() => ToolButton("テンプレート保存"), d => {
+                Get<ComboBox>(d, "comboBox").Text = name;
+                Click(d, "btnOk");
+                DocumentJobTests.Later(d, () => {
+                    open = true;
+                    Click(d, "btnCancel");
+                });
+            }, DocumentJobTests.Press(DialogResult.No));
+            Assert.True(open);
 
             second.GetSubInfo("role")[0].Node.Selected = true;
             Run(() => ToolButton("テンプレート開く"), d => {
