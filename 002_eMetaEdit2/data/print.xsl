@@ -1,7 +1,7 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!--
-  Layout print (ファイル > レイアウト印刷, FrmXsltPrint2) of the document being edited. Plainest working form:
-  one line per element, indented by its depth, with the text of each element that holds text.
+  Layout print (ファイル > レイアウト印刷, FrmXsltPrint2) of the document being edited: one line per element,
+  indented by its depth, with the text of each element that holds text.
 -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
   <xsl:output method="text" encoding="utf-8"/>

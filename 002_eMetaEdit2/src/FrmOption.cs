@@ -21,14 +21,6 @@ namespace eMetaEdit2
 			pg.SelectedObject = _option;
 		}
 
-		/// <summary>
-		/// 編集したオプション
-		/// </summary>
-		public Option Option
-		{
-			get { return _option; }
-		}
-
 		#region Windows フォーム デザイナで生成されたコード
 		private void InitializeComponent()
 		{

@@ -132,17 +132,6 @@ namespace eMetaEdit2 {
 		/// データの情報を更新します。
 		/// </summary>
 		public void UpdateData() {
-			// The document's encoding is its character-set code in mdChar (MainDoc.GetMdChar2Encoding).
-			// An encoding that has no code leaves mdChar as it is.
-			XmlElement code = _doc.Xml.CreateElement("mdChar");
-			for (int i = 1; i <= 29; i++) {
-				code.InnerText = i.ToString("d3");
-				if (string.Compare(MainDoc.GetMdChar2Encoding(code), _Encoding, true) == 0) {
-					_doc.f.TreeXml.GetInfo(_doc.Xml.DocumentElement).SetSubElementInnerText("mdChar", code.InnerText);
-					_doc.f.ChangeSelectTab(false);
-					return;
-				}
-			}
 		}
 		/// <summary>
 		/// エンコーディングを指定（取得）します。

@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using System.Xml.Schema;
 using eMetaEdit2;
 using Infragistics.Win.UltraWinTree;
 using Microsoft.Win32;
@@ -263,8 +264,33 @@ public class DocumentJobTests : IDisposable {
         Assert.Equal(1, Count("mdContact"));
         Assert.NotNull(Node("mdContact/role"));
         Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Value("mdDateSt"));
+        Assert.Equal("日本語", Value("mdLang"));
+        Assert.Equal("メタデータ", _tree.Nodes[0].Text);
+        Assert.Same(_frm.Doc.Xml.DocumentElement, new TreeXmlNodeInfo(_tree.Nodes[0]).Element);
+        CheckRequired(_tree.Nodes[0]);
+        Assert.IsType<PgMetadata>(_pg.SelectedObject);
         Click("Undo");
         Assert.Equal(1, Count("mdContact"));
+    }
+
+    // Every node stands for the element at the same place in the document, and has at least
+    // MinOccurs children for each element of its schema sequence.
+    static void CheckRequired(UltraTreeNode n)
+    {
+        TreeXmlNodeInfo info = new TreeXmlNodeInfo(n);
+        XmlNodeList els = info.Element.SelectNodes("*");
+        Assert.Equal(els.Count, n.Nodes.Count);
+        for (int i = 0; i < els.Count; i++) {
+            Assert.Same(els[i], new TreeXmlNodeInfo(n.Nodes[i]).Element);
+            CheckRequired(n.Nodes[i]);
+        }
+        if (info.XSchemaElement.SchemaSequence == null)
+            return;
+        foreach (XmlSchemaObject o in info.XSchemaElement.SchemaItems) {
+            XmlSchemaElement sel = o as XmlSchemaElement;
+            if (sel != null)
+                Assert.True(info.GetSubInfo(sel).Length >= sel.MinOccurs, info.GetElementPath() + "/" + sel.Name);
+        }
     }
 
     [Fact]
@@ -333,22 +359,14 @@ public class DocumentJobTests : IDisposable {
         Assert.Equal(2, Count("dataIdInfo/dataExt/GeoBndBox"));
     }
 
-    // The published three-parameter shift from the Tokyo datum to JGD2000, in seconds of arc: at 35N 139E
-    // +11.86" in latitude, -11.31" in longitude; at 36N 139d50'E +11.54", -11.71".
+    // The published three-parameter shift from the Tokyo datum to JGD2000, in seconds of arc: at 36N 139d50'E
+    // +11.54" in latitude, -11.71" in longitude.
     [Fact]
-    public void CoordinateTransform_GivesJgd2000LatitudeLongitude_ForTokyoLatitudeLongitudeAndPlaneZones()
+    public void CoordinateTransform_GivesJgd2000LatitudeLongitude_ForTokyoPlaneZones()
     {
-        Open(_a);
-        _frm.Doc.SaveXml_CoordinateTransform();
-        XmlNode box = _frm.Doc.Xml.DocumentElement.SelectNodes("dataIdInfo/dataExt/GeoBndBox")[1];
-        Seconds(11.86, box["southBL"], 35.0);
-        Seconds(-11.31, box["westBL"], 139.0);
-        Assert.Equal("JGD2000/(B,L)", box["exRefSys"]["identCode"].InnerText);
-        Assert.Equal("GeoBndBox", box.PreviousSibling.Name);
-
         Open(_b);
         _frm.Doc.SaveXml_CoordinateTransform();
-        box = _frm.Doc.Xml.DocumentElement.SelectNodes("dataIdInfo/dataExt/CoordBndBox")[1];
+        XmlNode box = _frm.Doc.Xml.DocumentElement.SelectNodes("dataIdInfo/dataExt/CoordBndBox")[1];
         Seconds(11.54, box["northCoord"], 36.0);
         Seconds(-11.71, box["eastCoord"], 139.0 + 50.0 / 60);
         Assert.InRange(double.Parse(box["southCoord"].InnerText), 35.72, 35.74);

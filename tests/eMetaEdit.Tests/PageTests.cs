@@ -384,7 +384,9 @@ public class PageTests : IDisposable {
     public void IdCitation_ShownForItsTitleNode_EditsTitleAndADateInItsRow()
     {
         Select("dataIdInfo/idCitation/resTitle");
-        Page<PgIdCitation>();
+        Assert.Same(Node("dataIdInfo/idCitation"), Page<PgIdCitation>().info.Node);
+        Assert.Equal("resTitle", _pg.SelectedGridItem.PropertyDescriptor.Name);
+        Assert.Equal("題名", _pg.SelectedGridItem.Label);
         Assert.True(Type(Row("resTitle"), "Title A"));
         GridItem date = Entry(Row("resRefDate"), 1);
         Assert.True(Type(Find(date, "refDate"), "2023-04-01"));

@@ -11,12 +11,13 @@ using eMetaEdit2;
 using GrapeCity.Win.Editors;
 using GrapeCity.Win.ElTabelle;
 using Infragistics.Win.UltraWinTree;
+using Microsoft.Win32;
 using Xunit;
 
 namespace eMetaEdit.Tests {
-// Program 2's tool jobs: find/replace, templates, batch edit, XML->CSV, CSV->XML, option and layout
-// print, each reached from MainForm's menu or toolbar (hidden menu items included) as the user reaches
-// it. Run stands in for the user at every modal form a job opens.
+// Program 2's tool jobs: find/replace, templates, batch edit, XML->CSV, CSV->XML and layout print, each
+// reached from MainForm's menu or toolbar (hidden menu items included) as the user reaches it. Run stands in
+// for the user at every modal form a job opens.
 public class ToolJobTests : IDisposable {
     static readonly Encoding ShiftJis = Encoding.GetEncoding("shift-jis");
     const string Jmp = "http://zgate.gsi.go.jp/ch/jmp/";
@@ -24,9 +25,14 @@ public class ToolJobTests : IDisposable {
     readonly UltraTree _tree;
     readonly TreeXmlNodeInfo _root;
     readonly string _dir = Path.Combine(Path.GetTempPath(), "tooljobs-" + Guid.NewGuid().ToString("N"));
+    // Batch edit's remembered folders are the user's; they are put back afterwards.
+    readonly RegistryKey _ikkatu = AppX.GetSubRegistryKey("FrmIkkatu");
+    readonly Dictionary<string, object> _savedIkkatu = new Dictionary<string, object>();
 
     public ToolJobTests()
     {
+        foreach (string name in _ikkatu.GetValueNames())
+            _savedIkkatu[name] = _ikkatu.GetValue(name);
         _frm.Show();
         _tree = (UltraTree)_frm.Controls.Find("tree", true)[0];
         _root = new TreeXmlNodeInfo(_tree.Nodes[0]);
@@ -36,6 +42,10 @@ public class ToolJobTests : IDisposable {
     public void Dispose()
     {
         _frm.Dispose();
+        foreach (string name in _ikkatu.GetValueNames())
+            _ikkatu.DeleteValue(name);
+        foreach (KeyValuePair<string, object> v in _savedIkkatu)
+            _ikkatu.SetValue(v.Key, v.Value);
         Directory.Delete(_dir, true);
     }
 
@@ -502,23 +512,6 @@ public class ToolJobTests : IDisposable {
         XmlDocument second = c.CreateXml(1);
         Assert.Equal(new[] { Jmp + " MD_Metadata/fileIdentifier=", Jmp + " MD_Metadata/contact/organisationName=東京", Jmp + " MD_Metadata/contact/role=007" }, Leaves(second));
         Assert.Equal("", c.GetFileName(1));
-    }
-
-    [Fact]
-    public void Option_SetsTheDocumentsEncodingAsItsCharacterSetCode()
-    {
-        Action<string> choose = encoding => Run(() => Menu("オプション(&O)"), d => {
-            Option o = (Option)Get<PropertyGrid>(d, "pg").SelectedObject;
-            Assert.Equal(_frm.Doc.XmlEncoding, o.Encoding);
-            o.Encoding = encoding;
-            Click(d, "_btnOK");
-        });
-        Assert.Equal("004", El("mdChar").InnerText);
-        choose("shift_jis");
-        Assert.Equal("023", El("mdChar").InnerText);
-        Assert.Equal("shift_jis", _frm.Doc.XmlEncoding);
-        choose("x-euc-jp");                   // a name without a character-set code changes nothing
-        Assert.Equal("023", El("mdChar").InnerText);
     }
 
     [Fact]
