@@ -205,7 +205,9 @@ namespace eMetaEdit
             XmlSchema xs;
 
             // If reading fails the exception propagates and the current schema and file name stay
-            // unchanged.
+            // unchanged. The log is cleared before reading, so the messages of both reading and
+            // compiling decide the result.
+            _log.Clear();
             try
             {
                 r = File.OpenText(sFileName);
@@ -218,9 +220,6 @@ namespace eMetaEdit
                     r.Close();
                 }
             }
-            // The log is cleared only after reading, so messages raised by XmlSchema.Read are
-            // discarded and only compile messages decide the result.
-            _log.Clear();
             xs.Compile(ValidationCallbackOne);
             // The schema is kept even when compilation reported errors; the return value is the
             // only sign of failure.

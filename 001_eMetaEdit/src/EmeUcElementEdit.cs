@@ -94,10 +94,13 @@ namespace eMetaEdit {
 
                     foreach( DataRow row in this._ds.Tables[TBL_Attribute].Rows ) {
                         // A cell left blank holds DBNull, and ToString turns it into an empty
-                        // string, so a new row that was never filled in is stored as an empty name
-                        // and value.
+                        // string; a row without a name, such as a new row that was never filled
+                        // in, is left out.
                         string name = row[FLD_Attribute_Name].ToString();
                         string value = row[FLD_Attribute_Value].ToString();
+                        if( name.Length == 0 ) {
+                            continue;
+                        }
 
                         // Rows go in grid order. Duplicate names are passed to the collection as
                         // they stand.

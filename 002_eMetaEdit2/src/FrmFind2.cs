@@ -498,10 +498,16 @@ namespace eMetaEdit2
 					{
 						_doc.f.UndoAddSavePoint();
 						
-						// The replacement is always a literal Replace of the search text, even in
-						// pattern mode. The option only decides whether this element is touched.
-						// In full-match mode it swaps the whole text.
-						info.Element.InnerText = info.Element.InnerText.Replace(textFind.Text, textRep.Text);
+						// In pattern mode the pattern's matches are replaced, otherwise the search
+						// text literally. In full-match mode it swaps the whole text.
+						if (op.eOption == FindOption.EOption.Regex)
+						{
+							info.Element.InnerText = System.Text.RegularExpressions.Regex.Replace(info.Element.InnerText, textFind.Text, textRep.Text);
+						}
+						else
+						{
+							info.Element.InnerText = info.Element.InnerText.Replace(textFind.Text, textRep.Text);
+						}
 						_doc.f.ChangeSelectTab((false));
 					}
 

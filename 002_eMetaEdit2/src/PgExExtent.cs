@@ -87,7 +87,7 @@ namespace eMetaEdit2 {
           // The index selects the tempEle, whose first exTemp, if any, gets the template.
           int num = PgBase.CollectionCell.DropDownText_Text2Number(value);
           TreeXmlNodeInfo[] infos = info.GetSubInfo(_tempEle);
-          if (num <= infos.Length) {
+          if (num < infos.Length) {
             TreeXmlNodeInfo[] infos2 = infos[num].GetSubInfo(_exTemp);
             if (infos2.Length > 0) {
               MainDoc.Doc.f.ChangeNodeFromTemplate(infos2[0].Element);

@@ -119,9 +119,8 @@ namespace eMetaEdit2
                 // 既存の場合
                 int nval = PgBase.CollectionCell.DropDownText_Text2Number(value);
                 yyi = info.GetSubInfo(saElementName);
-                // This test allows nval equal to yyi.Length, which is one past the last valid
-                // index.
-                if (nval <= yyi.Length)
+                // A number past the last entry selects nothing.
+                if (nval < yyi.Length)
                 {
                     MainDoc.Doc.f.ChangeNodeFromTemplate(yyi[nval].Element);
                     MainDoc.Doc.f.ChangeSelectTab(false, true);

@@ -373,9 +373,9 @@ namespace eMetaEdit.Wiz
 
 		/// <summary>
 		/// The last saved name and folder are read from XRegistry under this form. A non-empty file
-		/// ID on the _Wiz0020 page replaces the remembered name.
+		/// ID on the _Wiz0020 page replaces the remembered name. Returns whether the file was written.
 		/// </summary>
-		private void XmlWrite()
+		private bool XmlWrite()
 		{
 			XRegistry xreg = new XRegistry();
 			string File_key = "XmlWrite_File";
@@ -411,7 +411,9 @@ namespace eMetaEdit.Wiz
 				// as FileName and InitialDirectory.
 				xreg.SetValue(this, File_key, fi.Name);
 				xreg.SetValue(this, Folder_key, fi.DirectoryName);
+				return true;
 			}
+			return false;
 		}
 
 		/// <summary>
@@ -554,8 +556,7 @@ namespace eMetaEdit.Wiz
 			XmlWriter.WriteEndElement();
 			XmlWriter.WriteEndElement();
 
-			// Compact form with no separators. resRefDate below uses hyphens.
-			XmlWriter.WriteElementString("mdDateSt", _Wiz0020.dateTimePicker1.Value.ToString("yyyyMMdd"));
+			XmlWriter.WriteElementString("mdDateSt", _Wiz0020.dateTimePicker1.Value.ToString("yyyy-MM-dd"));
 			XmlWriter.WriteElementString("mdStanName", "Japan Metadata Profile");
 			XmlWriter.WriteElementString("mdStanVer", "2.0");
 
@@ -681,12 +682,13 @@ namespace eMetaEdit.Wiz
 					if(curCtl != null && curCtl.IsInputDataOK()) 
 					{
 						// メタデータ生成
-						this.XmlWrite();
-
-						// The form closes with OK even when the save dialog inside XmlWrite was
-						// cancelled.
-						this.DialogResult = DialogResult.OK;
-						this.Close();
+						// The form closes with OK only when XmlWrite wrote the file; a cancelled
+						// save dialog leaves the wizard open.
+						if(this.XmlWrite())
+						{
+							this.DialogResult = DialogResult.OK;
+							this.Close();
+						}
 					}
 					break;
 					// 次へ進む

@@ -433,9 +433,9 @@ namespace Infragistics.Win
                 // suppose to be right around the text because the whole element may not 
                 // necessarily fit inside the cell. So don't shift the text element by one pixel.
                 // 
-                if (EmbeddableElementDisplayStyle.Standard != style)
+                if (EmbeddableElementDisplayStyle.Standard == style)
                 {
-                    // Non-Standard styles push the text one pixel to the right and make it one
+                    // The Standard style pushes the text one pixel to the right and makes it one
                     // pixel narrower. This gap keeps the text off the border line drawn around the
                     // text area.
                     rect.X += 1;

@@ -183,22 +183,23 @@ public class InfragisticsTests {
                 Assert.Equal(buttonRect, RectOf(e, button));
                 Assert.Equal(textRect, RectOf(e, text));
             };
-        // Standard: inside the inset borders (2 pixels), the button takes its width off the text.
+        // Standard: inside the inset borders (2 pixels), the button takes its width off the text, which
+        // starts one pixel in.
         check(EmbeddableElementDisplayStyle.Standard, ButtonAlignment.Right, true, false, true,
-            new Rectangle(98 - ws, 2, ws, 16), new Rectangle(2, 2, 96 - ws, 16));
+            new Rectangle(98 - ws, 2, ws, 16), new Rectangle(3, 2, 95 - ws, 16));
         check(EmbeddableElementDisplayStyle.Standard, ButtonAlignment.Left, true, false, true,
-            new Rectangle(2, 2, ws, 16), new Rectangle(2 + ws, 2, 96 - ws, 16));
+            new Rectangle(2, 2, ws, 16), new Rectangle(3 + ws, 2, 95 - ws, 16));
         check(EmbeddableElementDisplayStyle.Standard, ButtonAlignment.Right, true, false, false,
-            new Rectangle(100 - ws, 0, ws, 20), new Rectangle(0, 0, 100 - ws, 20));
+            new Rectangle(100 - ws, 0, ws, 20), new Rectangle(1, 0, 99 - ws, 20));
         // Reserved space without the button.
         check(EmbeddableElementDisplayStyle.Standard, ButtonAlignment.Right, false, true, true,
-            Rectangle.Empty, new Rectangle(2, 2, 96 - ws, 16));
-        // Office styles: no border until active; the button sits over the border inset (2 or 1), the text one
-        // pixel in.
+            Rectangle.Empty, new Rectangle(3, 2, 95 - ws, 16));
+        // Office styles: no border until active; the button sits over the border inset (2 or 1), the text
+        // right around it.
         check(EmbeddableElementDisplayStyle.Office2000, ButtonAlignment.Right, true, false, true,
-            new Rectangle(98 - wo, 2, wo, 16), new Rectangle(1, 0, 99 - wo, 20));
+            new Rectangle(98 - wo, 2, wo, 16), new Rectangle(0, 0, 100 - wo, 20));
         check(EmbeddableElementDisplayStyle.OfficeXP, ButtonAlignment.Left, true, false, true,
-            new Rectangle(1, 1, wo, 18), new Rectangle(1 + wo, 0, 99 - wo, 20));
+            new Rectangle(1, 1, wo, 18), new Rectangle(wo, 0, 100 - wo, 20));
     }
 
     [Fact]

@@ -630,6 +630,17 @@ public class PageTests : IDisposable {
         Select("dataIdInfo/dataExt/tempEle");
         Pick(Row("tempEle"), "1");
         Assert.Equal(new DateTime(2020, 12, 31), Page<PgStartEndTime>().end);
+
+        // Collection drop-downs (extents, temporal extents): "1" goes to the entry, a number past the last nowhere.
+        Select("dataIdInfo/idAbs");
+        GridItem ext = Row("dataExt");
+        ext.PropertyDescriptor.SetValue(((ITypeDescriptorContext)ext).Instance, "2");
+        Page<PgDataIdInfo>();
+        Pick(Row("dataExt"), "1");
+        Assert.Same(Doc.SelectSingleNode("dataIdInfo/dataExt"), Page<PgExExtent>().info.Element);
+        GridItem temporal = Row("tempEle");
+        temporal.PropertyDescriptor.SetValue(((ITypeDescriptorContext)temporal).Instance, "2");
+        Page<PgExExtent>();
     }
 
     // A polygon's vertices are written as "x,y x,y ...", and read back splitting at any white space.

@@ -188,6 +188,7 @@ public class Program1Tests : IDisposable {
         Ctl<ComboBox>(_frm, "_cbxElement").Text = "a2";
         atr.Rows[0][1] = "2";
         atr.Rows.Add("y", "3");
+        atr.Rows.Add();                          // a new row never filled in
         Select(doc, "<Text>");
         Ctl<TextBox>(_frm, "_txtValue").Text = "t2";
         Select(doc, "<E>r");
@@ -316,6 +317,9 @@ public class Program1Tests : IDisposable {
         Assert.Equal(new[] { "Error: Type 'undefinedType' is not declared." }, doc.Log.GetLogStrings());
         Assert.True(doc.OpenXsdFile(_xsd));
         Assert.False(doc.Log.IsLog());
+        // What reading finds counts too: a misspelt element is reported.
+        Assert.False(doc.OpenXsdFile(Write("misspelt.xsd", "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:elemnt name='a'/></xs:schema>")));
+        Assert.Contains("elemnt", Assert.Single(doc.Log.GetLogStrings()));
     }
 
     [Fact]

@@ -228,9 +228,15 @@ public class ToolJobTests : IDisposable {
                 Click(d, "btnNext");
                 found.Add(SelectedElement() == start ? null : Selected());
             }
+            // A pattern's match is what is replaced.
+            _frm.ChangeNodeFromOther(_tree.Nodes[0]);
+            SetFind(d, 2, "Tok.o", "Kyoto", true);
+            Click(d, "btnNext");
+            Click(d, "btnRep");
             d.Close();
         });
         Assert.Equal(new[] { "Map of Osaka", null, "Tokyo map", "Map of Osaka", "Tokyo Office", null }, found);
+        Assert.Equal("Kyoto Office", El("mdContact/rpOrgName").InnerText);
         Assert.Equal(2, messages.Count);            // the end of the document, and the faulty pattern
         Assert.Equal("XMLの最後まで検索しました。", messages[0]);
     }

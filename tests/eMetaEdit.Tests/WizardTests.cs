@@ -87,11 +87,12 @@ public class WizardTests : IDisposable {
         return null;
     }
 
-    static void Save(FrmWizStart frm)
+    // A button of the save dialog: Save or Cancel.
+    static void Answer(FrmWizStart frm, string button)
     {
         Form dlg = Top(frm);
         foreach (Control c in dlg.Controls)
-            if (c is Button && c.Text == "Save") Click(dlg, c);
+            if (c is Button && c.Text == button) Click(dlg, c);
     }
 
     // From the first page to the last with only the required fields (title, abstract, topic);
@@ -136,14 +137,14 @@ public class WizardTests : IDisposable {
             Set(f, "0041", "textBox1", "25000");
             Set(f, "0042", "textBox4", "土地利用");
             Set(f, "0050", "comboBox2", "GML");
-        }), Next, f => { FileNameBox(Top(f)).Text = named; Save(f); })));
+        }), Next, f => { FileNameBox(Top(f)).Text = named; Answer(f, "Save"); })));
 
         XmlDocument doc = new XmlDocument();
         doc.Load(named);
         Func<string, string> at = x => doc.SelectSingleNode("/Metadata/" + x).InnerText;
         Assert.Equal("wiz-1", at("mdFileID"));
         Assert.Equal("parent-0", at("mdParentID"));
-        Assert.Equal("20240501", at("mdDateSt"));
+        Assert.Equal("2024-05-01", at("mdDateSt"));
         Assert.Equal("山田太郎", at("mdContact/rpIndName"));
         Assert.Equal("029-000-0000", at("mdContact/rpCntInfo/cntPhone/voiceNum"));
         Assert.Equal("3050811", at("mdContact/rpCntInfo/cntAddress/postCode"));
@@ -156,8 +157,10 @@ public class WizardTests : IDisposable {
         Assert.Equal("土地利用", at("dataIdInfo/descKeys/keyword"));
         Assert.Equal("GML", at("distInfo/distFormat/formatName"));
 
-        // The next save offers the file identifier as the name, in the folder used last.
-        Run(Steps(Walk("wiz-2", f => { }), Next, f => { Assert.Equal("wiz-2", FileNameBox(Top(f)).Text); Save(f); }));
+        // A cancelled save dialog leaves the wizard open on its last page. The next save offers the file
+        // identifier as the name, in the folder used last.
+        Run(Steps(Walk("wiz-2", f => { }), Next, f => Answer(f, "Cancel"), f => { Assert.Equal(7, f.CurFormIndex); Next(f); },
+            f => { Assert.Equal("wiz-2", FileNameBox(Top(f)).Text); Answer(f, "Save"); }));
         Assert.True(File.Exists(Path.Combine(_dir, "wiz-2.xml")));
     }
 
