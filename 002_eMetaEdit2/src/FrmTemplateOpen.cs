@@ -203,6 +203,7 @@ namespace eMetaEdit2
 			if (_eMode != EMode.Open)
 			{
 				// Save mode starts with an empty name instead of the first template.
+				comboBox.SelectedIndex = -1;
 				comboBox.Text = "";
 			}
 		}
@@ -246,13 +247,8 @@ namespace eMetaEdit2
 			}
 			else if (_eMode == EMode.Save)
 			{
-				if (comboBox.SelectedIndex != -1)
-				{
-					// A selected entry takes priority, and typed text is used only when nothing is
-					// selected.
-					this.SelectFileName = _doc.f.TemlateFolder + "\\" + comboBox.SelectedItem.ToString() + ".xml";
-				}
-				else if (comboBox.Text.Length > 0)
+				// The name is the box's text; picking an entry fills the text in.
+				if (comboBox.Text.Length > 0)
 				{
 					this.SelectFileName = _doc.f.TemlateFolder + "\\" + comboBox.Text + ".xml";
 				}

@@ -246,6 +246,7 @@ public class ToolJobTests : IDisposable {
     {
         string name = "tooljobs-" + Guid.NewGuid().ToString("N");
         string file = Path.Combine(_frm.TemlateFolder, name + ".xml");
+        string file2 = Path.Combine(_frm.TemlateFolder, name + "-2.xml");
         try {
             _root.SetSubElementInnerText(new[] { "mdContact", "rpOrgName" }, "Tokyo Office");
             _root.SetSubElementInnerText(new[] { "mdContact", "role" }, "007");
@@ -253,16 +254,10 @@ public class ToolJobTests : IDisposable {
             XmlElement first = El("mdContact");
 
             Info(El("mdContact/rpOrgName")).Node.Selected = true;
-            bool open = false;
             Run(() => ToolButton("テンプレート保存"), d => {
-                Click(d, "btnOk");                   // no name yet: the dialog stays open
-                DocumentJobTests.Later(d, () => {
-                    open = true;
-                    Get<ComboBox>(d, "comboBox").Text = name;
-                    Click(d, "btnOk");
-                });
+                Get<ComboBox>(d, "comboBox").Text = name;
+                Click(d, "btnOk");
             });
-            Assert.True(open);
             XmlDocument saved = new XmlDocument();
             saved.Load(file);
             Assert.Equal("mdContact", saved.DocumentElement.Name);
@@ -270,10 +265,10 @@ public class ToolJobTests : IDisposable {
             Assert.Equal("Tokyo Office", saved.DocumentElement["rpOrgName"].InnerText);
             Assert.False(first.HasAttribute("_ComplexName"));
 
-            // No to overwriting keeps the dialog open for another name.
-            open = false;
+            // Picking the saved template asks to overwrite it, and No keeps the dialog open for another name.
+            bool open = false;
             DocumentJobTests.Run(() => ToolButton("テンプレート保存"), d => {
-                Get<ComboBox>(d, "comboBox").Text = name;
+                Get<ComboBox>(d, "comboBox").SelectedItem = name;
                 Click(d, "btnOk");
                 DocumentJobTests.Later(d, () => {
                     open = true;
@@ -281,6 +276,24 @@ public class ToolJobTests : IDisposable {
                 });
             }, DocumentJobTests.Press(DialogResult.No));
             Assert.True(open);
+
+            // With a template of the type saved, an empty box keeps the dialog open with no question,
+            // and a new name makes a second template.
+            string firstText = File.ReadAllText(file);
+            _root.SetSubElementInnerText(new[] { "mdContact", "rpOrgName" }, "Osaka Office");
+            open = false;
+            Assert.Empty(Run(() => ToolButton("テンプレート保存"), d => {
+                Click(d, "btnOk");
+                DocumentJobTests.Later(d, () => {
+                    open = true;
+                    Get<ComboBox>(d, "comboBox").Text = name + "-2";
+                    Click(d, "btnOk");
+                });
+            }));
+            Assert.True(open);
+            saved.Load(file2);
+            Assert.Equal("Osaka Office", saved.DocumentElement["rpOrgName"].InnerText);
+            Assert.Equal(firstText, File.ReadAllText(file));
 
             second.GetSubInfo("role")[0].Node.Selected = true;
             Run(() => ToolButton("テンプレート開く"), d => {
@@ -295,6 +308,7 @@ public class ToolJobTests : IDisposable {
         }
         finally {
             File.Delete(file);
+            File.Delete(file2);
         }
     }
 
