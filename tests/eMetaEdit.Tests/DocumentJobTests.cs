@@ -185,7 +185,12 @@ public class DocumentJobTests : IDisposable {
 
     UltraTreeNode Node(string path)
     {
-        UltraTreeNode n = _tree.Nodes[0];
+        return Node(_tree, path);
+    }
+
+    internal static UltraTreeNode Node(UltraTree tree, string path)
+    {
+        UltraTreeNode n = tree.Nodes[0];
         foreach (string name in path.Split('/')) {
             UltraTreeNode next = null;
             foreach (UltraTreeNode c in n.Nodes)

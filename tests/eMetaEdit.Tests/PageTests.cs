@@ -76,16 +76,7 @@ public class PageTests : IDisposable {
 
     UltraTreeNode Node(string path)
     {
-        UltraTreeNode n = _tree.Nodes[0];
-        foreach (string name in path.Split('/')) {
-            UltraTreeNode next = null;
-            foreach (UltraTreeNode c in n.Nodes)
-                if (next == null && new TreeXmlNodeInfo(c).Element.Name == name)
-                    next = c;
-            Assert.True(next != null, "no node " + path);
-            n = next;
-        }
-        return n;
+        return DocumentJobTests.Node(_tree, path);
     }
 
     void Select(string path)
