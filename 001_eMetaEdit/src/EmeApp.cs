@@ -34,13 +34,15 @@ namespace eMetaEdit
 		public static object GetRegistry(string sKey)
 		{
 			object o;
-			o = LocalRegistryKey.GetValue(sKey);
+			using (RegistryKey reg = LocalRegistryKey)
+				o = reg.GetValue(sKey);
 			if (o != null)return o.ToString();
 			return null;
 		}
 		public static void WriteRegistry(string sKey, string sVal)
 		{
-			LocalRegistryKey.SetValue(sKey, sVal);
+			using (RegistryKey reg = LocalRegistryKey)
+				reg.SetValue(sKey, sVal);
 		}
 
 		/// <summary>
@@ -53,6 +55,7 @@ namespace eMetaEdit
 		object o;
 
 			o = regSub.GetValue(sKey);
+			regSub.Close();
 			if (o != null)return o.ToString();
 			return null;
 		}
@@ -62,6 +65,7 @@ namespace eMetaEdit
 		RegistryKey regSub = GetSubRegistryKey(sSection);
 
 			regSub.SetValue(sKey, sVal);
+			regSub.Close();
 		}
 
 		/// <summary>

@@ -186,6 +186,7 @@ namespace eMetaEdit
                 string sFile = frm.SelectFilename;
                 OpenXsdFile(sFile);
             }
+            frm.Dispose();
             // The log is shown even when the dialog was cancelled, so messages left from an
             // earlier load can appear again.
             if (Log.IsLog())
@@ -257,6 +258,7 @@ namespace eMetaEdit
                         XmlTree.UltraTree.Nodes[0].Selected = true;
                     }
                 }
+                fo.Dispose();
             }
             catch (Exception e)
             {
@@ -286,6 +288,10 @@ namespace eMetaEdit
                 XmlValidatingReader v = new XmlValidatingReader(r);
                 v.ValidationEventHandler += new ValidationEventHandler(ValidationCallbackOne);
                 v.ValidationType = ValidationType.Schema;
+                // The schema loaded at start is the one the document is validated against; errors
+                // of a schema kept despite them go to the log instead of stopping the open.
+                v.Schemas.ValidationEventHandler += new ValidationEventHandler(ValidationCallbackOne);
+                v.Schemas.Add(_xsd);
                 reader = v;
             }
             else
@@ -294,9 +300,15 @@ namespace eMetaEdit
             }
             // The file name is recorded before loading, so it changes even if LoadXmlFile throws.
             _sXmlFileName = sFileName;
-            XmlTree.LoadXmlFile(reader);
-            // The reader is not closed when LoadXmlFile throws.
-            reader.Close();
+            try
+            {
+                XmlTree.LoadXmlFile(reader);
+            }
+            finally
+            {
+                // The file is released even when LoadXmlFile throws.
+                reader.Close();
+            }
             if (_log.IsLog())
             {
                 return false;	// エラーあり
@@ -313,6 +325,7 @@ namespace eMetaEdit
             {
                 XmlTree.SaveXmlFile(frm.FileName, this.Encoding, this.DTD);
             }
+            frm.Dispose();
         }
         //---------------------------------------------------------------------
         //  Xsd file

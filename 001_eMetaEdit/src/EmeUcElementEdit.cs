@@ -289,6 +289,7 @@ namespace eMetaEdit {
                 frmInputElement frm = new frmInputElement();
                 string[] ss = _doc.InputElements;
                 frm.Text = "エレメントの作成";
+                frm._cbx.Items.AddRange(ss);
                 DialogResult ret = frm.ShowDialog(this);
                 if( ret == DialogResult.OK) {
                     _doc.AddSiblingElement(frm._cbx.Text);

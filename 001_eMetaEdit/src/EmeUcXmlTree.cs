@@ -159,6 +159,7 @@ namespace eMetaEdit
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this._tree);
 			this.Name = "EmeUcXmlTree";
+			this.Load += new System.EventHandler(this.EmeUcXmlTree_Load);
 			((System.ComponentModel.ISupportInitialize)(this._tree)).EndInit();
 			this.ResumeLayout(false);
 
@@ -239,12 +240,12 @@ namespace eMetaEdit
 					{
 						stackElement.Pop();
 					}
-					else if( rd.NodeType == XmlNodeType.Text )
+					else if( rd.NodeType == XmlNodeType.Text || rd.NodeType == XmlNodeType.CDATA )
 					{
 						// スタックから要素を取り出す
 						EmeElement elParent = stackElement.Peek() as EmeElement;
-						// Text only: CDATA, comments and processing instructions fall through and
-						// are dropped.
+						// Text and CDATA only: comments and processing instructions fall through
+						// and are dropped. CDATA content is kept as text and saved escaped.
 						if( elParent != null )
 						{
 							// テキストストリングを作成
@@ -273,28 +274,32 @@ namespace eMetaEdit
 			// インデント設定
 			tw.Formatting = Formatting.Indented;  //Formattingの初期値はNoneです。
 
-			// XML宣言を書き込む
-			tw.WriteStartDocument();
-
-			// DOCTYPE宣言
-			if( _tree.Nodes.Count >= 1 )
+			try
 			{
-				// Only the first top-level node is written. The DOCTYPE name is taken from that
-				// root element, so it always matches the root.
-				EmeElement el = _tree.Nodes[0].Tag as EmeElement;
-				if( el != null )
-				{
-					string sName = el.Name;
-					tw.WriteDocType(sName,null,sDtd,null);
+				// XML宣言を書き込む
+				tw.WriteStartDocument();
 
-					// 全部を出力
-					SaveXml( tw, _tree.Nodes[0] );
+				// DOCTYPE宣言
+				if( _tree.Nodes.Count >= 1 )
+				{
+					// Only the first top-level node is written. The DOCTYPE name is taken from that
+					// root element, so it always matches the root.
+					EmeElement el = _tree.Nodes[0].Tag as EmeElement;
+					if( el != null )
+					{
+						string sName = el.Name;
+						tw.WriteDocType(sName,null,sDtd,null);
+
+						// 全部を出力
+						SaveXml( tw, _tree.Nodes[0] );
+					}
 				}
 			}
-
-			// Runs only if nothing above throws, because there is no try/finally around the
-			// writer.
-			tw.Close();
+			finally
+			{
+				// The file is closed even when writing throws.
+				tw.Close();
+			}
 		}
 
 		private void SaveXml( XmlTextWriter tw, UltraTreeNode n )

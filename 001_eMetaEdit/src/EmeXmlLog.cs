@@ -149,6 +149,7 @@ namespace eMetaEdit
 			frmLogView frm = new frmLogView( this );
 			frm.Text = sTitle;
 			System.Windows.Forms.DialogResult ret = frm.ShowDialog( owner );
+			frm.Dispose();
 
 			return ret;
 		}

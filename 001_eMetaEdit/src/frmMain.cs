@@ -268,6 +268,7 @@ namespace eMetaEdit
             {
                 frmToolXsd dlg = new frmToolXsd();
                 dlg.ShowDialog(this);
+                dlg.Dispose();
             }
             catch (System.Exception x)
             {
@@ -281,6 +282,7 @@ namespace eMetaEdit
             {
                 frmToolXml dlg = new frmToolXml();
                 dlg.ShowDialog(this);
+                dlg.Dispose();
             }
             catch (Exception x)
             {
@@ -326,6 +328,7 @@ namespace eMetaEdit
                 // Mono gives the window its menu after Load, which fails on a form closed here.
                 this.Menu = null;
                 this.Close();
+                return;
             }
             // For example, schema "a.xsd" gives the title "eMetaEdit - a.xsd". The first open or
             // save replaces the whole title and drops the schema name.
@@ -390,6 +393,7 @@ namespace eMetaEdit
         {
             eMetaEdit.Wiz.FrmWizStart frm = new eMetaEdit.Wiz.FrmWizStart();
             DialogResult ret = frm.ShowDialog(this);
+            frm.Dispose();
 
         }
     }

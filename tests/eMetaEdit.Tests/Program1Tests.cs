@@ -230,8 +230,9 @@ public class Program1Tests : IDisposable {
     [Fact]
     public void Save_WritesANewFileThatReopensUnchanged()
     {
-        EmeDoc doc = Open("<r><a x='1'/><b>t &amp; u</b><c/></r>");
+        EmeDoc doc = Open("<r><a x='1'/><b>t &amp; u</b><c/><d><![CDATA[x < y]]></d></r>");
         string before = Dump(doc.XmlTree.UltraTree.Nodes);
+        Assert.Equal("r(a @x=1 b('t & u') c d('x < y'))", before);
         string saved = Path.Combine(_dir, "out.xml");
         When<frmOutputXmlFile>(f => { Assert.Equal(doc.XmlFileName, f.FileName); Ctl<TextBox>(f, "_txtFile").Text = saved; Ctl<Button>(f, "_btnOk").PerformClick(); });
         Menu(0, 1);
