@@ -429,7 +429,7 @@ namespace eMetaEdit.Wiz
 			XmlWriter.WriteStartElement("Metadata");
 			// Declares the xsi prefix on the root. It must come before the xsi attribute below
 			// uses that prefix.
-			XmlWriter.WriteAttributeString("xmlns", "xsi", null, "http://www.w3.org/2000/XMLSchema-instance");
+			XmlWriter.WriteAttributeString("xmlns", "xsi", null, "http://www.w3.org/2001/XMLSchema-instance");
 			XmlWriter.WriteAttributeString("xsi", "noNamespaceSchemaLocation", null, "JMP20_prototype_shortTag.xsd");
 			if(_Wiz0020.textBox1.Text.Length > 0) 
 			{
@@ -731,6 +731,7 @@ namespace eMetaEdit.Wiz
 			FrmPreview dlg = new FrmPreview();
 			dlg.textBox1.Lines = strs;
 			dlg.ShowDialog(this);
+			dlg.Dispose();
 		}
 	}
 }
