@@ -340,6 +340,26 @@ public class InfragisticsTests {
     }
 
     [Fact]
+    public void LayoutWizard_ResetsTheChosenCategoriesOfTheDisplayLayout_AndKeepsTheOthers()
+    {
+        UltraGrid grid = new UltraGrid();
+        grid.DisplayLayout.ViewStyle = ViewStyle.MultiBand;
+        grid.DisplayLayout.Override.NullText = "(none)";
+        using (UltraGridLayoutWizard w = new UltraGridLayoutWizard(grid))
+            DocumentJobTests.Run(() => w.ShowDialog(), f => {
+                Field<RadioButton>(f, "radioButtonReset").Checked = true;
+                Field<Button>(f, "buttonNext").PerformClick();
+                CheckedListBox categories = Field<CheckedListBox>(f, "checkListCategories");
+                categories.SetItemChecked(categories.Items.IndexOf(PropertyCategories.Override), true);
+                Field<Button>(f, "buttonNext").PerformClick();
+                Field<Button>(f, "buttonNext").PerformClick();
+                Field<Button>(f, "buttonFinish").PerformClick();
+            });
+        Assert.Null(grid.DisplayLayout.Override.NullText);
+        Assert.Equal(ViewStyle.MultiBand, grid.DisplayLayout.ViewStyle);
+    }
+
+    [Fact]
     public void LayoutWizard_SavesTheDisplayLayoutToAFile_AndLoadsTheChosenCategoriesIntoAnotherGrid()
     {
         string file = Path.Combine(Path.GetTempPath(), "layout_" + Guid.NewGuid().ToString("N") + ".lay");

@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraWinGrid.Design {
             {				
                 // check if all categories are going to be reset				
                 bool isResettingAllCategories = 
-                    (this.GetRemainingPropertyCategories(this.GetPropertyCategories()) | PropertyCategories.All) == 0;
+                    (this.GetRemainingPropertyCategories(this.GetPropertyCategories()) & PropertyCategories.All) == 0;
 
                 // append the mode of operation, and from where the layout is coming from
                 if (this.radioButtonSourceDisplayLayout.Checked)
@@ -531,7 +531,7 @@ namespace Infragistics.Win.UltraWinGrid.Design {
             {
                 PropertyCategories category =
                     (PropertyCategories)Enum.Parse(type, categoryName);
-                if ((category & currentProps) == category)
+                if ((category & currentProps) == 0)
                 {
                     remaining |= category;
                 }
