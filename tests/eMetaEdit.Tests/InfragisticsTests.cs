@@ -415,6 +415,25 @@ public class InfragisticsTests {
                 all.Load(fs);
             Assert.Equal("新しい行 = 1", all.AddNewBox.Prompt);
             Assert.Equal(ViewStyle.MultiBand, all.ViewStyle);
+
+            // Saved again, one category into the existing file: the file keeps its other settings, and ends
+            // where the shorter layout ends.
+            target.DisplayLayout.Override.NullText = "-";
+            using (UltraGridLayoutWizard merge = new UltraGridLayoutWizard(target))
+            {
+                CheckedListBox categories = Field<CheckedListBox>(merge, "checkListCategories");
+                categories.SetItemChecked(categories.Items.IndexOf(PropertyCategories.Override), true);
+                Field<TextBox>(merge, "textBoxDestFileName").Text = file;
+                Assert.True((bool)Call(merge, "UpdateLayout"));
+            }
+            all = new UltraGridLayout();
+            using (FileStream fs = File.OpenRead(file))
+                all.Load(fs);
+            Assert.Equal("-", all.Override.NullText);
+            Assert.Equal("新しい行 = 1", all.AddNewBox.Prompt);
+            Assert.Equal(ViewStyle.MultiBand, all.ViewStyle);
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal(lines.Length - 1, Array.IndexOf(lines, "End"));
         }
         finally
         {

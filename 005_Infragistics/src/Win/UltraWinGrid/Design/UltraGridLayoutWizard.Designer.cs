@@ -697,6 +697,7 @@ namespace Infragistics.Win.UltraWinGrid.Design {
                         {
                             destLayout.Reset();
                         }
+                        destFile.SetLength(0);
                         destFile.Position = 0;
                     }
                     else
@@ -706,7 +707,16 @@ namespace Infragistics.Win.UltraWinGrid.Design {
                             FileAccess.Write, FileShare.None);
                     }
 
-                    srcLayout.Save(destFile, props);
+                    // copy into the existing layout, so that a merge keeps its other categories
+                    if (destLayout != null)
+                    {
+                        destLayout.CopyFrom(srcLayout, props);
+                        destLayout.Save(destFile);
+                    }
+                    else
+                    {
+                        srcLayout.Save(destFile, props);
+                    }
                     destFile.Close();
                     destFile = null;
                 }
