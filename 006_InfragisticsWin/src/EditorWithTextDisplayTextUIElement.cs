@@ -121,16 +121,14 @@ namespace Infragistics.Win
 			// Pass in whether we are hot tracking.
 			// 
 			bool isHotTracking = editorWithTextUIElement.IsHotTracking;
-			if ( !this.editorWithTextUIElement.Owner.ResolveAppearance (
+			this.editorWithTextUIElement.Owner.ResolveAppearance (
 				   this.editorWithTextUIElement.OwnerContext, ref appearance, 
 				   ref requestedPropFlags, 
 				   EmbeddableEditorArea.Custom, isHotTracking,
-				   "SelectedText") )
-			{
-				// The element's own alignment applies only when the owner did not resolve the
-				// custom area.
-				base.InitAppearance(ref appearance, ref requestedPropFlags );
-			}
+				   "SelectedText");
+
+			// The element's own alignment then fills what is still requested.
+			base.InitAppearance(ref appearance, ref requestedPropFlags );
 		}
 
 		#endregion // InitAppearance

@@ -141,8 +141,24 @@ public class InfragisticsTests {
         internal EmbeddableElementDisplayStyle Style;
         internal bool OuterBorders = true;
         internal IValueList List;
+        internal bool MultiLine;
+        // The back colour the owner gives the "SelectedText" area; none when empty.
+        internal Color SelectedBackColor;
 
         public override EmbeddableElementDisplayStyle GetDisplayStyle(object ownerContext) { return Style; }
+
+        public override bool IsMultiLine(object ownerContext) { return MultiLine; }
+
+        public override bool ResolveAppearance(object ownerContext, ref AppearanceData appData, ref AppearancePropFlags requestedProps,
+            EmbeddableEditorArea area, bool hotTracking, string customArea)
+        {
+            if (customArea != "SelectedText" || SelectedBackColor.IsEmpty)
+                return false;
+            AppearanceData selected = new AppearanceData();
+            selected.BackColor = SelectedBackColor;
+            AppearanceData.Merge(ref appData, ref selected, ref requestedProps);
+            return true;
+        }
 
         public override IValueList GetValueList(object ownerContext) { return List; }
 
@@ -241,6 +257,32 @@ public class InfragisticsTests {
         Assert.Equal("(none)", DrawnText(e));
         editor.Value = null;
         Assert.Equal("(none)", DrawnText(e));
+    }
+
+    [Fact]
+    public void Combo_MultiLineTextStartsAtTheTop_WhenTheOwnerColoursTheSelectedText()
+    {
+        EditorWithComboUIElement e = Combo(new Owner { MultiLine = true, SelectedBackColor = Color.Yellow }, new EditorWithCombo(), true, false);
+        e.Rect = new Rectangle(0, 0, 100, 60);
+        e.VerifyChildElements();
+        using (Bitmap b = new Bitmap(100, 60))
+        {
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                g.Clear(Color.White);
+                e.Draw(g, e.Rect, AlphaBlendMode.Disabled);
+            }
+            // The text "(none)", left of the button: drawn in the upper rows only.
+            Func<int, int, bool> dark = (top, bottom) => {
+                for (int y = top; y <= bottom; y++)
+                    for (int x = 5; x < 60; x++)
+                        if (b.GetPixel(x, y).GetBrightness() < 0.5f)
+                            return true;
+                return false;
+            };
+            Assert.True(dark(3, 18));
+            Assert.False(dark(30, 55));
+        }
     }
 
     [Fact]
