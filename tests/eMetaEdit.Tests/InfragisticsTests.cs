@@ -375,7 +375,7 @@ public class InfragisticsTests {
             // A combo with no choice fails part way: the layout is put back as it was.
             Field<NumericUpDown>(wizard, "upDownCellPadding").Value = 7;
             Field<ComboBox>(wizard, "comboBoxAllowGroupMoving").SelectedIndex = -1;
-            Call(wizard, "ApplyChanges");
+            DocumentJobTests.Run(() => Call(wizard, "ApplyChanges"), DocumentJobTests.Press(DialogResult.OK));
             Assert.Equal(4, grid.DisplayLayout.Override.CellPadding);
             Assert.Equal(CellClickAction.RowSelect, grid.DisplayLayout.Override.CellClickAction);
         }

@@ -98,6 +98,8 @@ namespace Infragistics.Win.UltraWinGrid.Design
 					IUIS.ShowDialog( wizard );				
 				else				
 					wizard.ShowDialog();
+
+				wizard.Dispose();
 			}
 			catch (Exception ex)
 			{
@@ -124,6 +126,8 @@ namespace Infragistics.Win.UltraWinGrid.Design
 					IUIS.ShowDialog( wizard );				
 				else				
 					wizard.ShowDialog();
+
+				wizard.Dispose();
 			}
 			catch (Exception ex)
 			{

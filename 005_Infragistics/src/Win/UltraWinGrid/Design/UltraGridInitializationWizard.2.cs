@@ -272,6 +272,10 @@ namespace Infragistics.Win.UltraWinGrid.Design
 			// The clone is taken before any setter runs, so a rollback restores the layout as it
 			// stood when the wizard opened rather than a half-applied one.
 			UltraGridLayout  clonedLayout = layout.Clone();
+			// The grid's own settings are kept for the same rollback.
+			string			 caption		= grid.Text;
+			UpdateMode		 updateMode		= grid.UpdateMode;
+			bool			 alphaBlend		= grid.AlphaBlendEnabled, flatMode = grid.FlatMode;
 
 			// Painting is suspended while dozens of properties change, so the grid redraws once
 			// instead of after each setter.
@@ -358,7 +362,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
 					over.GroupByColumnsHidden					= CheckBoxToDefaultableBoolean( this.checkBoxGroupByColumnsHidden );
 					over.CellMultiLine							= CheckBoxToDefaultableBoolean( this.checkBoxCellMultiline );
 				}
-				catch (Exception)
+				catch (Exception e)
 				{
 					// rollback on error
 					if ( clonedLayout != null )
@@ -368,6 +372,12 @@ namespace Infragistics.Win.UltraWinGrid.Design
 						layout.Reset();
 						layout.CopyFrom( clonedLayout );
 					}
+					grid.Text				= caption;
+					grid.UpdateMode			= updateMode;
+					grid.AlphaBlendEnabled	= alphaBlend;
+					grid.FlatMode			= flatMode;
+
+					MessageBox.Show( this, e.Message );
 				}
 			}
 			finally
@@ -455,8 +465,8 @@ namespace Infragistics.Win.UltraWinGrid.Design
 
 		private void buttonFinish_Click(object sender, System.EventArgs e)
 		{
-			// Applying comes before closing. A failure is rolled back inside ApplyChanges, so
-			// Close still runs.
+			// Applying comes before closing. A failure is rolled back and shown inside
+			// ApplyChanges, so Close still runs.
 			this.ApplyChanges();
 			this.Close();
 		}
