@@ -68,9 +68,10 @@ namespace eMetaEdit2
 			{
 				sChangedText = Node.InnerText;
 			}
-			else if(this.eType == Type.Removing && Node is XmlText)
+			else if(this.eType == Type.Removing && !(Node is XmlElement))
 			{
-				;
+				// Any other node keeps its place as the count of element siblings before it, as below.
+				iRemovingPos = Node.SelectNodes("preceding-sibling::*").Count;
 			}
 			else if(this.eType == Type.Removing)
 			{
@@ -619,6 +620,11 @@ namespace eMetaEdit2
 			{
 				info.Element.AppendChild( recIng.Node);
 			}
+			// Only an element has a tree node.
+			if( !(recIng.Node is XmlElement))
+			{
+				return true;
+			}
 			XmlSchemaElement xsdElm = recIng.selRemoving;
 			UltraTreeNode newNode = xml.AddNode( info,iInsertPos,recIng.Node as XmlElement,xsdElm);
 			xml.Init( newNode);
@@ -636,9 +642,9 @@ namespace eMetaEdit2
 			}
 			if( recIng.Node == rec.Node)
 			{
-				if( rec.Node.GetType() == typeof( XmlText))
+				if( !(rec.Node is XmlElement))
 				{
-					rec.NewParenet.InnerText = null;
+					rec.OldParenet.RemoveChild( rec.Node);
 				}
 				else if( rec.Node.GetType() == typeof(XmlElement))
 				{

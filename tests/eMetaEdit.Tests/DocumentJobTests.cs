@@ -506,6 +506,31 @@ public class DocumentJobTests : IDisposable {
         Assert.Equal(Count("*"), _tree.Nodes[0].Nodes.Count);
     }
 
+    // A value edit that takes out an element's text and comment, and a step that took the text out of a contact
+    // that holds elements too: undo puts them back, the contact's text before its elements, and redo takes
+    // them out again.
+    [Fact]
+    public void UndoAndRedo_OfTextAndCommentRemovals()
+    {
+        Open(Write("m.xml", File.ReadAllText(_a).Replace("<mdContact><rpIndName>", "<mdContact>担当<rpIndName>").Replace("試験用<", "試験用<!--メモ--><")));
+        Type("dataIdInfo/idAbs", "新");
+        XmlElement c = new TreeXmlNodeInfo(Node("mdContact")).Element;
+        _frm.UndoAddSavePoint();
+        c.RemoveChild(c.FirstChild);
+        _frm.UndoAddSavePoint();
+        Click("Undo");
+        Assert.Equal("担当", c.FirstChild.Value);
+        Assert.Equal(2, Node("mdContact").Nodes.Count);
+        Click("Undo");
+        Assert.Equal("試験用", Value("dataIdInfo/idAbs"));
+        Assert.Equal(1, Count("dataIdInfo/idAbs/comment()"));
+        Click("Redo");
+        Assert.Equal("新", Value("dataIdInfo/idAbs"));
+        Assert.Equal(0, Count("dataIdInfo/idAbs/comment()"));
+        Click("Redo");
+        Assert.Equal("rpIndName", c.FirstChild.Name);
+    }
+
     [Fact]
     public void UpAndBack_WalkToTheParentAndBackThroughTheSelections()
     {
