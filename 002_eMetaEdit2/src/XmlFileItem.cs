@@ -113,9 +113,9 @@ namespace eMetaEdit2
                     }
                     vHT[sLocalPath] = (int)vHT[sLocalPath] + 1;
                     // Indices count siblings with the same qualified name and start at 1, so the
-                    // second <b> under /a yields /a/b[2], while the path itself uses the local
-                    // name.
-                    string sLocalName = s_ + "/" + pNode.LocalName + "[" + (int)vHT[sLocalPath] + "]";
+                    // second <b> under /a yields /a/b[2]; the path uses that name too, prefix
+                    // included, as the root step does.
+                    string sLocalName = s_ + "/" + pNode.Name + "[" + (int)vHT[sLocalPath] + "]";
                     CreatePath(pNode, sLocalName, sc_);
                 }
             }

@@ -366,7 +366,8 @@ public class ToolJobTests : IDisposable {
         string inDir = Path.Combine(_dir, "in"), outDir = Path.Combine(_dir, "out");
         Directory.CreateDirectory(inDir);
         Directory.CreateDirectory(outDir);
-        foreach (string[] f in new[] { new[] { "a", "<mdFileID>A-1</mdFileID>" }, new[] { "b", "<mdFileID>B-1</mdFileID>" }, new[] { "c", "" } })
+        foreach (string[] f in new[] { new[] { "a", "<mdFileID>A-1</mdFileID>" }, new[] { "b", "<mdFileID>B-1</mdFileID>" }, new[] { "c", "" },
+            new[] { "d", "<jmp20:mdFileID>D-1</jmp20:mdFileID>" } })
             File.WriteAllText(Path.Combine(inDir, f[0] + ".xml"), "<jmp20:Metadata xmlns:jmp20=\"" + Jmp + "\">" + f[1] + "<mdLang>jpn</mdLang></jmp20:Metadata>");
         // The folder dialogs open at the folders last used.
         AppX.WriteRegistry("FrmIkkatu", "Folder", inDir);
@@ -385,6 +386,10 @@ public class ToolJobTests : IDisposable {
             Click(d, "_btnApp");
             Assert.Equal(new[] { "NEW-ID", "B-1" }, new[] { "a", "b" }.Select(n => sheet[0, row(n)].Text));
             Click(d, "_btnSave");
+            // A file whose elements carry the prefix gives its paths with the prefix, which find them.
+            files.SelectedIndex = files.Items.Cast<object>().Select(files.GetItemText).ToList().IndexOf("d.xml");
+            Assert.Equal("/jmp20:Metadata/jmp20:mdFileID[1]", Get<ComboBox>(d, "_cbxPath").SelectedItem);
+            Assert.Equal("D-1", sheet[0, row("d")].Text);
             d.Close();
         }, browse => browse.DialogResult = DialogResult.OK);
         Func<string, string, string> id = (dir, n) => {
