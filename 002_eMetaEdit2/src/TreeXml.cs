@@ -303,8 +303,9 @@ namespace eMetaEdit2
             XmlSchemaComplexType ct = info.SchemaElement.ElementType as XmlSchemaComplexType;
             XmlSchemaSequence ss = ct.ContentTypeParticle as XmlSchemaSequence;
             XmlSchemaObjectCollection xsoc = ss.Items;
+            int nPosSeq = nPosCurSchemaChild;
             // When the target slot is a choice, the lookup switches to the choice's own items and
-            // nChoice_ picks the branch, so the name list built below comes from the choice alone.
+            // nChoice_ picks the branch.
             if ( xsoc[nPosCurSchemaChild] is XmlSchemaChoice )
             {
                 XmlSchemaChoice ch = (XmlSchemaChoice)xsoc[nPosCurSchemaChild];
@@ -315,14 +316,20 @@ namespace eMetaEdit2
             XXmlSchemaElement XSchemaElement = new XXmlSchemaElement(xse);
 
             StringCollection scTags = new StringCollection();
-            // The loop runs up to and including the target, so siblings with the same name as the
-            // new element are skipped and the new node lands after them.
-            for ( int i = 0; i <= nPosCurSchemaChild; i++ )
+            // The loop runs over the sequence up to and including the target, so siblings with the
+            // same name as the new element are skipped and the new node lands after them. A choice
+            // gives the names of all its items, the target's own choice those up to the branch.
+            for ( int i = 0; i <= nPosSeq; i++ )
             {
-                XmlSchemaElement xse1 = xsoc[i] as XmlSchemaElement;
-                XXmlSchemaElement newSchemaElement = new XXmlSchemaElement(xse1);
+                XmlSchemaChoice ch1 = ss.Items[i] as XmlSchemaChoice;
+                int n1 = ( ch1 == null ) ? 1 : ( ( i == nPosSeq ) ? nChoice_ + 1 : ch1.Items.Count );
+                for ( int i1 = 0; i1 < n1; i1++ )
+                {
+                    XmlSchemaElement xse1 = ( ( ch1 == null ) ? ss.Items[i] : ch1.Items[i1] ) as XmlSchemaElement;
+                    XXmlSchemaElement newSchemaElement = new XXmlSchemaElement(xse1);
 
-                scTags.Add(newSchemaElement.Name);
+                    scTags.Add(newSchemaElement.Name);
+                }
             }
 
             // pos stays -1 until the first existing child whose name is not among the schema names
