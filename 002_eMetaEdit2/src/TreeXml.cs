@@ -53,7 +53,11 @@ namespace eMetaEdit2
             set {
 
                 UltraTreeNode n = GetNode(value);
-                CurNode = n;
+                // An element without a tree node leaves the selection as it is.
+                if ( n != null )
+                {
+                    CurNode = n;
+                }
             }
         }
         public XmlSchemaElement CurTreeXmlSchemaElement
