@@ -285,7 +285,7 @@ namespace eMetaEdit2 {
                                         for(XmlNode nn = work.Element; nn != null; nn = nn.PreviousSibling) {
                                             iOcc++;
                                         }
-                                        if(gitem.GridItems.Count > iOcc) {
+                                        if(gitem.GridItems.Count >= iOcc) {
                                             gitem = gitem.GridItems[iOcc - 1];
                                         } else {
                                             return true; //あきらめて帰ろう
@@ -415,9 +415,9 @@ namespace eMetaEdit2 {
                     for(int ix = a - 1; ix >= 0; ix--) {
                         TreeXmlNodeInfo t = (TreeXmlNodeInfo)aryXxx[ix];
                         if(s.Length > 0) {
-                            s.Insert(0, "/");
+                            s.Append("/");
                         }
-                        s.Insert(0, (t.Element).LocalName);
+                        s.Append((t.Element).LocalName);
                         foreach(TemplateInfo tiT in _AryTemp) {
                             string[] saElement = tiT.GetElementMember();
                             int iFind = Array.IndexOf(saElement, s.ToString());

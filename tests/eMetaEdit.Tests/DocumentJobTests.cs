@@ -364,6 +364,21 @@ public class DocumentJobTests : IDisposable {
         Assert.Equal(2, Count("dataIdInfo/dataExt/GeoBndBox"));
     }
 
+    // The datum change fills the JGD2000 copy's reference system from a template and shows the selected node's
+    // page again: a reference system's date, two levels below the page's root, keeps its row.
+    [Fact]
+    public void CoordinateTransform_KeepsTheRowOfTheSelectedNode()
+    {
+        Open(Write("r.xml", File.ReadAllText(_a).Replace("<dataIdInfo>", "<refSysInfo><refSysID><identAuth><resTitle>GSI</resTitle>"
+            + "<resRefDate><refDate>2024-05-01</refDate><refDateType>003</refDateType></resRefDate></identAuth>"
+            + "<identCode>JGD2000/(B,L)</identCode></refSysID></refSysInfo><dataIdInfo>")));
+        Node("refSysInfo/refSysID/identAuth/resRefDate/refDate").Selected = true;
+        Assert.Equal("refDate", _pg.SelectedGridItem.PropertyDescriptor.Name);
+        _frm.Doc.SaveXml_CoordinateTransform();
+        Assert.Equal(2, Count("dataIdInfo/dataExt/GeoBndBox"));
+        Assert.Equal("refDate", _pg.SelectedGridItem.PropertyDescriptor.Name);
+    }
+
     // The published three-parameter shift from the Tokyo datum to JGD2000, in seconds of arc: at 36N 139d50'E
     // +11.54" in latitude, -11.71" in longitude.
     [Fact]
