@@ -366,9 +366,8 @@ namespace eMetaEdit2 {
                 } else {
                     int index = CollectionCell.DropDownText_Text2Number(value);
                     TreeXmlNodeInfo[] ary = info.GetSubInfo(PgMetadata._refSysInfo);//参照系情報
-                    // The index is checked against the count of existing refSysInfo entries before
-                    // one is used.
-                    if (index <= ary.Length) {
+                    // A number past the last refSysInfo entry selects nothing.
+                    if (index < ary.Length) {
                         TreeXmlNodeInfo[] aryChild = ary[index].GetSubInfo(_refSysID);
                         if (aryChild.Length > 0)
                             Doc.f.ChangeNodeFromTemplate(aryChild[0].Element);

@@ -365,10 +365,14 @@ public class PageTests : IDisposable {
         Assert.Equal("2024-05-01", Text(x, "refSysInfo/refSysID/identAuth/resRefDate/refDate"));
         Assert.Equal("003", Text(x, "refSysInfo/refSysID/identAuth/resRefDate/refDateType"));
 
-        // Its entry "1" on the metadata page goes back to it.
+        // Its entry "1" on the metadata page goes back to it; a number past the last goes nowhere.
         Select("mdLang");
         Pick(Row("refSysInfo"), "1");
         Assert.Equal("GSI", Page<PgRefSysInfo>().resTitle);
+        Select("mdLang");
+        GridItem r = Row("refSysInfo");
+        r.PropertyDescriptor.SetValue(((ITypeDescriptorContext)r).Instance, "2");
+        Page<PgMetadata>();
     }
 
     [Fact]
