@@ -98,13 +98,12 @@ namespace eMetaEdit2 {
         }
         private XmlElement GetXmlElement(int iRow, int index) {
             XmlSchemaElement elm = GetXmlSchemaElement(iRow);
-            // GetElementsByTagName searches all descendants, not just direct children, so index
-            // counts every element of that name below the node in document order.
-            XmlNodeList elmList = _info.Element.GetElementsByTagName(elm.Name);
-            if(index >= elmList.Count) {
+            // index counts the direct children of that name, as InitRow does.
+            XmlElement[] elmList = _info.GetSubElement(elm.Name);
+            if(index >= elmList.Length) {
                 return null;
             }
-            XmlElement ret = elmList[index] as XmlElement;
+            XmlElement ret = elmList[index];
             return ret;
         }
         private string GetXmlElementText(int iRow, int index) {
@@ -184,8 +183,7 @@ namespace eMetaEdit2 {
         /// </summary>
         private void InitRow(XmlSchemaElement sel2, int nRow, int nIndexSchema) {
             int index = 0;
-            // Counts only direct children with the same name, unlike GetXmlElement, which also
-            // sees deeper descendants.
+            // Counts only direct children with the same name.
             foreach(XmlNode node in _info.Element.ChildNodes) {
                 if(node == null) {
                     continue;
@@ -600,6 +598,7 @@ namespace eMetaEdit2 {
                                     InitRow(schemaElement, pos.Row, pos.Row);
                                 }
                             }
+                            frm.Dispose();
                         }
                         else {
                             // The menu offers add while under MaxOccurs, then one numbered entry
@@ -621,6 +620,7 @@ namespace eMetaEdit2 {
                             // Lets the menu click handler run and set the chosen caption before it
                             // is checked below.
                             Application.DoEvents();
+                            mnu.Dispose();
 
                             if(_sContextMenuSel == "追加") {
                                 AddSubElement(pos);
@@ -796,6 +796,11 @@ namespace eMetaEdit2 {
 
                     for(int i=0; i<count; i++) {
                         Cell cell = Sheet0[indexCellValue, i];
+                        // A row with no schema element, e.g. the row of a nested choice, stands for
+                        // no element and is not written back.
+                        if(GetXmlSchemaElement(i) == null) {
+                            continue;
+                        }
                         // Writes every editable row back to the XML by editor kind; buttons and
                         // labels hold no value.
                         Type type = cell.Editor.GetType();
