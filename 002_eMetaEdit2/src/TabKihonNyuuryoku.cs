@@ -233,6 +233,8 @@ namespace eMetaEdit2
                     VisibleMode = EVisibleMode.String;
                     f.gbString.Dock = DockStyle.Fill;
                     f.gbString.Text = _info.GetJName();
+                    f.editString.Format = "";
+                    f.editString.AllowSpace = true;
                     f.editString.Text = _info.Element.InnerText;
                     f.label.Visible = true;
                     f.label.Text = _info.XSchemaElement.SchemaDataType.ValueType.ToString();
@@ -399,9 +401,9 @@ namespace eMetaEdit2
             //  #13335対応 数値入力コントロールの最大値と最小値の表示修正（非表示対応）;
             f.number.MinValue = -99999999999999999999M;
             f.number.MaxValue = 99999999999999999999M;
-            // Zero shows as "0". The pattern allows at most twenty integer digits and no decimal
+            // Zero shows as "0". The pattern allows at most twenty integer digits and eight decimal
             // places.
-            f.number.Format = new NumberFormat("###################0", "", "", "-", "", "Zero", "0");
+            f.number.Format = new NumberFormat("###################0.########", "", "", "-", "", "Zero", "0");
             // An empty element shows 0, so 0 is written back on the next update even if the user
             // enters nothing.
             if (_info.Element.InnerText == "")
