@@ -144,7 +144,7 @@ namespace eMetaEdit2
 				// 並び順とフィールド順を作る
 				sFields[i] = b.GetPath();
 				// _　のついているものは一番に表示
-				if( pbase[i].Name.Length > 2 && pbase[i].Name[0] == '_' ) {
+				if( pbase[i].Name.Length > 1 && pbase[i].Name[0] == '_' ) {
 					preSort.Add( pbase[i].Name );
 				}
 			}

@@ -274,16 +274,17 @@ namespace eMetaEdit2
                 // value would throw here.
                 if (value.GetType() == typeof(string[]))
                 {
-                    FrmStringCollection2 fr = new FrmStringCollection2();
-
-                    fr.InputStrings = (string[])value;
-                    // A cancelled dialog falls through to the base EditValue, which returns the
-                    // original array.
-                    if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
+                    using (FrmStringCollection2 fr = new FrmStringCollection2())
                     {
-                        // Expanding the row shows the newly edited elements at once.
-                        g.Expanded = true;             // まるではたらきかたのだめなやつやん
-                        return fr.InputStrings;
+                        fr.InputStrings = (string[])value;
+                        // A cancelled dialog falls through to the base EditValue, which returns the
+                        // original array.
+                        if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
+                        {
+                            // Expanding the row shows the newly edited elements at once.
+                            g.Expanded = true;             // まるではたらきかたのだめなやつやん
+                            return fr.InputStrings;
+                        }
                     }
                 }
 
@@ -313,13 +314,14 @@ namespace eMetaEdit2
                 // Same flow as the string editor, for decimal arrays.
                 if (value.GetType() == typeof(decimal[]))
                 {
-                    FrmDecimalCollection fr = new FrmDecimalCollection();
-
-                    fr.InputDecimals = (decimal[])value;
-                    if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
+                    using (FrmDecimalCollection fr = new FrmDecimalCollection())
                     {
-                        g.Expanded = true;             // まるではたらきかたのだめなやつやん
-                        return fr.InputDecimals;
+                        fr.InputDecimals = (decimal[])value;
+                        if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
+                        {
+                            g.Expanded = true;             // まるではたらきかたのだめなやつやん
+                            return fr.InputDecimals;
+                        }
                     }
                 }
 
@@ -349,13 +351,14 @@ namespace eMetaEdit2
                 // Same flow as the string editor, for int arrays.
                 if (value.GetType() == typeof(int[]))
                 {
-                    FrmInt32Collection fr = new FrmInt32Collection();
-
-                    fr.InputInt32s = (int[])value;
-                    if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
+                    using (FrmInt32Collection fr = new FrmInt32Collection())
                     {
-                        g.Expanded = true;             // まるではたらきかたのだめなやつやん
-                        return fr.InputInt32s;
+                        fr.InputInt32s = (int[])value;
+                        if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
+                        {
+                            g.Expanded = true;             // まるではたらきかたのだめなやつやん
+                            return fr.InputInt32s;
+                        }
                     }
                 }
 

@@ -84,6 +84,7 @@ namespace eMetaEdit2
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     FrmDateCollection.InputType[] rets = frm.InputDatas;
+                    frm.Dispose();
                     int iRetLength = rets.Length;
                     Array avRet = null;
                     // The result type follows the property's declared type, not the incoming
@@ -117,6 +118,7 @@ namespace eMetaEdit2
                     // is returned.
                     return avRet;
                 }
+                frm.Dispose();
                 return value;
             }
             else
