@@ -96,7 +96,7 @@ namespace eMetaEdit2
 
 				int index = PgBase.CollectionCell.DropDownText_Text2Number(value);
 				TreeXmlNodeInfo[] Polygon = info.GetSubInfo(__polygon);
-				if (index > Polygon.Length) return;
+				if (index >= Polygon.Length) return;
 
 				ArrayList coordList = new ArrayList();
 				TreeXmlNodeInfo tar = Polygon[index];

@@ -655,6 +655,10 @@ public class PageTests : IDisposable {
         WithDialog(Vertices(s => shown = s, "7", "8"), () => Pick(Row("polygon"), "2"));
         Assert.Equal(new string[] { "1,2", "3,4", "5,6" }, shown);
         Assert.Equal("1,2 3,4 5,6 7,8", Text(Saved(), path));
+        // A number past the last polygon opens nothing.
+        GridItem r = Row("polygon");
+        r.PropertyDescriptor.SetValue(((ITypeDescriptorContext)r).Instance, "3");
+        Page<PgBoundPoly>();
 
         // A vertex that is not a number is refused with a message, and the dialog stays open.
         bool open = false;
