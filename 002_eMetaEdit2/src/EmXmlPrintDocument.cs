@@ -98,10 +98,10 @@ namespace eMetaEdit2
 			}
 
 			// éüÇÃÉyÅ[ÉWÇÃóLñ≥
-			if(line != null)
+			if(overflowText != null || _sr.Peek() != -1)
 			{
-				// A line read from the reader ends the loop only because the page filled or the
-				// line did not fit; the text it did not fit is carried in overflowText.
+				// Another page follows while a line's tail is carried in overflowText or the reader
+				// still holds lines, also when the tail of an earlier line filled this page.
 				ev.HasMorePages = true;
 			}
 			else

@@ -636,6 +636,11 @@ public class DocumentJobTests : IDisposable {
         Pages(probe);
         int rows = (int)(bounds.Height / row) - 2;
         Assert.Equal(2, Pages(new EmXmlPrintDocument(string.Concat(Enumerable.Repeat("<a/>\n", rows)) + new string('x', 600))).Length);
+        // A line longer than two pages goes on over a third, and the lines after it follow.
+        string longLine = new string('x', 10000);
+        int alone = Pages(new EmXmlPrintDocument(longLine)).Length;
+        Assert.True(alone > 2, alone + " pages");
+        Assert.True(Pages(new EmXmlPrintDocument(longLine + string.Concat(Enumerable.Repeat("\n<a/>", 100)))).Length > alone);
     }
 
     static int Pages(PrintPreviewDialog d)
