@@ -882,17 +882,19 @@ namespace eMetaEdit2
 		/// <summary>
 		/// Writes xml under the current file name and does nothing when there is none. A name
 		/// ending in ".xmlsave" loses its last four characters, so "a.xmlsave" becomes "a.xml" and
-		/// the document keeps that name afterwards. The extension test is case-sensitive.
+		/// the document keeps that name afterwards. The extension test is case-sensitive. Returns
+		/// whether the file was written.
 		/// </summary>
-		private void Save( XmlDocument xml )
+		private bool Save( XmlDocument xml )
 		{
+			bool bSaved = false;
 			using( this.Undo.BeginDisableUndo() )
 			{
 				try
 				{
 					if( !Doc.IsDocumentFileName )
 					{
-						return;
+						return false;
 					}
 					string sPath;
 					System.IO.FileInfo ff = new System.IO.FileInfo( Doc.DocumentFileName );
@@ -904,7 +906,7 @@ namespace eMetaEdit2
 					{
 						sPath = Doc.DocumentFileName;
 					}
-					Doc.SaveXml( sPath, xml );
+					bSaved = Doc.SaveXml( sPath, xml );
 					Doc.DocumentFileName = sPath;
 				}
 				catch( Exception exp )
@@ -913,6 +915,7 @@ namespace eMetaEdit2
 				}
 			}
 			this.Undo.Clear();
+			return bSaved;
 		}
 
 		/// <summary>
@@ -965,7 +968,8 @@ namespace eMetaEdit2
 				
 		/// <summary>
 		/// Same preparation as DoSave, then it always asks for a file name. The dialog is prefilled
-		/// with the current name, with ".xmlsave" cut to ".xml". Cancel returns false.
+		/// with the current name, with ".xmlsave" cut to ".xml". Cancel or a failed write returns
+		/// false.
 		/// </summary>
 		private bool DoSaveAs()
 		{
@@ -1005,8 +1009,7 @@ namespace eMetaEdit2
 						Doc.DocumentFileName = saveXmlFileDialog.FileName;
 						using( new BZ.Tool.XWaitCursor())
 						{
-							Save( xmlCheck );
-							return true;
+							return Save( xmlCheck );
 						}
 					}
 				}
@@ -2918,8 +2921,8 @@ namespace eMetaEdit2
 			TreeXmlNodeInfo info = new TreeXmlNodeInfo( n );
 			cMenuXml.MenuItems[ 1 ].Visible = false;
 
-			// PolygonType elements never get an add submenu.
-			if( info.XSchemaElement.SchemaElement.SchemaTypeName.Name == "PolygonType" )
+			// Empty space and PolygonType elements never get an add submenu.
+			if( n == null || info.XSchemaElement.SchemaElement.SchemaTypeName.Name == "PolygonType" )
 			{
 				return;
 			}

@@ -582,6 +582,10 @@ public class DocumentJobTests : IDisposable {
         m.MenuItems[1].MenuItems[0].PerformClick();
         Assert.Equal(1, Count("dataIdInfo/dataExt/GeoBndBox/exTypeCode"));
         Assert.Empty(Offers(Popup(Node("dataIdInfo/dataExt/GeoBndBox"))));
+        // Right-clicking empty space offers neither.
+        m = Popup(null);
+        Assert.False(m.MenuItems[0].Visible);
+        Assert.Empty(Offers(m));
     }
 
     // Surface offers its polygon, a PolygonType element nothing, a ring its coordinates, a coordinate X and Y.
@@ -692,6 +696,12 @@ public class DocumentJobTests : IDisposable {
         try {
             _frm.Bounds = new System.Drawing.Rectangle(31, 42, 901, 702);
             Assert.Equal("現在の編集データを保存して終了しますか", Run(() => Click("終了(&X)"), Press(DialogResult.Cancel))[0]);
+            Assert.True(_frm.Visible);
+            // A save that fails, onto a file that another program holds locked, keeps the window open.
+            Open(_a);
+            string locked = Write("locked.xml", "");
+            using (new FileStream(locked, FileMode.Open, FileAccess.Read, FileShare.None))
+                Run(() => Click("終了(&X)"), Press(DialogResult.Yes), Press(DialogResult.OK), FileName(locked), Press(DialogResult.Yes), Press(DialogResult.OK));
             Assert.True(_frm.Visible);
             Run(() => Click("終了(&X)"), Press(DialogResult.No));
             Assert.True(_frm.IsDisposed);
