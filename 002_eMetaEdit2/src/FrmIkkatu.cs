@@ -72,6 +72,12 @@ namespace eMetaEdit2
 				// through it, builds the grid.
 				_cbxSelectXml.SelectedIndex = 0;
 			}
+			else
+			{
+				// Without a loaded file the path list and the grid of the last folder are cleared.
+				_cbxPath.Items.Clear();
+				_sheet0.MaxRows = 0;
+			}
 		}
 
 		//========================================================================
@@ -198,18 +204,16 @@ namespace eMetaEdit2
 			sheet.Columns[COLUMN_PATH].Lock = true;
 			sheet.Columns[COLUMN_VALUE].Lock = false;
 
-			// There is one row per file, and row i is read from _items[i].
-			sheet.MaxRows = XmlFiles.Length;
+			// There is one row per loaded file, and row i is read from _items[i].
+			sheet.MaxRows = _items.Count;
 
-			for ( int i=0; i<XmlFiles.Length; i++ )
+			for ( int i=0; i<_items.Count; i++ )
 			{
-				FileInfo fi = new FileInfo( XmlFiles[i] );
-
 				//----------------------------------------------------
 
 				sheet.RowHeaders.AlignHorizontal = GrapeCity.Drawing.AlignHorizontal.Left;
 				sheet.RowHeaders.AlignVertical = GrapeCity.Drawing.AlignVertical.Center;
-				sheet.RowHeaders[i].Caption = fi.Name;
+				sheet.RowHeaders[i].Caption = ((XmlFileItem)_items[i]).Name;
 
 
 

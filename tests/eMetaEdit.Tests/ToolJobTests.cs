@@ -70,6 +70,8 @@ public class ToolJobTests : IDisposable {
                     return;
                 }
                 seen.Add(form);
+                // A dialog shown again (Mono keeps one form per common dialog) is met again.
+                form.VisibleChanged += delegate { if (!form.Visible) seen.Remove(form); };
                 object text = Field(form, "msgbox_text");
                 if (text != null) {
                     messages.Add((string)text);
@@ -369,10 +371,12 @@ public class ToolJobTests : IDisposable {
         foreach (string[] f in new[] { new[] { "a", "<mdFileID>A-1</mdFileID>" }, new[] { "b", "<mdFileID>B-1</mdFileID>" }, new[] { "c", "" },
             new[] { "d", "<jmp20:mdFileID>D-1</jmp20:mdFileID>" } })
             File.WriteAllText(Path.Combine(inDir, f[0] + ".xml"), "<jmp20:Metadata xmlns:jmp20=\"" + Jmp + "\">" + f[1] + "<mdLang>jpn</mdLang></jmp20:Metadata>");
+        // A file that does not load is reported and gets no row.
+        File.WriteAllText(Path.Combine(inDir, "broken.xml"), "<jmp20:Metadata");
         // The folder dialogs open at the folders last used.
         AppX.WriteRegistry("FrmIkkatu", "Folder", inDir);
         AppX.WriteRegistry("FrmIkkatu", "OutputFolder", outDir);
-        Run(() => Menu("一括変換"), browse => browse.DialogResult = DialogResult.OK, d => {
+        List<string> messages = Run(() => Menu("一括変換"), browse => browse.DialogResult = DialogResult.OK, d => {
             ComboBox files = Get<ComboBox>(d, "_cbxSelectXml");
             files.SelectedIndex = files.Items.Cast<object>().Select(files.GetItemText).ToList().IndexOf("a.xml");
             Get<ComboBox>(d, "_cbxPath").SelectedItem = "/jmp20:Metadata/mdFileID[1]";
@@ -390,8 +394,15 @@ public class ToolJobTests : IDisposable {
             files.SelectedIndex = files.Items.Cast<object>().Select(files.GetItemText).ToList().IndexOf("d.xml");
             Assert.Equal("/jmp20:Metadata/jmp20:mdFileID[1]", Get<ComboBox>(d, "_cbxPath").SelectedItem);
             Assert.Equal("D-1", sheet[0, row("d")].Text);
+            // A folder without a loadable file leaves nothing to apply.
+            AppX.WriteRegistry("FrmIkkatu", "Folder", _dir);
+            FindMenu(d.Menu, "フォルダ指定...").PerformClick();
+            Assert.Equal(0, sheet.MaxRows);
+            Assert.Empty(Get<ComboBox>(d, "_cbxPath").Items);
+            Click(d, "_btnApp");
             d.Close();
-        }, browse => browse.DialogResult = DialogResult.OK);
+        }, browse => browse.DialogResult = DialogResult.OK, browse => browse.DialogResult = DialogResult.OK);
+        Assert.Single(messages);
         Func<string, string, string> id = (dir, n) => {
             XmlDocument x = new XmlDocument();
             x.Load(Path.Combine(dir, n + ".xml"));
