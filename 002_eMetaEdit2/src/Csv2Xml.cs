@@ -81,8 +81,8 @@ namespace eMetaEdit2
                             if (iPosLen == -1)
                             {
                                 // The first qualifying row fixes the number of records; a later
-                                // shorter row throws IndexOutOfRange, and a longer row's extra
-                                // columns are dropped.
+                                // shorter row's missing columns are read as empty, and a longer
+                                // row's extra columns are dropped.
                                 iPosLen = values.Length;
                             }
 
@@ -93,11 +93,11 @@ namespace eMetaEdit2
                                 if (ht[i] == null)
                                 {
                                     ht[i] = new StringCollection();
-                                    ((StringCollection)ht[i]).Add(values[i]);
+                                    ((StringCollection)ht[i]).Add(i < values.Length ? values[i] : "");
                                 }
                                 else
                                 {
-                                    ((StringCollection)ht[i]).Add(values[i]);
+                                    ((StringCollection)ht[i]).Add(i < values.Length ? values[i] : "");
                                 }
                             }
                         }

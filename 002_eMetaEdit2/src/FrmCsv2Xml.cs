@@ -384,15 +384,16 @@ namespace eMetaEdit2
 		private void _btnCSV_Click(object sender, System.EventArgs e)
 		{
 			_openFileDialogCSV.FileName = _txtCSV.Text;
-			_openFileDialogCSV.ShowDialog();
-			if( _openFileDialogCSV.FileName.Length > 0 ) {
-				_txtCSV.Text= _openFileDialogCSV.FileName;
-				_csv2xml = new Csv2Xml( _txtCSV.Text );
+			if( _openFileDialogCSV.ShowDialog() == DialogResult.OK && _openFileDialogCSV.FileName.Length > 0 ) {
+				Csv2Xml csv2xml = new Csv2Xml( _openFileDialogCSV.FileName );
 				Cursor c = this.Cursor;
 				this.Cursor = Cursors.WaitCursor;
 				try {
-					// When loading fails, the output controls keep their previous state.
-					if( !_csv2xml.LoadData(true) )		return;
+					// When loading fails, the loaded CSV, its name and the output controls keep their
+					// previous state.
+					if( !csv2xml.LoadData(true) )		return;
+					_csv2xml = csv2xml;
+					_txtCSV.Text= _openFileDialogCSV.FileName;
 					if( _csv2xml.Count < 1 ) {
 						this.EnableOutputCtrl( false );
 					}

@@ -146,7 +146,7 @@ public class DocumentJobTests : IDisposable {
     }
 
     // A file dialog: types the folder, then the file name, and presses Open or Save each time.
-    static Action<Form> FileName(string path)
+    internal static Action<Form> FileName(string path)
     {
         return f => {
             ComboBox name = null;

@@ -467,8 +467,9 @@ public class ToolJobTests : IDisposable {
     [Fact]
     public void CsvToXml_ChecksEachRecord_AndWritesTheGoodOnesOneFileEach()
     {
-        string csv = WriteRecordsCsv(), outDir = Path.Combine(_dir, "out");
+        string csv = WriteRecordsCsv(), outDir = Path.Combine(_dir, "out"), blank = Path.Combine(_dir, "blank.csv");
         Directory.CreateDirectory(outDir);
+        File.WriteAllText(blank, "/MD_Metadata[1]/fileIdentifier[1],,,");
         FrmCsv2Xml form = null;
         string log = null;
         List<string> messages = Run(() => Menu("CSVからXML(JMP2.0)へ変換"), d => {
@@ -477,23 +478,24 @@ public class ToolJobTests : IDisposable {
             Sheet sheet = Get<Sheet>(d, "_sheet");
             Assert.Equal(3, sheet.MaxRows);
             Assert.Equal(new[] { "Black", "Black", "Red" }, Enumerable.Range(0, 3).Select(i => ((ButtonEditor)sheet[2, i].Editor).ForeColor.Name));
+            // Cancel leaves the loaded CSV as it is, and so does a file without records.
+            Click(d, "_btnCSV");
+            Click(d, "_btnCSV");
+            Assert.Equal(csv, Get<TextBox>(d, "_txtCSV").Text);
             Click(d, "_btnAllFileName");
             Assert.Equal(new[] { "MAP-001.xml", "MAP-002.xml", "EDIT00002.xml" }, Enumerable.Range(0, 3).Select(i => sheet[0, i].Text.Substring(outDir.Length + 1)));
             Click(d, "_btnOK");
             typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(sheet, new object[] { new DataGridViewCellEventArgs(2, 2) });
             d.Close();
-        }, pick => {
-            ((OpenFileDialog)Field(form, "_openFileDialogCSV")).FileName = csv;
-            pick.DialogResult = DialogResult.OK;
-        }, browse => {
+        }, DocumentJobTests.FileName(csv), cancel => cancel.DialogResult = DialogResult.Cancel, DocumentJobTests.FileName(blank), browse => {
             ((FolderBrowserDialog)Field(form, "_folderBrowserDialog1")).SelectedPath = outDir;
             browse.DialogResult = DialogResult.OK;
         }, logForm => {
             log = string.Join("\n", logForm.Controls.OfType<TextBox>().Single().Lines);
             logForm.Close();
         });
-        Assert.Equal(new[] { "1個のXMLファイルでXMLチェックエラーがありました。", "一括してXMLファイルを出力します。" }, messages);
+        Assert.Equal(new[] { "1個のXMLファイルでXMLチェックエラーがありました。", "3行目以降のデータがありません。", "一括してXMLファイルを出力します。" }, messages);
         Assert.Contains("dateStamp", log);
         Assert.Equal(new[] { "MAP-001.xml", "MAP-002.xml" }, Directory.GetFiles(outDir).Select(Path.GetFileName).OrderBy(n => n));
         string first = File.ReadAllText(Path.Combine(outDir, "MAP-001.xml"), ShiftJis);
@@ -541,12 +543,13 @@ public class ToolJobTests : IDisposable {
             "/MD_Metadata[1]/fileIdentifier[1],ID,MAP-001,,",
             "short,line",
             "/MD_Metadata[1]/contact[1]/organisationName[1],,,東京,",
-            "/MD_Metadata[1]/contact[1]/role[1],,007,007," }, ShiftJis);
+            "/MD_Metadata[1]/contact[1]/role[1],,007,007,",
+            "/MD_Metadata[1]/dateStamp[1],,2024-01-10" }, ShiftJis);    // trailing empty cells trimmed
         Csv2Xml c = new Csv2Xml(csv);
         Assert.True(c.LoadData(true));
         Assert.Equal(2, c.Count);
         XmlDocument second = c.CreateXml(1);
-        Assert.Equal(new[] { Jmp + " MD_Metadata/fileIdentifier=", Jmp + " MD_Metadata/contact/organisationName=東京", Jmp + " MD_Metadata/contact/role=007" }, Leaves(second));
+        Assert.Equal(new[] { Jmp + " MD_Metadata/fileIdentifier=", Jmp + " MD_Metadata/contact/organisationName=東京", Jmp + " MD_Metadata/contact/role=007", Jmp + " MD_Metadata/dateStamp=" }, Leaves(second));
         Assert.Equal("", c.GetFileName(1));
     }
 
