@@ -371,6 +371,7 @@ namespace eMetaEdit2
         private struct RefResRecord {
             public string sPath;
             public XmlElement el;
+            public XmlText xt;
         }
 
         /// <summary>
@@ -450,6 +451,7 @@ namespace eMetaEdit2
                         RefResRecord r = new RefResRecord();
                         r.sPath = sPath_;
                         r.el = (XmlElement)n.ParentNode;
+                        r.xt = xt;
                         alFind_.Add(r);
                     }
                 } else if (n is XmlElement ) {
@@ -510,7 +512,7 @@ namespace eMetaEdit2
                 m_sheet[0, i].Text = r.sPath;
                 m_sheet[1, i].Text = r.el.InnerText;
                 m_sheet[2, i].Text = "";
-                m_sheet[3, i].Value = false;
+                m_sheet[3, i].Value = 0;
             }
 
             //列幅の自動調整
@@ -549,9 +551,8 @@ namespace eMetaEdit2
                 if ((int)m_sheet[3, Row].Value == 1)
                 {
                     RefResRecord r = (RefResRecord)m_alFind[Row];
-                    // Setting InnerText replaces all of the element's content, including any child
-                    // elements, not just the matched text node.
-                    r.el.InnerText = (string)m_sheet[2, Row].Text;
+                    // Only the matched text node is replaced, so the element's child elements stay.
+                    r.xt.Value = (string)m_sheet[2, Row].Text;
                 }
             }
 
@@ -583,7 +584,7 @@ namespace eMetaEdit2
             int n = m_sheet.Rows.Count;
             for (int Row = 0; Row < n; Row++)
             {
-                m_sheet[3, Row].Value = (bool)m_checkCheck.Checked;
+                m_sheet[3, Row].Value = m_checkCheck.Checked ? 1 : 0;
             }
         }
 
