@@ -15,7 +15,7 @@ namespace eMetaEdit2
         {
             get {
                 // Creates the key under HKEY_CURRENT_USER when it is absent, so reading never
-                // returns null here; every call opens a new handle that is not closed.
+                // returns null here; every call opens a new handle, which the caller closes.
                 return Registry.CurrentUser.CreateSubKey(LocalRegistryKeyName);
             }
         }
@@ -106,11 +106,14 @@ namespace eMetaEdit2
         /// </summary>
         public static object GetRegistry(string sKey)
         {
-            object obj = LocalRegistryKey.GetValue(sKey);
-            if (obj == null) return null;
-            // Stored values of any registry type come back as their ToString text, with null
-            // meaning the value is absent.
-            return obj.ToString();
+            using (RegistryKey key = LocalRegistryKey)
+            {
+                object obj = key.GetValue(sKey);
+                if (obj == null) return null;
+                // Stored values of any registry type come back as their ToString text, with null
+                // meaning the value is absent.
+                return obj.ToString();
+            }
         }
 
         /// <summary>
@@ -118,7 +121,10 @@ namespace eMetaEdit2
         /// </summary>
         public static void WriteRegistry(string sKey, string sVal)
         {
-            LocalRegistryKey.SetValue(sKey, sVal);
+            using (RegistryKey key = LocalRegistryKey)
+            {
+                key.SetValue(sKey, sVal);
+            }
         }
 
         /// <summary>
@@ -126,11 +132,12 @@ namespace eMetaEdit2
         /// </summary>
         public static string GetRegistry(string sSection, string sKey)
         {
-            RegistryKey SubReg = GetSubRegistryKey(sSection);
-
-            object obj = SubReg.GetValue(sKey);
-            if (obj == null) return null;
-            return obj.ToString();
+            using (RegistryKey SubReg = GetSubRegistryKey(sSection))
+            {
+                object obj = SubReg.GetValue(sKey);
+                if (obj == null) return null;
+                return obj.ToString();
+            }
         }
 
         /// <summary>
@@ -139,8 +146,10 @@ namespace eMetaEdit2
         /// </summary>
         public static void WriteRegistry(string sSection, string sKey, string sVal)
         {
-            RegistryKey SubReg = GetSubRegistryKey(sSection);
-            SubReg.SetValue(sKey, sVal);
+            using (RegistryKey SubReg = GetSubRegistryKey(sSection))
+            {
+                SubReg.SetValue(sKey, sVal);
+            }
         }
 
         /// <summary>

@@ -227,11 +227,12 @@ namespace eMetaEdit2
 			{  btnNext.Enabled = true;  }
 			else
 			{  btnNext.Enabled = false;  }
+			textRep_TextChanged(sender, e);
 		}
 
 		private void textRep_TextChanged(object sender, System.EventArgs e)
 		{
-			if (textRep.Text.Length > 0)
+			if (textRep.Text.Length > 0 && textFind.Text.Length > 0)
 			{  btnRep.Enabled = true;  }
 			else
 			{  btnRep.Enabled = false;  }		
@@ -499,14 +500,15 @@ namespace eMetaEdit2
 						_doc.f.UndoAddSavePoint();
 						
 						// In pattern mode the pattern's matches are replaced, otherwise the search
-						// text literally. In full-match mode it swaps the whole text.
+						// text literally. In full-match mode it swaps the whole text. Only the first
+						// text node is changed, so child elements of mixed content stay.
 						if (op.eOption == FindOption.EOption.Regex)
 						{
-							info.Element.InnerText = System.Text.RegularExpressions.Regex.Replace(info.Element.InnerText, textFind.Text, textRep.Text);
+							info.Element.FirstChild.Value = System.Text.RegularExpressions.Regex.Replace(info.Element.FirstChild.Value, textFind.Text, textRep.Text);
 						}
 						else
 						{
-							info.Element.InnerText = info.Element.InnerText.Replace(textFind.Text, textRep.Text);
+							info.Element.FirstChild.Value = info.Element.FirstChild.Value.Replace(textFind.Text, textRep.Text);
 						}
 						_doc.f.ChangeSelectTab((false));
 					}

@@ -163,28 +163,36 @@ namespace eMetaEdit2
 					// Stops the reader from resolving external resources in template files.
 					xtr.XmlResolver = null;
 					xtr.WhitespaceHandling = WhitespaceHandling.None;
-					while(xtr.Read())
+					try
 					{
-						if (xtr.NodeType == XmlNodeType.Element)
+						while(xtr.Read())
 						{
-							string stype;
-							stype = xtr.GetAttribute("_ComplexName");
+							if (xtr.NodeType == XmlNodeType.Element)
+							{
+								string stype;
+								stype = xtr.GetAttribute("_ComplexName");
 
-							if (stype == null)
-							{
-								bAdd = false;
-							}
-							else if (stype == _sSchemaType)
-							{
-								bAdd = true;
-							}
-							else
-							{
-								bAdd = false;
-							}
+								if (stype == null)
+								{
+									bAdd = false;
+								}
+								else if (stype == _sSchemaType)
+								{
+									bAdd = true;
+								}
+								else
+								{
+									bAdd = false;
+								}
 
-							break;
+								break;
+							}
 						}
+					}
+					catch (Exception)
+					{
+						// A template that cannot be read is not listed.
+						bAdd = false;
 					}
 					xtr.Close();
 				}

@@ -396,44 +396,50 @@ namespace eMetaEdit2
 
             // 入力用テキスト作成
             StreamReader sr = new StreamReader(fs, enc);
-
-            string []sWks;
-
-            // テキストファイル読み込みループ
-            string sLin;
-            while ((sLin = sr.ReadLine()) != null)
+            try
             {
-                sWks = BZ.Text.XString.SplitCsv(sLin);
-                if (sWks.Length > 0)
+
+                string []sWks;
+
+                // テキストファイル読み込みループ
+                string sLin;
+                while ((sLin = sr.ReadLine()) != null)
                 {
-                    eMetaEdit2.dd._dd_csvRow r = dd._dd_csv.New_dd_csvRow();
-                    int id = sWks.Length ;
+                    sWks = BZ.Text.XString.SplitCsv(sLin);
+                    if (sWks.Length > 0)
+                    {
+                        eMetaEdit2.dd._dd_csvRow r = dd._dd_csv.New_dd_csvRow();
+                        int id = sWks.Length ;
 
-                    // The first column must be an integer, otherwise loading stops with an
-                    // exception. Columns 9 and 10 are ignored.
-                    r.ID = int.Parse(sWks[0]);
-                    if (id > 1) r.JNAME = sWks[1];
-                    if (id > 2) r.NAME = sWks[2];
-                    if (id > 3) r.JPATH = sWks[3];
-                    if (id > 4) r.PATH = sWks[4];
-                    if (id > 5) r.FIELD6 = sWks[5];
-                    if (id > 6) r.FIELD7 = sWks[6];
-                    if (id > 7) r.DEFAULTVALUE = sWks[7];
+                        // The first column must be an integer, otherwise loading stops with an
+                        // exception. Columns 9 and 10 are ignored.
+                        r.ID = int.Parse(sWks[0]);
+                        if (id > 1) r.JNAME = sWks[1];
+                        if (id > 2) r.NAME = sWks[2];
+                        if (id > 3) r.JPATH = sWks[3];
+                        if (id > 4) r.PATH = sWks[4];
+                        if (id > 5) r.FIELD6 = sWks[5];
+                        if (id > 6) r.FIELD7 = sWks[6];
+                        if (id > 7) r.DEFAULTVALUE = sWks[7];
 
-                    if (id > 10) r.FIELD11 = sWks[10];
-                    if (id > 11) r.DESCRIPTION = sWks[11];
-                    // An empty bitmap column becomes -1, the same value GetImageIndexFromPath
-                    // returns for an unknown path.
-                    if (id > 12) r.BITMAPID = sWks[12] == "" ? -1 : int.Parse(sWks[12]);
-                    if (id > 13) r.READONLY = sWks[13] == "1" ? 1 : 0;
-                    if (id > 14) r.TYPENAME = sWks[14];
-                    if (id > 15) r.PATH2 = sWks[15];
+                        if (id > 10) r.FIELD11 = sWks[10];
+                        if (id > 11) r.DESCRIPTION = sWks[11];
+                        // An empty bitmap column becomes -1, the same value GetImageIndexFromPath
+                        // returns for an unknown path.
+                        if (id > 12) r.BITMAPID = sWks[12] == "" ? -1 : int.Parse(sWks[12]);
+                        if (id > 13) r.READONLY = sWks[13] == "1" ? 1 : 0;
+                        if (id > 14) r.TYPENAME = sWks[14];
+                        if (id > 15) r.PATH2 = sWks[15];
 
-                    dd._dd_csv.Rows.Add(r);
+                        dd._dd_csv.Rows.Add(r);
+                    }
                 }
             }
-            sr.Close();
-            fs.Close();
+            finally
+            {
+                sr.Close();
+                fs.Close();
+            }
         }
 
         /// <summary>
@@ -962,6 +968,8 @@ namespace eMetaEdit2
 			}
 			catch(Exception ex)
 			{
+				// A failed save gives the document its "日本語" back too.
+				XmlReplace_mdLang(xml_, "jpn",  "日本語");
 				MessageBox.Show(f ,ex.Message,"XMLファイル保存",MessageBoxButtons.OK , MessageBoxIcon.Error );
 			}
 

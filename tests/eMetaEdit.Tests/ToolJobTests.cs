@@ -25,14 +25,15 @@ public class ToolJobTests : IDisposable {
     readonly UltraTree _tree;
     readonly TreeXmlNodeInfo _root;
     readonly string _dir = Path.Combine(Path.GetTempPath(), "tooljobs-" + Guid.NewGuid().ToString("N"));
-    // Batch edit's remembered folders are the user's; they are put back afterwards.
-    readonly RegistryKey _ikkatu = AppX.GetSubRegistryKey("FrmIkkatu");
+    // Batch edit's remembered folders are the user's; they are put back afterwards (through a key opened
+    // each time: under Mono, the program closing its own handle to the key ends every other one).
     readonly Dictionary<string, object> _savedIkkatu = new Dictionary<string, object>();
 
     public ToolJobTests()
     {
-        foreach (string name in _ikkatu.GetValueNames())
-            _savedIkkatu[name] = _ikkatu.GetValue(name);
+        using (RegistryKey ikkatu = AppX.GetSubRegistryKey("FrmIkkatu"))
+            foreach (string name in ikkatu.GetValueNames())
+                _savedIkkatu[name] = ikkatu.GetValue(name);
         _frm.Show();
         _tree = (UltraTree)_frm.Controls.Find("tree", true)[0];
         _root = new TreeXmlNodeInfo(_tree.Nodes[0]);
@@ -42,10 +43,12 @@ public class ToolJobTests : IDisposable {
     public void Dispose()
     {
         _frm.Dispose();
-        foreach (string name in _ikkatu.GetValueNames())
-            _ikkatu.DeleteValue(name);
-        foreach (KeyValuePair<string, object> v in _savedIkkatu)
-            _ikkatu.SetValue(v.Key, v.Value);
+        using (RegistryKey ikkatu = AppX.GetSubRegistryKey("FrmIkkatu")) {
+            foreach (string name in ikkatu.GetValueNames())
+                ikkatu.DeleteValue(name);
+            foreach (KeyValuePair<string, object> v in _savedIkkatu)
+                ikkatu.SetValue(v.Key, v.Value);
+        }
         Directory.Delete(_dir, true);
     }
 
