@@ -177,7 +177,8 @@ namespace eMetaEdit2
         {
             get
             {
-                return new GrapeCity.Win.Editors.NumberFormat("###################0", "", "", "-", "", "", "0");
+                // Twenty integer digits and eight decimal places, so a fraction is kept.
+                return new GrapeCity.Win.Editors.NumberFormat("###################0.########", "", "", "-", "", "", "0");
             }
         }
 
