@@ -34,15 +34,17 @@ namespace eMetaEdit
 		public static object GetRegistry(string sKey)
 		{
 			object o;
-			using (RegistryKey reg = LocalRegistryKey)
-				o = reg.GetValue(sKey);
+			RegistryKey reg = LocalRegistryKey;
+			o = reg.GetValue(sKey);
+			reg.Close();
 			if (o != null)return o.ToString();
 			return null;
 		}
 		public static void WriteRegistry(string sKey, string sVal)
 		{
-			using (RegistryKey reg = LocalRegistryKey)
-				reg.SetValue(sKey, sVal);
+			RegistryKey reg = LocalRegistryKey;
+			reg.SetValue(sKey, sVal);
+			reg.Close();
 		}
 
 		/// <summary>

@@ -151,7 +151,13 @@ public class PageTests : IDisposable {
     static void Pick(GridItem g, string label)
     {
         Assert.Contains(label, Choices(g));
-        g.PropertyDescriptor.SetValue(((ITypeDescriptorContext)g).Instance, label);
+        Enter(g, label);
+    }
+
+    // A text entered in the row, whether its drop-down lists it or not.
+    static void Enter(GridItem g, string text)
+    {
+        g.PropertyDescriptor.SetValue(((ITypeDescriptorContext)g).Instance, text);
     }
 
     // While act runs, the dialog it opens is handed to fill, which closes it.
@@ -370,8 +376,7 @@ public class PageTests : IDisposable {
         Pick(Row("refSysInfo"), "1");
         Assert.Equal("GSI", Page<PgRefSysInfo>().resTitle);
         Select("mdLang");
-        GridItem r = Row("refSysInfo");
-        r.PropertyDescriptor.SetValue(((ITypeDescriptorContext)r).Instance, "2");
+        Enter(Row("refSysInfo"), "2");
         Page<PgMetadata>();
     }
 
@@ -628,13 +633,11 @@ public class PageTests : IDisposable {
 
         // Collection drop-downs (extents, temporal extents): "1" goes to the entry, a number past the last nowhere.
         Select("dataIdInfo/idAbs");
-        GridItem ext = Row("dataExt");
-        ext.PropertyDescriptor.SetValue(((ITypeDescriptorContext)ext).Instance, "2");
+        Enter(Row("dataExt"), "2");
         Page<PgDataIdInfo>();
         Pick(Row("dataExt"), "1");
         Assert.Same(Doc.SelectSingleNode("dataIdInfo/dataExt"), Page<PgExExtent>().info.Element);
-        GridItem temporal = Row("tempEle");
-        temporal.PropertyDescriptor.SetValue(((ITypeDescriptorContext)temporal).Instance, "2");
+        Enter(Row("tempEle"), "2");
         Page<PgExExtent>();
     }
 
@@ -656,8 +659,7 @@ public class PageTests : IDisposable {
         Assert.Equal(new string[] { "1,2", "3,4", "5,6" }, shown);
         Assert.Equal("1,2 3,4 5,6 7,8", Text(Saved(), path));
         // A number past the last polygon opens nothing.
-        GridItem r = Row("polygon");
-        r.PropertyDescriptor.SetValue(((ITypeDescriptorContext)r).Instance, "3");
+        Enter(Row("polygon"), "3");
         Page<PgBoundPoly>();
 
         // A vertex that is not a number is refused with a message, and the dialog stays open.
