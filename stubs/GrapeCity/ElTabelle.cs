@@ -1,5 +1,5 @@
 // Stand-in for GrapeCity's ElTabelle spreadsheet control (GrapeCity.Win.ElTabelle): a WorkBook holding
-// one Sheet, built on a Panel and a DataGridView, with the members that 002_eMetaEdit2 calls. Cells are
+// one Sheet, built on a Panel and a DataGridView, with the members that eMetaEdit2 calls. Cells are
 // addressed [column, row]; their editors (Editors.cs) decide the grid cell type and the stored value.
 // The designer's SheetData is reduced to the column layout the forms rely on (see SheetData).
 using System;

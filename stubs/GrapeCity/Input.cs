@@ -1,5 +1,5 @@
 // Stand-in for GrapeCity's InputMan controls (GrapeCity.Win.Input): Edit, Number and Date, built on
-// TextBox, with the format, range and shortcut members that 002_eMetaEdit2 sets.
+// TextBox, with the format, range and shortcut members that eMetaEdit2 sets.
 using System;
 using System.ComponentModel;
 using System.Globalization;

@@ -1,6 +1,6 @@
 // Stand-in for GrapeCity's ElTabelle view types (GrapeCity.Views.ElTabelle) and its alignment enums
 // (GrapeCity.Drawing): positions, ranges, the sheet's designer settings and its event arguments, as
-// 002_eMetaEdit2 uses them with the Sheet stand-in in ElTabelle.cs.
+// eMetaEdit2 uses them with the Sheet stand-in in ElTabelle.cs.
 using System;
 
 namespace GrapeCity.Views.ElTabelle {

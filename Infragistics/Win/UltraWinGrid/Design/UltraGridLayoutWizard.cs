@@ -1,4 +1,4 @@
-// The designer half of UltraGridLayoutWizard (its logic is in 005's UltraGridLayoutWizard.Designer.cs): the controls
+// The designer half of UltraGridLayoutWizard (its logic is in UltraGridLayoutWizard.Designer.cs): the controls
 // of the five pages of the layout wizard, its title, picture and navigation buttons, and the state its handlers keep.
 namespace Infragistics.Win.UltraWinGrid.Design
 {

@@ -1,4 +1,4 @@
-// The designer half of UltraGridInitializationWizard (005's UltraGridInitializationWizard.cs declares the controls):
+// The designer half of UltraGridInitializationWizard (UltraGridInitializationWizard.cs declares the controls):
 // the seven option pages of the setup wizard, its title, picture and navigation buttons.
 namespace Infragistics.Win.UltraWinGrid.Design
 {
