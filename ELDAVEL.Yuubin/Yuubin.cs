@@ -23,7 +23,7 @@ public class Yuubin {
                 // OLE DB binds parameters by position, not name, so "@PostCode" only labels the
                 // single ? placeholder. A null code is sent as an empty string, which finds no
                 // row, so the method returns false.
-                cmd.Parameters.AddWithValue("@PostCode", (object)sBangou ?? String.Empty);
+                cmd.Parameters.AddWithValue("@PostCode", sBangou ?? String.Empty);
                 OleDbDataReader rdr = cmd.ExecuteReader();
                 // Only the first matching row is read; other rows with the same code are ignored.
                 // A DBNull column becomes an empty string through ToString.
@@ -51,7 +51,7 @@ public class Yuubin {
             string sql = String.Format("SELECT [{0}],[{1}] FROM {2} WHERE [{3}]=?",
                 FLD_PREFECTURES, FLD_CITY, TBL_YUUBIN, FLD_POSTCODE);
             using (OleDbCommand cmd = new OleDbCommand(sql, cnn)) {
-                cmd.Parameters.AddWithValue("@PostCode", (object)sPostCode ?? String.Empty);
+                cmd.Parameters.AddWithValue("@PostCode", sPostCode ?? String.Empty);
                 OleDbDataReader rdr = cmd.ExecuteReader();
                 while (rdr.Read()) {
                     Record r;
