@@ -162,10 +162,10 @@ namespace eMetaEdit.Wiz
 			{
 				for(int i = 0; i < CtlCount; i++)
 				{
-					Control delCtl = _arrCtl[i] as Control;
-					if(delCtl != null)
+					Control hideCtl = _arrCtl[i] as Control;
+					if(hideCtl != null)
 					{
-						delCtl.Hide();
+						hideCtl.Hide();
 					}
 				}
 				// Sets the field directly. The property setter would first index _arrCtl at the
