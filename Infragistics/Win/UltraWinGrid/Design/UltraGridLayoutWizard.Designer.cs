@@ -1,902 +1,456 @@
-namespace Infragistics.Win.UltraWinGrid.Design {
-	using System;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Windows.Forms;
-	using System.IO;
-	using System.Text;
-
-	/// <summary>
-    /// UltraGridLayoutWizard Class
-    /// </summary>
+// The designer half of UltraGridLayoutWizard (its logic is in UltraGridLayoutWizard.cs): the controls
+// of the five pages of the layout wizard, its title, picture and navigation buttons, and the state its handlers keep.
+namespace Infragistics.Win.UltraWinGrid.Design
+{
     public partial class UltraGridLayoutWizard
     {
-        private void radioButtonLoadSave_CheckedChanged(object sender, System.EventArgs e)
-        {
-            this.UpdateTabTitle();
-            // change the notes
-            this.textBoxNotes.Text = Shared.SR.GetString("LayoutWizardLoadSaveOptionDescription");
-            this.labelPageSourceLayoutDesc.Text = Shared.SR.GetString("LayoutWizardSourceDescriptionLoadSave");
-        }
-
-        private void radioButtonReset_CheckedChanged(object sender, System.EventArgs e)
-        {
-            this.UpdateTabTitle();
-            this.textBoxNotes.Text = Shared.SR.GetString("LayoutWizardResetOptionDescription");
-            this.labelPageSourceLayoutDesc.Text = Shared.SR.GetString("LayoutWizardSourceDescriptionReset");
-        }
-
-        private void buttonBack_Click(object sender, System.EventArgs e)
-        {
-            // select the previous tab
-            if (this.tabControl1.SelectedTab == this.tabPageFinal && this.radioButtonReset.Checked == true)
-            {	
-                this.tabControl1.SelectedTab = this.tabPageSource;
-            }
-            else
-            {
-                this.tabControl1.SelectedTab = this.tabControl1.TabPages[this.tabControl1.SelectedIndex - 1];
-            }
-            this.UpdateEnabledStates();			
-        }
+        private System.Windows.Forms.TabControl tabControl1;
+        private System.Windows.Forms.Label labelTitle;
+        private System.Windows.Forms.Panel panelMain;
+        private System.Windows.Forms.PictureBox pictureBoxControlName;
+        private System.Windows.Forms.Button buttonBack;
+        private System.Windows.Forms.Button buttonNext;
+        private System.Windows.Forms.Button buttonFinish;
+        private System.Windows.Forms.Button buttonCancel;
+        private System.Windows.Forms.TabPage tabPageStart;
+        private System.Windows.Forms.TabPage tabPageCategories;
+        private System.Windows.Forms.TabPage tabPageSource;
+        private System.Windows.Forms.TabPage tabPageDestination;
+        private System.Windows.Forms.TabPage tabPageFinal;
+        private System.Windows.Forms.RadioButton radioButtonLoadSave;
+        private System.Windows.Forms.RadioButton radioButtonReset;
+        private System.Windows.Forms.TextBox textBoxNotes;
+        private System.Windows.Forms.Label labelCategories;
+        private System.Windows.Forms.CheckBox checkBoxCategories;
+        private System.Windows.Forms.CheckedListBox checkListCategories;
+        private System.Windows.Forms.Button buttonCheckAll;
+        private System.Windows.Forms.Button buttonUncheckAll;
+        private System.Windows.Forms.Label labelPageSourceLayoutDesc;
+        private System.Windows.Forms.RadioButton radioButtonSourceDisplayLayout;
+        private System.Windows.Forms.RadioButton radioButtonSourceFile;
+        private System.Windows.Forms.TextBox textBoxSrcFileName;
+        private System.Windows.Forms.Button buttonSourceFile;
+        private System.Windows.Forms.RadioButton radioButtonSourceLayoutsCollection;
+        private System.Windows.Forms.ComboBox comboBoxSourceCollection;
+        private System.Windows.Forms.RadioButton radioButtonDestDisplayLayout;
+        private System.Windows.Forms.RadioButton radioButtonDestFile;
+        private System.Windows.Forms.TextBox textBoxDestFileName;
+        private System.Windows.Forms.Button buttonDestFile;
+        private System.Windows.Forms.RadioButton radioButtonDestLayoutCollection;
+        private System.Windows.Forms.ComboBox comboBoxDestCollection;
+        private System.Windows.Forms.GroupBox groupBoxDestinationExists;
+        private System.Windows.Forms.RadioButton radioButtonDestinationMerge;
+        private System.Windows.Forms.RadioButton radioButtonDestinationReset;
+        private System.Windows.Forms.TextBox textBoxSummary;
+        private System.Windows.Forms.SaveFileDialog saveFileDialog1;
+        private System.Windows.Forms.OpenFileDialog openFileDialog1;
 
         /// <summary>
-        /// Next button was clicked
+        /// True while checkListCategories_ItemCheck changes the check list itself.
         /// </summary>
-        private void buttonNext_Click(object sender, System.EventArgs e)
+        private bool checkListChanging = false;
+
+        /// <summary>
+        /// The grid whose layouts the wizard works on (GridWizard.cs keeps it in grid).
+        /// </summary>
+        private UltraGridBase gridBase
         {
-            // select the next tab			
-            if (this.tabControl1.SelectedTab == this.tabPageSource && this.radioButtonReset.Checked == true)
-            {	
-                this.tabControl1.SelectedTab = this.tabPageFinal;
-            }
-            else
-            {
-                this.tabControl1.SelectedTab = this.tabControl1.TabPages[this.tabControl1.SelectedIndex + 1];
-            }
-            this.UpdateEnabledStates();	
-				
-            // check for specific tabs
-			
-            if (this.tabControl1.SelectedTab == this.tabPageFinal)
-            {
-                this.UpdateSummaryTab();		
-            }
-            else if (this.tabControl1.SelectedTab == this.tabPageCategories)
-            {
-                if (this.radioButtonReset.Checked == true)
-                {				
-                    this.labelCategories.Text = Shared.SR.GetString("LayoutWizardCategoriesLabelReset");
-                }
-                else
-                {
-                    this.labelCategories.Text = Shared.SR.GetString("LayoutWizardCategoriesLabelLoadSave");
-                }
-            }
+            get { return this.grid; }
         }
 
-        private void buttonFinish_Click(object sender, System.EventArgs e)
+        #region Windows Form Designer generated code
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
         {
-            if (UpdateLayout())
-                this.Close();
+            this.tabControl1 = new System.Windows.Forms.TabControl();
+            this.labelTitle = new System.Windows.Forms.Label();
+            this.panelMain = new System.Windows.Forms.Panel();
+            this.pictureBoxControlName = new System.Windows.Forms.PictureBox();
+            this.buttonBack = new System.Windows.Forms.Button();
+            this.buttonNext = new System.Windows.Forms.Button();
+            this.buttonFinish = new System.Windows.Forms.Button();
+            this.buttonCancel = new System.Windows.Forms.Button();
+            this.tabPageStart = new System.Windows.Forms.TabPage();
+            this.tabPageCategories = new System.Windows.Forms.TabPage();
+            this.tabPageSource = new System.Windows.Forms.TabPage();
+            this.tabPageDestination = new System.Windows.Forms.TabPage();
+            this.tabPageFinal = new System.Windows.Forms.TabPage();
+            this.radioButtonLoadSave = new System.Windows.Forms.RadioButton();
+            this.radioButtonReset = new System.Windows.Forms.RadioButton();
+            this.textBoxNotes = new System.Windows.Forms.TextBox();
+            this.labelCategories = new System.Windows.Forms.Label();
+            this.checkBoxCategories = new System.Windows.Forms.CheckBox();
+            this.checkListCategories = new System.Windows.Forms.CheckedListBox();
+            this.buttonCheckAll = new System.Windows.Forms.Button();
+            this.buttonUncheckAll = new System.Windows.Forms.Button();
+            this.labelPageSourceLayoutDesc = new System.Windows.Forms.Label();
+            this.radioButtonSourceDisplayLayout = new System.Windows.Forms.RadioButton();
+            this.radioButtonSourceFile = new System.Windows.Forms.RadioButton();
+            this.textBoxSrcFileName = new System.Windows.Forms.TextBox();
+            this.buttonSourceFile = new System.Windows.Forms.Button();
+            this.radioButtonSourceLayoutsCollection = new System.Windows.Forms.RadioButton();
+            this.comboBoxSourceCollection = new System.Windows.Forms.ComboBox();
+            this.radioButtonDestDisplayLayout = new System.Windows.Forms.RadioButton();
+            this.radioButtonDestFile = new System.Windows.Forms.RadioButton();
+            this.textBoxDestFileName = new System.Windows.Forms.TextBox();
+            this.buttonDestFile = new System.Windows.Forms.Button();
+            this.radioButtonDestLayoutCollection = new System.Windows.Forms.RadioButton();
+            this.comboBoxDestCollection = new System.Windows.Forms.ComboBox();
+            this.groupBoxDestinationExists = new System.Windows.Forms.GroupBox();
+            this.radioButtonDestinationMerge = new System.Windows.Forms.RadioButton();
+            this.radioButtonDestinationReset = new System.Windows.Forms.RadioButton();
+            this.textBoxSummary = new System.Windows.Forms.TextBox();
+            this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
+            this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+            this.SuspendLayout();
+            // 
+            // tabControl1
+            // 
+            this.tabControl1.Location = new System.Drawing.Point(148, 44);
+            this.tabControl1.Name = "tabControl1";
+            this.tabControl1.Size = new System.Drawing.Size(484, 372);
+            this.tabControl1.Controls.Add(this.tabPageStart);
+            this.tabControl1.Controls.Add(this.tabPageCategories);
+            this.tabControl1.Controls.Add(this.tabPageSource);
+            this.tabControl1.Controls.Add(this.tabPageDestination);
+            this.tabControl1.Controls.Add(this.tabPageFinal);
+            this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.SelectTabChanged);
+            // 
+            // labelTitle
+            // 
+            this.labelTitle.Font = new System.Drawing.Font(this.Font.FontFamily, 11F, System.Drawing.FontStyle.Bold);
+            this.labelTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.labelTitle.Location = new System.Drawing.Point(148, 8);
+            this.labelTitle.Name = "labelTitle";
+            this.labelTitle.Size = new System.Drawing.Size(484, 32);
+            // 
+            // panelMain
+            // 
+            this.panelMain.BackColor = System.Drawing.SystemColors.Window;
+            this.panelMain.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.panelMain.Dock = System.Windows.Forms.DockStyle.Left;
+            this.panelMain.Name = "panelMain";
+            this.panelMain.Size = new System.Drawing.Size(140, 460);
+            this.panelMain.Controls.Add(this.pictureBoxControlName);
+            // 
+            // pictureBoxControlName
+            // 
+            this.pictureBoxControlName.BackColor = System.Drawing.Color.Transparent;
+            this.pictureBoxControlName.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.pictureBoxControlName.Location = new System.Drawing.Point(8, 8);
+            this.pictureBoxControlName.Name = "pictureBoxControlName";
+            this.pictureBoxControlName.Size = new System.Drawing.Size(124, 32);
+            // 
+            // buttonBack
+            // 
+            this.buttonBack.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonBack.Location = new System.Drawing.Point(298, 428);
+            this.buttonBack.Name = "buttonBack";
+            this.buttonBack.Size = new System.Drawing.Size(75, 23);
+            this.buttonBack.Text = "< &Back";
+            this.buttonBack.Click += new System.EventHandler(this.buttonBack_Click);
+            // 
+            // buttonNext
+            // 
+            this.buttonNext.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonNext.Location = new System.Drawing.Point(379, 428);
+            this.buttonNext.Name = "buttonNext";
+            this.buttonNext.Size = new System.Drawing.Size(75, 23);
+            this.buttonNext.Text = "&Next >";
+            this.buttonNext.Click += new System.EventHandler(this.buttonNext_Click);
+            // 
+            // buttonFinish
+            // 
+            this.buttonFinish.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonFinish.Location = new System.Drawing.Point(466, 428);
+            this.buttonFinish.Name = "buttonFinish";
+            this.buttonFinish.Size = new System.Drawing.Size(75, 23);
+            this.buttonFinish.Text = "&Finish";
+            this.buttonFinish.Click += new System.EventHandler(this.buttonFinish_Click);
+            // 
+            // buttonCancel
+            // 
+            this.buttonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonCancel.Location = new System.Drawing.Point(553, 428);
+            this.buttonCancel.Name = "buttonCancel";
+            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
+            this.buttonCancel.Text = "Cancel";
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+            // 
+            // tabPageStart
+            // 
+            this.tabPageStart.Name = "tabPageStart";
+            this.tabPageStart.Text = "Start";
+            this.tabPageStart.Controls.Add(this.radioButtonLoadSave);
+            this.tabPageStart.Controls.Add(this.radioButtonReset);
+            this.tabPageStart.Controls.Add(this.textBoxNotes);
+            // 
+            // tabPageCategories
+            // 
+            this.tabPageCategories.Name = "tabPageCategories";
+            this.tabPageCategories.Text = "Categories";
+            this.tabPageCategories.Controls.Add(this.labelCategories);
+            this.tabPageCategories.Controls.Add(this.checkBoxCategories);
+            this.tabPageCategories.Controls.Add(this.checkListCategories);
+            this.tabPageCategories.Controls.Add(this.buttonCheckAll);
+            this.tabPageCategories.Controls.Add(this.buttonUncheckAll);
+            // 
+            // tabPageSource
+            // 
+            this.tabPageSource.Name = "tabPageSource";
+            this.tabPageSource.Text = "Source";
+            this.tabPageSource.Controls.Add(this.labelPageSourceLayoutDesc);
+            this.tabPageSource.Controls.Add(this.radioButtonSourceDisplayLayout);
+            this.tabPageSource.Controls.Add(this.radioButtonSourceFile);
+            this.tabPageSource.Controls.Add(this.textBoxSrcFileName);
+            this.tabPageSource.Controls.Add(this.buttonSourceFile);
+            this.tabPageSource.Controls.Add(this.radioButtonSourceLayoutsCollection);
+            this.tabPageSource.Controls.Add(this.comboBoxSourceCollection);
+            // 
+            // tabPageDestination
+            // 
+            this.tabPageDestination.Name = "tabPageDestination";
+            this.tabPageDestination.Text = "Destination";
+            this.tabPageDestination.Controls.Add(this.radioButtonDestDisplayLayout);
+            this.tabPageDestination.Controls.Add(this.radioButtonDestFile);
+            this.tabPageDestination.Controls.Add(this.textBoxDestFileName);
+            this.tabPageDestination.Controls.Add(this.buttonDestFile);
+            this.tabPageDestination.Controls.Add(this.radioButtonDestLayoutCollection);
+            this.tabPageDestination.Controls.Add(this.comboBoxDestCollection);
+            this.tabPageDestination.Controls.Add(this.groupBoxDestinationExists);
+            // 
+            // tabPageFinal
+            // 
+            this.tabPageFinal.Name = "tabPageFinal";
+            this.tabPageFinal.Text = "Summary";
+            this.tabPageFinal.Controls.Add(this.textBoxSummary);
+            // 
+            // radioButtonLoadSave
+            // 
+            this.radioButtonLoadSave.Location = new System.Drawing.Point(8, 8);
+            this.radioButtonLoadSave.Name = "radioButtonLoadSave";
+            this.radioButtonLoadSave.Size = new System.Drawing.Size(440, 24);
+            this.radioButtonLoadSave.Text = "Copy a layout's settings (load or save a layout)";
+            this.radioButtonLoadSave.CheckedChanged += new System.EventHandler(this.radioButtonLoadSave_CheckedChanged);
+            // 
+            // radioButtonReset
+            // 
+            this.radioButtonReset.Location = new System.Drawing.Point(8, 36);
+            this.radioButtonReset.Name = "radioButtonReset";
+            this.radioButtonReset.Size = new System.Drawing.Size(440, 24);
+            this.radioButtonReset.Text = "Reset a layout's settings";
+            this.radioButtonReset.CheckedChanged += new System.EventHandler(this.radioButtonReset_CheckedChanged);
+            // 
+            // textBoxNotes
+            // 
+            this.textBoxNotes.Multiline = true;
+            this.textBoxNotes.ReadOnly = true;
+            this.textBoxNotes.Location = new System.Drawing.Point(8, 72);
+            this.textBoxNotes.Name = "textBoxNotes";
+            this.textBoxNotes.Size = new System.Drawing.Size(460, 120);
+            // 
+            // labelCategories
+            // 
+            this.labelCategories.Location = new System.Drawing.Point(8, 8);
+            this.labelCategories.Name = "labelCategories";
+            this.labelCategories.Size = new System.Drawing.Size(460, 32);
+            // 
+            // checkBoxCategories
+            // 
+            this.checkBoxCategories.Location = new System.Drawing.Point(8, 44);
+            this.checkBoxCategories.Name = "checkBoxCategories";
+            this.checkBoxCategories.Size = new System.Drawing.Size(300, 24);
+            this.checkBoxCategories.Text = "All categories";
+            this.checkBoxCategories.CheckedChanged += new System.EventHandler(this.checkBoxCategories_CheckedChanged);
+            // 
+            // checkListCategories
+            // 
+            this.checkListCategories.CheckOnClick = true;
+            this.checkListCategories.Location = new System.Drawing.Point(8, 72);
+            this.checkListCategories.Name = "checkListCategories";
+            this.checkListCategories.Size = new System.Drawing.Size(300, 180);
+            this.checkListCategories.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.checkListCategories_ItemCheck);
+            // 
+            // buttonCheckAll
+            // 
+            this.buttonCheckAll.Location = new System.Drawing.Point(320, 72);
+            this.buttonCheckAll.Name = "buttonCheckAll";
+            this.buttonCheckAll.Size = new System.Drawing.Size(100, 23);
+            this.buttonCheckAll.Text = "Check all";
+            this.buttonCheckAll.Click += new System.EventHandler(this.buttonCheckAll_Click);
+            // 
+            // buttonUncheckAll
+            // 
+            this.buttonUncheckAll.Location = new System.Drawing.Point(320, 102);
+            this.buttonUncheckAll.Name = "buttonUncheckAll";
+            this.buttonUncheckAll.Size = new System.Drawing.Size(100, 23);
+            this.buttonUncheckAll.Text = "Uncheck all";
+            this.buttonUncheckAll.Click += new System.EventHandler(this.buttonUncheckAll_Click);
+            // 
+            // labelPageSourceLayoutDesc
+            // 
+            this.labelPageSourceLayoutDesc.Location = new System.Drawing.Point(8, 8);
+            this.labelPageSourceLayoutDesc.Name = "labelPageSourceLayoutDesc";
+            this.labelPageSourceLayoutDesc.Size = new System.Drawing.Size(460, 32);
+            // 
+            // radioButtonSourceDisplayLayout
+            // 
+            this.radioButtonSourceDisplayLayout.Location = new System.Drawing.Point(8, 48);
+            this.radioButtonSourceDisplayLayout.Name = "radioButtonSourceDisplayLayout";
+            this.radioButtonSourceDisplayLayout.Size = new System.Drawing.Size(440, 24);
+            this.radioButtonSourceDisplayLayout.Text = "The grid's display layout";
+            this.radioButtonSourceDisplayLayout.CheckedChanged += new System.EventHandler(this.radioButtonSourceChanged);
+            this.radioButtonSourceDisplayLayout.EnabledChanged += new System.EventHandler(this.radioButtonSourceDisplayLayout_EnabledChanged);
+            // 
+            // radioButtonSourceFile
+            // 
+            this.radioButtonSourceFile.Location = new System.Drawing.Point(8, 78);
+            this.radioButtonSourceFile.Name = "radioButtonSourceFile";
+            this.radioButtonSourceFile.Size = new System.Drawing.Size(440, 24);
+            this.radioButtonSourceFile.Text = "A layout file:";
+            this.radioButtonSourceFile.CheckedChanged += new System.EventHandler(this.radioButtonSourceChanged);
+            // 
+            // textBoxSrcFileName
+            // 
+            this.textBoxSrcFileName.Location = new System.Drawing.Point(28, 104);
+            this.textBoxSrcFileName.Name = "textBoxSrcFileName";
+            this.textBoxSrcFileName.Size = new System.Drawing.Size(360, 22);
+            this.textBoxSrcFileName.TextChanged += new System.EventHandler(this.radioButtonSourceChanged);
+            // 
+            // buttonSourceFile
+            // 
+            this.buttonSourceFile.Location = new System.Drawing.Point(396, 103);
+            this.buttonSourceFile.Name = "buttonSourceFile";
+            this.buttonSourceFile.Size = new System.Drawing.Size(32, 23);
+            this.buttonSourceFile.Text = "...";
+            this.buttonSourceFile.Click += new System.EventHandler(this.buttonSourceFile_Click);
+            // 
+            // radioButtonSourceLayoutsCollection
+            // 
+            this.radioButtonSourceLayoutsCollection.Location = new System.Drawing.Point(8, 138);
+            this.radioButtonSourceLayoutsCollection.Name = "radioButtonSourceLayoutsCollection";
+            this.radioButtonSourceLayoutsCollection.Size = new System.Drawing.Size(440, 24);
+            this.radioButtonSourceLayoutsCollection.Text = "A layout of the grid's Layouts:";
+            this.radioButtonSourceLayoutsCollection.CheckedChanged += new System.EventHandler(this.radioButtonSourceChanged);
+            // 
+            // comboBoxSourceCollection
+            // 
+            this.comboBoxSourceCollection.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxSourceCollection.Location = new System.Drawing.Point(28, 164);
+            this.comboBoxSourceCollection.Name = "comboBoxSourceCollection";
+            this.comboBoxSourceCollection.Size = new System.Drawing.Size(240, 22);
+            this.comboBoxSourceCollection.SelectedIndexChanged += new System.EventHandler(this.comboBoxSourceCollection_SelectedIndexChanged);
+            // 
+            // radioButtonDestDisplayLayout
+            // 
+            this.radioButtonDestDisplayLayout.Location = new System.Drawing.Point(8, 8);
+            this.radioButtonDestDisplayLayout.Name = "radioButtonDestDisplayLayout";
+            this.radioButtonDestDisplayLayout.Size = new System.Drawing.Size(440, 24);
+            this.radioButtonDestDisplayLayout.Text = "The grid's display layout";
+            this.radioButtonDestDisplayLayout.CheckedChanged += new System.EventHandler(this.radioButtonDestChanged);
+            // 
+            // radioButtonDestFile
+            // 
+            this.radioButtonDestFile.Location = new System.Drawing.Point(8, 38);
+            this.radioButtonDestFile.Name = "radioButtonDestFile";
+            this.radioButtonDestFile.Size = new System.Drawing.Size(440, 24);
+            this.radioButtonDestFile.Text = "A layout file:";
+            this.radioButtonDestFile.CheckedChanged += new System.EventHandler(this.radioButtonDestChanged);
+            // 
+            // textBoxDestFileName
+            // 
+            this.textBoxDestFileName.Location = new System.Drawing.Point(28, 64);
+            this.textBoxDestFileName.Name = "textBoxDestFileName";
+            this.textBoxDestFileName.Size = new System.Drawing.Size(360, 22);
+            this.textBoxDestFileName.TextChanged += new System.EventHandler(this.radioButtonDestChanged);
+            // 
+            // buttonDestFile
+            // 
+            this.buttonDestFile.Location = new System.Drawing.Point(396, 63);
+            this.buttonDestFile.Name = "buttonDestFile";
+            this.buttonDestFile.Size = new System.Drawing.Size(32, 23);
+            this.buttonDestFile.Text = "...";
+            this.buttonDestFile.Click += new System.EventHandler(this.buttonDestFile_Click);
+            // 
+            // radioButtonDestLayoutCollection
+            // 
+            this.radioButtonDestLayoutCollection.Location = new System.Drawing.Point(8, 98);
+            this.radioButtonDestLayoutCollection.Name = "radioButtonDestLayoutCollection";
+            this.radioButtonDestLayoutCollection.Size = new System.Drawing.Size(440, 24);
+            this.radioButtonDestLayoutCollection.Text = "A layout of the grid's Layouts (a new name adds one):";
+            this.radioButtonDestLayoutCollection.CheckedChanged += new System.EventHandler(this.radioButtonDestChanged);
+            // 
+            // comboBoxDestCollection
+            // 
+            this.comboBoxDestCollection.Location = new System.Drawing.Point(28, 124);
+            this.comboBoxDestCollection.Name = "comboBoxDestCollection";
+            this.comboBoxDestCollection.Size = new System.Drawing.Size(240, 22);
+            this.comboBoxDestCollection.TextChanged += new System.EventHandler(this.comboBoxDestCollection_TextChanged);
+            // 
+            // groupBoxDestinationExists
+            // 
+            this.groupBoxDestinationExists.Location = new System.Drawing.Point(8, 164);
+            this.groupBoxDestinationExists.Name = "groupBoxDestinationExists";
+            this.groupBoxDestinationExists.Size = new System.Drawing.Size(460, 80);
+            this.groupBoxDestinationExists.Text = "When the destination layout exists";
+            this.groupBoxDestinationExists.Controls.Add(this.radioButtonDestinationMerge);
+            this.groupBoxDestinationExists.Controls.Add(this.radioButtonDestinationReset);
+            // 
+            // radioButtonDestinationMerge
+            // 
+            this.radioButtonDestinationMerge.Checked = true;
+            this.radioButtonDestinationMerge.Location = new System.Drawing.Point(12, 20);
+            this.radioButtonDestinationMerge.Name = "radioButtonDestinationMerge";
+            this.radioButtonDestinationMerge.Size = new System.Drawing.Size(420, 24);
+            this.radioButtonDestinationMerge.Text = "Keep its settings of the other categories";
+            // 
+            // radioButtonDestinationReset
+            // 
+            this.radioButtonDestinationReset.Location = new System.Drawing.Point(12, 46);
+            this.radioButtonDestinationReset.Name = "radioButtonDestinationReset";
+            this.radioButtonDestinationReset.Size = new System.Drawing.Size(420, 24);
+            this.radioButtonDestinationReset.Text = "Reset its settings of the other categories";
+            // 
+            // textBoxSummary
+            // 
+            this.textBoxSummary.Multiline = true;
+            this.textBoxSummary.ReadOnly = true;
+            this.textBoxSummary.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.textBoxSummary.Location = new System.Drawing.Point(8, 8);
+            this.textBoxSummary.Name = "textBoxSummary";
+            this.textBoxSummary.Size = new System.Drawing.Size(460, 320);
+            // 
+            // UltraGridLayoutWizard
+            // 
+            this.saveFileDialog1.Filter = "Layout files (*.lay)|*.lay|All files (*.*)|*.*";
+            this.saveFileDialog1.FileOk += new System.ComponentModel.CancelEventHandler(this.FileDialogOk);
+            this.openFileDialog1.Filter = "Layout files (*.lay)|*.lay|All files (*.*)|*.*";
+            this.openFileDialog1.FileOk += new System.ComponentModel.CancelEventHandler(this.FileDialogOk);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.buttonCancel;
+            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.None;
+            this.ClientSize = new System.Drawing.Size(640, 460);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "UltraGridLayoutWizard";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "UltraGrid Layout Wizard";
+            this.Controls.Add(this.tabControl1);
+            this.Controls.Add(this.labelTitle);
+            this.Controls.Add(this.panelMain);
+            this.Controls.Add(this.buttonBack);
+            this.Controls.Add(this.buttonNext);
+            this.Controls.Add(this.buttonFinish);
+            this.Controls.Add(this.buttonCancel);
+            this.Load += new System.EventHandler(this.UltraGridLayoutWizard_Load);
+            this.ResumeLayout(false);
         }
-
-        private void buttonCancel_Click(object sender, System.EventArgs e)
-        {
-            if (MessageBox.Show(this, 
-                Shared.SR.GetString("LayoutWizardCancelMessage"), 
-                this.Text, 
-                MessageBoxButtons.YesNo, 
-                MessageBoxIcon.Question) == DialogResult.Yes)
-            {
-                this.Close();
-            }
-        }
-
-        private void buttonCheckAll_Click(object sender, System.EventArgs e)
-        {
-            this.UpdateCategoryCheckState(true);
-        }
-
-        private void buttonUncheckAll_Click(object sender, System.EventArgs e)
-        {
-            this.UpdateCategoryCheckState(false);
-        }
-
-        private void UpdateCategoryCheckState(bool newValue)
-        {
-            for (int i = 0; i < this.checkListCategories.Items.Count; i++)
-            {
-                this.checkListCategories.SetItemChecked(i, newValue);
-            }
-            this.UpdateCheckUncheckButtonState();
-        }
-
-        private void UpdateCheckUncheckButtonState()
-        {
-            // update enabled state for the check all / check none buttons
-            int checkedCount = this.checkListCategories.CheckedItems.Count;
-            int totalCount = this.checkListCategories.Items.Count;
-            this.buttonCheckAll.Enabled = (checkedCount != totalCount) && (totalCount > 0);
-            this.buttonUncheckAll.Enabled = (checkedCount != 0);
-        }
-
-        private bool HasCategorySelected()
-        {
-            return (this.checkBoxCategories.Checked == true || this.checkListCategories.CheckedItems.Count > 0);
-        }
-
-        private void UpdateNextButtonEnabledState()
-        {
-            TabPage tabPage = this.tabControl1.SelectedTab;
-            if (tabPage == this.tabPageCategories)
-            {
-                // enable / disable the next button
-                this.buttonNext.Enabled = HasCategorySelected();
-            }
-            else if (tabPage == this.tabPageFinal)
-            {
-                this.buttonNext.Enabled = false;
-            }
-            else if (tabPage == this.tabPageDestination)
-            {
-                // check which one is selected				
-                if (this.radioButtonDestLayoutCollection.Checked)
-                {
-                    this.buttonNext.Enabled = this.comboBoxDestCollection.Text.Trim().Length > 0;
-                }
-                else if (this.radioButtonDestFile.Checked)
-                {
-                    this.buttonNext.Enabled = this.textBoxDestFileName.Text.Trim().Length > 0;
-                }
-                else 
-                {
-                    this.buttonNext.Enabled = true;
-                }
-            }
-            else if (tabPage == this.tabPageSource)
-            {
-                // check which one is selected
-                if (radioButtonSourceLayoutsCollection.Checked)
-                {
-                    this.buttonNext.Enabled = this.comboBoxSourceCollection.SelectedIndex >= 0;
-                }
-                else if (this.radioButtonSourceFile.Checked)
-                {
-                    this.buttonNext.Enabled = this.IsValidLayoutFile(this.textBoxSrcFileName.Text);
-                }
-                else if (this.radioButtonSourceDisplayLayout.Checked)
-                {
-                    this.buttonNext.Enabled = true;
-                }
-            }
-            else if (tabPage == this.tabPageStart)
-            {
-                this.buttonNext.Enabled = true;
-            }
-        }
-
-        private void UpdateBackButtonEnabledState()
-        {
-            if (this.tabControl1.SelectedTab == this.tabPageStart)
-            {
-                this.buttonBack.Enabled = false;
-            }
-            else
-            {
-                this.buttonBack.Enabled = true;
-            }
-        }
-
-        private void radioButtonSourceChanged(object sender, System.EventArgs e)
-        {
-            this.radioButtonDestDisplayLayout.Enabled = !radioButtonSourceDisplayLayout.Checked;
-            this.UpdateEnabledStates();
-        }
-
-        private void radioButtonDestChanged(object sender, System.EventArgs e)
-        {
-            this.UpdateEnabledStates();
-        }
-
-        private void UpdateEnabledStates()
-        {
-            this.UpdateBackButtonEnabledState();
-            this.UpdateNextButtonEnabledState();
-            this.buttonFinish.Enabled = (this.tabControl1.SelectedTab == this.tabPageFinal);
-        }
-
-        private bool IsValidLayoutFile(string filename)
-        {
-            if (filename == null || filename.Trim() == String.Empty) return false;
-            if (File.Exists(filename) == false) return false;
-            UltraGridLayout layout = new UltraGridLayout();
-            System.IO.FileStream fs = null;
-            try
-            {
-                fs = new System.IO.FileStream(filename,
-                    System.IO.FileMode.Open, System.IO.FileAccess.Read,
-                    System.IO.FileShare.Read);
-
-                layout.Load(fs);
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-            finally
-            {
-                if (null != fs) fs.Close();
-            }
-            layout.Dispose();
-            return true;
-        }
-        private void UpdateSummaryTab()
-        {
-            System.Text.StringBuilder summary = new System.Text.StringBuilder(100);
-            if (this.radioButtonReset.Checked == true)
-            {				
-                // check if all categories are going to be reset				
-                bool isResettingAllCategories = 
-                    (this.GetRemainingPropertyCategories(this.GetPropertyCategories()) & PropertyCategories.All) == 0;
-
-                // append the mode of operation, and from where the layout is coming from
-                if (this.radioButtonSourceDisplayLayout.Checked)
-                {
-                    if (isResettingAllCategories)
-                    {
-                        summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabResetAllDisplayLayout"));
-                    }
-                    else
-                    {
-                        summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabResetPartialDisplayLayout"));
-                    }
-                }
-                else if (this.radioButtonSourceFile.Checked)
-                {
-                    if (isResettingAllCategories)
-                    {
-                        summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabResetAllLayoutFile",
-                            this.textBoxSrcFileName.Text));
-                    }
-                    else
-                    {
-                        summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabResetPartialLayoutFile",
-                            this.textBoxSrcFileName.Text));
-                    }
-                }
-                else
-                {
-                    if (isResettingAllCategories)
-                    {
-                        summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabResetAllLayoutsMember",
-                            this.comboBoxSourceCollection.Text));
-                    }
-                    else
-                    {
-                        summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabResetPartialLayoutsMember",
-                            this.comboBoxSourceCollection.Text));
-                    }
-                }				
-				
-                // add reset properties
-                // if not all categories
-                if (!isResettingAllCategories)
-                {
-                    PropertyCategories props = this.GetPropertyCategories();
-
-                    string[] names = Enum.GetNames(typeof(PropertyCategories));
-                    foreach (string name in names)
-                    {
-                        PropertyCategories cat = (PropertyCategories)
-                            Enum.Parse(typeof(PropertyCategories),name);
-                        if ((cat & props) == cat)
-                        {
-                            summary.Append("\r\n");
-                            summary.Append(name);
-                        }
-                    }
-                }
-            }
-            else
-            {
-                // description of the copying (from to)
-                string copyFromToFormat = Shared.SR.GetString("LayoutWizardSummaryTabCopyFromTo");
-				
-                string from;						
-                if (this.radioButtonSourceDisplayLayout.Checked)
-                {
-                    from = Shared.SR.GetString("LayoutWizardSummaryTabCopyDisplayLayout");
-                }
-                else if (this.radioButtonSourceFile.Checked)
-                {
-                    from = Shared.SR.GetString("LayoutWizardSummaryTabCopyLayoutFile", textBoxSrcFileName.Text);
-                }
-                else
-                {
-                    from = Shared.SR.GetString("LayoutWizardSummaryTabCopyLayoutMember", comboBoxSourceCollection.Text);
-                }
-
-                string to;
-                if (this.radioButtonDestDisplayLayout.Checked)
-                {
-                    to = Shared.SR.GetString("LayoutWizardSummaryTabCopyDisplayLayout");
-                }
-                else if (this.radioButtonDestFile.Checked)
-                {
-                    to = Shared.SR.GetString("LayoutWizardSummaryTabCopyLayoutFile", this.textBoxDestFileName.Text);
-                }
-                else
-                {
-                    to = Shared.SR.GetString("LayoutWizardSummaryTabCopyLayoutMember", this.comboBoxDestCollection.Text);
-                }
-
-                summary.Append(String.Format(copyFromToFormat, from, to));
-                summary.Append("\r\n\r\n");
-
-                // copy categories
-                summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabCopyCategories"));
-                PropertyCategories props = this.GetPropertyCategories();
-
-                string[] names = Enum.GetNames(typeof(PropertyCategories));
-                foreach (string name in names)
-                {
-                    PropertyCategories cat = (PropertyCategories)Enum.Parse(typeof(PropertyCategories), name);
-                    if ((cat & props) == cat)
-                    {
-                        summary.Append("\r\n");
-                        summary.Append(name);
-                    }
-                }
-
-                summary.Append("\r\n");
-				
-                // check if the destination layout does exist or not
-                bool destinationLayoutExists = false;
-				
-                if (this.radioButtonDestDisplayLayout.Checked)
-                {
-                    destinationLayoutExists = true;
-                }	
-                else if (this.radioButtonDestFile.Checked)
-                {				
-                    destinationLayoutExists = IsValidLayoutFile(this.textBoxDestFileName.Text);						
-                }
-                else 
-                {
-                    destinationLayoutExists = (GetExistingLayoutInCollection(this.comboBoxDestCollection.Text) != null);
-                }
-
-                if (destinationLayoutExists)
-                {
-                    summary.Append("\r\n");
-                    if (this.radioButtonDestinationMerge.Checked)
-                    {
-                        summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabMergeProperties"));
-                    }
-                    else
-                    {
-                        summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabResetProperties"));
-                    }
-                }
-                else if (radioButtonDestFile.Checked && File.Exists(textBoxDestFileName.Text)) 
-                {
-                    summary.Append(Shared.SR.GetString("LayoutWizardSummaryTabDestinationFileExists"));
-                }
-            }
-			
-            this.textBoxSummary.Text = summary.ToString();
-            this.textBoxSummary.SelectionStart = 0;
-            this.textBoxSummary.SelectionLength = 0;
-        }
-		
-        private void radioButtonSourceDisplayLayout_EnabledChanged(object sender, System.EventArgs e)
-        {
-            this.radioButtonSourceDisplayLayout.Checked = this.radioButtonSourceDisplayLayout.Enabled;
-        }
-
-        private void UltraGridLayoutWizard_Load(object sender, System.EventArgs e)
-        {
-            // Setup the tab controls
-            this.tabControl1.TabPages.Clear();
-            this.tabControl1.TabPages.AddRange(new System.Windows.Forms.TabPage[] {
-                                                                                       this.tabPageStart,
-                                                                                       this.tabPageCategories,
-                                                                                       this.tabPageSource,
-                                                                                       this.tabPageDestination,
-                                                                                       this.tabPageFinal});			
-            this.tabControl1.SelectedIndex = 0;
-            this.UpdateEnabledStates();
-            this.labelTitle.Text = this.tabControl1.SelectedTab == null ? String.Empty : this.tabControl1.SelectedTab.Text;
-			
-            // Setup the photos
-            try 
-            {
-                System.IO.Stream manifestResourceStreamBackground = this.GetType().Module.Assembly.GetManifestResourceStream(
-                    this.GetType(),
-                    "UltraWinGridScreen.jpg");
-                if (manifestResourceStreamBackground != null) 
-                    this.panelMain.BackgroundImage = System.Drawing.Image.FromStream(manifestResourceStreamBackground);
-				
-                System.IO.Stream manifestResourceStreamText = 
-                    this.GetType().Module.Assembly.GetManifestResourceStream(this.GetType(),
-                    "UltraWinGridText.png");
-                if (manifestResourceStreamText != null) 
-                    this.pictureBoxControlName.Image = System.Drawing.Image.FromStream(manifestResourceStreamText);
-            }
-            catch
-            {
-            	
-            }
-        }
-
-        private bool IsSavingAllCategories()
-        {
-            return this.checkBoxCategories.Checked || this.checkListCategories.Items.Count == this.checkListCategories.CheckedItems.Count;
-        }
-		
-        private void comboBoxDestCollection_TextChanged(object sender, System.EventArgs e)
-        {
-            this.radioButtonDestLayoutCollection.Checked = true;
-            this.UpdateEnabledStates();
-        }
-
-        private void comboBoxSourceCollection_SelectedIndexChanged(object sender, System.EventArgs e)
-        {
-            this.radioButtonSourceLayoutsCollection.Checked = true;
-            this.UpdateEnabledStates();
-        }
-
-        private void buttonSourceFile_Click(object sender, System.EventArgs e)
-        {
-            this.openFileDialog1.FileName = this.textBoxSrcFileName.Text;
-            this.openFileDialog1.ShowDialog(this.FindForm());
-        }
-
-        private void buttonDestFile_Click(object sender, System.EventArgs e)
-        {
-            this.saveFileDialog1.FileName = this.textBoxDestFileName.Text;
-            this.saveFileDialog1.ShowDialog(this.FindForm());
-        }
-
-        private void FileDialogOk(object sender, System.ComponentModel.CancelEventArgs e)
-        {
-            if (sender == this.saveFileDialog1)
-            {
-                this.radioButtonDestFile.Checked = true;
-                this.textBoxDestFileName.Text = this.saveFileDialog1.FileName;
-            }
-            else if (sender == this.openFileDialog1)
-            {
-                this.radioButtonSourceFile.Checked = true;
-                this.textBoxSrcFileName.Text = this.openFileDialog1.FileName;
-            }
-            this.UpdateEnabledStates();
-        }
-		
-        private PropertyCategories GetPropertyCategories()
-        {
-            if (IsSavingAllCategories()) 
-            {
-                return PropertyCategories.All;
-            }
-            else
-            {
-                PropertyCategories cats = 0;
-                foreach (object obj in this.checkListCategories.CheckedItems) 
-                {
-                    cats |= (PropertyCategories)obj;
-                }
-                return cats;
-            }
-        }
-
-        private void ResetLayout(UltraGridLayout layout)
-        {
-            // validate parameters
-            if (layout == null)
-            {
-                throw new ArgumentNullException();
-            }
-
-            // reset the layout if Merge options is not selected
-            if (this.radioButtonDestinationMerge.Checked == false)
-            {
-                layout.Reset();
-            }
-        }
-		
-        private UltraGridLayout GetExistingLayoutInCollection(string layoutName)
-        {
-            LayoutEnumerator layouts = this.gridBase.Layouts.GetEnumerator();
-            while (layouts.MoveNext())
-            {
-                UltraGridLayout layout = (UltraGridLayout) 
-                    layouts.Current;
-                if (layout.ToString().Equals(layoutName))
-                {
-                    return layout;
-                }
-            }
-            return null;
-        }
-
-        private PropertyCategories GetRemainingPropertyCategories(
-            PropertyCategories currentProps)
-        {
-            PropertyCategories remaining = 0;
-            Type type = typeof(PropertyCategories);
-            string[] categoryNames = Enum.GetNames(type);
-            foreach (string categoryName in categoryNames)
-            {
-                PropertyCategories category =
-                    (PropertyCategories)Enum.Parse(type, categoryName);
-                if ((category & currentProps) == 0)
-                {
-                    remaining |= category;
-                }
-            }
-            return remaining;
-        }
-
-        private bool UpdateLayout()
-        {
-            // first get a layout object that represents the source			
-            UltraGridLayout srcLayout = null;
-            UltraGridLayout destLayout = null;
-			
-            // buffer for streams
-            System.IO.FileStream srcFile = null;
-            System.IO.FileStream destFile = null;
-
-            // cache the existing property
-            PropertyCategories props = GetPropertyCategories();			
-			
-            // reset or load and save
-            bool resetSrc = this.radioButtonReset.Checked;
-			
-            // get whether the destination should be reset
-            bool resetDestination = this.radioButtonDestinationReset.Checked;
-
-            try
-            {
-                //
-                // Get source layout
-                //
-                if (this.radioButtonSourceDisplayLayout.Checked == true)
-                {
-                    srcLayout = this.gridBase.DisplayLayout;
-                    // reset if requested
-                    if (resetSrc)
-                    {
-                        UltraGridLayout clonedLayout = 
-                            srcLayout.Clone();
-                        srcLayout.Reset();
-                        srcLayout.CopyFrom(clonedLayout, GetRemainingPropertyCategories(props));						
-                        clonedLayout.Dispose();
-                        return true;
-                    }
-                }
-                else if (this.radioButtonSourceFile.Checked == true)
-                {
-                    string messageBoxString = String.Empty;
-					
-                    // check if the file exist
-                    if (File.Exists(this.textBoxSrcFileName.Text) == false)
-                    {
-                        messageBoxString = 
-                            Shared.SR.GetString("LayoutWizardSourceFileDoesNotExist");
-                    }
-                    else
-                    {						
-                        // open the file and check if it's a valid layout file
-                        if (this.radioButtonReset.Checked)
-                        {
-                            srcFile = File.Open(this.textBoxSrcFileName.Text, FileMode.Open, 
-                                FileAccess.ReadWrite, FileShare.None);                            
-                        }
-                        else
-                        {
-                            srcFile = File.Open(this.textBoxSrcFileName.Text, FileMode.Open, 
-                                FileAccess.Read, FileShare.Read);
-                        }
-
-                        srcLayout = this.IsValidLayoutFile(srcFile);
-
-                        if (srcLayout == null)
-                        {
-                            messageBoxString = 
-                                Shared.SR.GetString("LayoutWizardSourceFileNotValidLayoutFile");
-                        }
-                        else 
-                        {
-                            // reset if requested (as a categories)
-                            if (resetSrc)
-                            {
-                                UltraGridLayout clonedLayout = 
-                                    srcLayout.Clone();
-                                srcLayout.Reset();
-                                srcLayout.CopyFrom(clonedLayout, GetRemainingPropertyCategories(props));
-                                clonedLayout.Dispose();
-                                srcFile.SetLength(0);
-                                srcLayout.Save(srcFile);
-                                return true;
-                            }
-                        }
-							
-                        srcFile.Close();
-                        srcFile = null;
-                    }
-					
-                    // only show message box, if it's not empty
-                    if (messageBoxString != String.Empty)
-                    {
-                        MessageBox.Show(this.FindForm(), 
-                            messageBoxString, 
-                            "UltraWinGrid Layout", 
-                            MessageBoxButtons.OK, 
-                            MessageBoxIcon.Warning);
-                        return false;
-                    }
-                }
-                else
-                {
-                    // get a layout object for the selected layout
-                    srcLayout = (UltraGridLayout)this.comboBoxSourceCollection.SelectedItem;
-                    if (resetSrc)
-                    {
-                        UltraGridLayout clonedLayout = srcLayout.Clone();
-                        srcLayout.Reset();
-                        srcLayout.CopyFrom(clonedLayout, GetRemainingPropertyCategories(props));                        
-                        clonedLayout.Dispose();						
-                        return true;
-                    }
-                }
-
-                //
-                // Copy source layout to destination layout
-                //
-                if (this.radioButtonDestDisplayLayout.Checked)
-                {
-                    destLayout = this.gridBase.DisplayLayout;
-                    if (resetDestination)
-                    {
-                        destLayout.Reset();
-                    }
-                    destLayout.CopyFrom(srcLayout, props);
-                }
-                else if (this.radioButtonDestFile.Checked)
-                {
-                    if (File.Exists(this.textBoxDestFileName.Text))
-                    {
-                        // open the stream, and check if it is a valid destination layout file
-                        destFile = File.Open(this.textBoxDestFileName.Text, FileMode.Open, 
-                            FileAccess.ReadWrite, FileShare.None);
-                        destLayout = this.IsValidLayoutFile(destFile);
-						
-                        // check if it's not a layout file
-                        if (destLayout == null)
-                        {
-                            DialogResult result = MessageBox.Show(this.FindForm(), 
-                                Shared.SR.GetString("LayoutWizardDestinationFileNotLayoutFileMessage"),
-                                Shared.SR.GetString("LayoutWizardDestinationFileNotLayoutFileTitle"),
-                                MessageBoxButtons.OKCancel, 
-                                MessageBoxIcon.Error);
-							
-                            if (result == DialogResult.Cancel)
-                            {
-                                return false;
-                            }
-
-                            // set the length to zero
-                            destFile.SetLength(0);
-                        }
-
-                        // check if the existing layout should be reset or not
-                        if (resetDestination && destLayout != null)
-                        {
-                            destLayout.Reset();
-                        }
-                        destFile.SetLength(0);
-                        destFile.Position = 0;
-                    }
-                    else
-                    {					
-                        // create a new destination file
-                        destFile = File.Open(this.textBoxDestFileName.Text, FileMode.CreateNew, 
-                            FileAccess.Write, FileShare.None);
-                    }
-
-                    // copy into the existing layout, so that a merge keeps its other categories
-                    if (destLayout != null)
-                    {
-                        destLayout.CopyFrom(srcLayout, props);
-                        destLayout.Save(destFile);
-                    }
-                    else
-                    {
-                        srcLayout.Save(destFile, props);
-                    }
-                    destFile.Close();
-                    destFile = null;
-                }
-                else
-                {
-                    if (this.comboBoxDestCollection.SelectedIndex != -1)  
-                    {						
-                        // take the destination layout from the combobox
-                        destLayout = (UltraGridLayout)this.comboBoxDestCollection.SelectedItem;						
-                    }
-                    else 
-                    {
-                        // check if the text in the combobox exist as a layout
-                        destLayout = this.GetExistingLayoutInCollection(this.comboBoxDestCollection.Text);
-                    }
-
-                    if (destLayout != null) 
-                    {
-                        if (resetDestination)
-                        {
-                            destLayout.Reset();
-                        }
-                    } 
-                    else 
-                    {
-                        // create a new destination layout object
-                        destLayout = this.gridBase.Layouts.Add(this.comboBoxDestCollection.Text);
-                    }
-					
-                    destLayout.CopyFrom(srcLayout, props);
-                }
-            }
-            finally
-            {
-                // close the streams if they are still open
-                if (srcFile != null) srcFile.Close();
-                if (destFile != null) destFile.Close();
-            }
-
-            return true;
-        }
-		
-        private void PopulateDestLayoutCollectionCombo()
-        {
-            this.PopulateLayoutCollectionCombo(this.comboBoxDestCollection);
-        }
-
-        private void PopulateSrcLayoutCollectionCombo()
-        {
-            this.PopulateLayoutCollectionCombo(this.comboBoxSourceCollection);
-        }
-
-        private void PopulateLayoutCollectionCombo(System.Windows.Forms.ComboBox cbo)
-        {
-            // validate
-            if (cbo == null)
-            {
-                throw new ArgumentNullException();
-            }
-            if (this.gridBase == null)
-            {
-                return;
-            }
-			
-            // clear all the items first
-            cbo.Items.Clear();
-
-            // enumerate all the layouts, and add it to the collection
-            LayoutEnumerator layouts = this.gridBase.Layouts.GetEnumerator();
-            while (layouts.MoveNext())
-            {
-                UltraGridLayout layout = (UltraGridLayout)layouts.Current;
-                cbo.Items.Add(layout);
-            }
-        }
-
-        private void InitializeFileOpenDialog()
-        {
-        }
-
-        private void InitializeFileSaveDialog()
-        {
-        }
-
-        private void InitializeCategoryCheckList()
-        {
-            CheckedListBox checkList = this.checkListCategories;
-
-            // remove all the items
-            checkList.Items.Clear();
-
-            Type type = typeof(PropertyCategories);
-            string[] categoryNames = Enum.GetNames(type);
-            foreach (string categoryName in categoryNames)
-            {
-                object value = Enum.Parse(type, categoryName);
-                if (!value.Equals(PropertyCategories.All))
-                {
-                    checkList.Items.Add(value);
-                }
-            }		
-        }
-		
-        private void InitializeControls()
-        {
-            this.PopulateDestLayoutCollectionCombo();
-            this.PopulateSrcLayoutCollectionCombo();
-            this.InitializeFileOpenDialog();
-            this.InitializeFileSaveDialog();			
-            this.InitializeCategoryCheckList();			
-            this.UpdateCheckUncheckButtonState();
-            this.radioButtonLoadSave.Checked = true;
-            this.radioButtonDestFile.Checked = true;
-            this.radioButtonSourceDisplayLayout.Checked = true;			
-        }
-
-        private void checkBoxCategories_CheckedChanged(object sender, System.EventArgs e)
-        {
-            this.checkListCategories.Enabled = !this.checkBoxCategories.Checked;			
-            if (this.checkBoxCategories.Checked == true)
-            {
-                this.checkListCategories.SelectedIndex = -1;
-            }			
-            this.UpdateEnabledStates();
-        }
-
-        private void checkListCategories_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
-        {
-            // don't do any updates if the checklist is changing externally
-            if (this.checkListChanging) return;
-			
-            try 
-            {
-                this.checkListChanging = true;
-				
-                this.checkListCategories.SetItemCheckState(e.Index, e.NewValue);				
-                this.UpdateEnabledStates();
-                this.UpdateCheckUncheckButtonState();					
-            }
-            finally
-            {
-                this.checkListChanging = false;
-            }
-        }
-
-        private void SelectTabChanged(object sender, System.EventArgs e)
-        {
-            this.UpdateTabTitle();
-        }
-		
-        private void UpdateTabTitle()
-        {
-            if (this.tabControl1.SelectedTab != null)
-            {
-                // Step {0} of {1}
-                int numberSteps = this.radioButtonReset.Checked ? 4 : 5; // the destination page is skipped in reset mode
-                int currentStep = this.tabControl1.SelectedIndex + 1;
-                if (this.radioButtonReset.Checked == true && 
-                    this.tabControl1.SelectedTab == this.tabPageFinal)
-                {
-                    currentStep -= 1;
-                }
-                this.labelTitle.Text = string.Format(Shared.SR.GetString("LayoutWizardStepCaption"), currentStep, numberSteps);
-            }
-        }
-
-        private UltraGridLayout IsValidLayoutFile(System.IO.FileStream fs)
-        {
-            // open the file and check if its a valid UltraGridLayout file
-            UltraGridLayout layout = new UltraGridLayout();
-            try
-            {
-                layout.Load(fs);
-            }
-            catch (Exception)
-            {
-                return null;
-            }
-            return layout;
-        }
-
+        #endregion
     }
 }
