@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
 	/// </summary>
 	public class UltraComboDesigner : UltraGridDesigner
 	{
-		// Added the designer to the UltraCombo so autosizing works
+		// The UltraCombo's designer, so that autosizing works at design time
 
 		/// <summary>
 		/// Gets the selection rules that indicate the movement capabilities of a component.
@@ -23,15 +23,15 @@ namespace Infragistics.Win.UltraWinGrid.Design
 			get
 			{
 				UltraCombo combo = this.Control as UltraCombo;
-				SelectionRules sr = SelectionRules.Visible;
+				SelectionRules rules = SelectionRules.Visible;
 				// A locked designer stays locked and gets neither move nor resize rules.
 				if ( (base.SelectionRules & SelectionRules.Locked ) != 0)
 				{
-					sr |= SelectionRules.Locked;
+					rules |= SelectionRules.Locked;
 				}
 				else
 				{
-					sr |= SelectionRules.Moveable
+					rules |= SelectionRules.Moveable
 							| SelectionRules.LeftSizeable
 							| SelectionRules.RightSizeable;
 				}
@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
 				if ( combo != null && combo.AutoSize == false )
 					return base.SelectionRules;
 
-				return sr;
+				return rules;
 			}
 		}
 	}	

@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
 			if ( grid == null )
 				return;
 
-			// Added a messagebox
+			// Ask before resetting
 			string sMessage		= Shared.SR.GetString("UltraGridDesignerResetLayoutMessage");
 			string sCaption		= Shared.SR.GetString("UltraGridDesignerResetLayoutTitle");
 			MessageBoxButtons	msgBoxButtons	= MessageBoxButtons.YesNo;
@@ -92,18 +92,17 @@ namespace Infragistics.Win.UltraWinGrid.Design
 
 				// Showing the dialog through the designer's IUIService parents it to the design
 				// environment; without that service it falls back to a plain modal dialog.
-				IUIService IUIS = this.GetService(typeof(IUIService)) as IUIService;
+				IUIService uiService = this.GetService(typeof(IUIService)) as IUIService;
 
-				if (IUIS != null)				
-					IUIS.ShowDialog( wizard );				
+				if (uiService != null)				
+					uiService.ShowDialog( wizard );				
 				else				
 					wizard.ShowDialog();
 
 				wizard.Dispose();
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ex.GetHashCode(); // suppress warning
 			}
 		}
 
@@ -120,18 +119,17 @@ namespace Infragistics.Win.UltraWinGrid.Design
 				// as null.
 				UltraGridLayoutWizard wizard = new UltraGridLayoutWizard(this.Control as UltraGridBase );
 
-				IUIService IUIS = this.GetService(typeof(IUIService)) as IUIService;
+				IUIService uiService = this.GetService(typeof(IUIService)) as IUIService;
 
-				if (IUIS != null)				
-					IUIS.ShowDialog( wizard );				
+				if (uiService != null)				
+					uiService.ShowDialog( wizard );				
 				else				
 					wizard.ShowDialog();
 
 				wizard.Dispose();
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ex.GetHashCode(); // suppress warning
 			}
 		}
 
