@@ -43,7 +43,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
             this.radioButtonVSBHorizontal = new System.Windows.Forms.RadioButton();
             this.radioButtonVSBGroupBy = new System.Windows.Forms.RadioButton();
             this.panelOptionArea = new System.Windows.Forms.Panel();
-            this.label2OtherDisplaySettings = new System.Windows.Forms.Label();
+            this.labelOtherDisplaySettings = new System.Windows.Forms.Label();
             this.checkBoxAddNewBox = new System.Windows.Forms.CheckBox();
             this.labelAddNewBoxPrompt = new System.Windows.Forms.Label();
             this.textBoxAddNewBoxPrompt = new System.Windows.Forms.TextBox();
@@ -456,7 +456,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
             this.panelOptionArea.Location = new System.Drawing.Point(8, 120);
             this.panelOptionArea.Name = "panelOptionArea";
             this.panelOptionArea.Size = new System.Drawing.Size(440, 160);
-            this.panelOptionArea.Controls.Add(this.label2OtherDisplaySettings);
+            this.panelOptionArea.Controls.Add(this.labelOtherDisplaySettings);
             this.panelOptionArea.Controls.Add(this.checkBoxAddNewBox);
             this.panelOptionArea.Controls.Add(this.labelAddNewBoxPrompt);
             this.panelOptionArea.Controls.Add(this.textBoxAddNewBoxPrompt);
@@ -465,12 +465,12 @@ namespace Infragistics.Win.UltraWinGrid.Design
             this.panelOptionArea.Controls.Add(this.checkBoxFlatMode);
             this.panelOptionArea.Controls.Add(this.checkBoxEnableAlphaBlending);
             // 
-            // label2OtherDisplaySettings
+            // labelOtherDisplaySettings
             // 
-            this.label2OtherDisplaySettings.Location = new System.Drawing.Point(0, 0);
-            this.label2OtherDisplaySettings.Name = "label2OtherDisplaySettings";
-            this.label2OtherDisplaySettings.Size = new System.Drawing.Size(400, 18);
-            this.label2OtherDisplaySettings.Text = "Other display settings:";
+            this.labelOtherDisplaySettings.Location = new System.Drawing.Point(0, 0);
+            this.labelOtherDisplaySettings.Name = "labelOtherDisplaySettings";
+            this.labelOtherDisplaySettings.Size = new System.Drawing.Size(400, 18);
+            this.labelOtherDisplaySettings.Text = "Other display settings:";
             // 
             // checkBoxAddNewBox
             // 

@@ -144,17 +144,17 @@ namespace Infragistics.Win.UltraWinGrid.Design
 			if ( cbo ==  null )
 				return;
 			
-			Type et = defaultEnum.GetType();
+			Type enumType = defaultEnum.GetType();
 
 			cbo.Items.Clear();
 			
-			string[] names = Enum.GetNames( et );
+			string[] names = Enum.GetNames( enumType );
 
 			foreach ( string name in names )
 			{
 				// Members that share a numeric value are all equal to the current value, so the
 				// last matching one ends up selected.
-				object o	= Enum.Parse( et, name );
+				object o	= Enum.Parse( enumType, name );
 				int index	= cbo.Items.Add( o );
 
 				if ( defaultEnum.Equals( o ) )

@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinGrid.Design
         private System.Windows.Forms.TextBox textBoxAddNewBoxPrompt;
         private System.Windows.Forms.ComboBox comboBoxAddNewBoxStyle;
         private System.Windows.Forms.Label labelAddNewBoxStyle;
-        private System.Windows.Forms.Label label2OtherDisplaySettings;
+        private System.Windows.Forms.Label labelOtherDisplaySettings;
         private System.Windows.Forms.CheckBox checkBoxAddNewBox;
         private System.Windows.Forms.CheckBox checkBoxFlatMode;
         private System.Windows.Forms.CheckBox checkBoxEnableAlphaBlending;

@@ -601,7 +601,7 @@ namespace Infragistics.Win.UltraWinGrid.Design {
                                 FileAccess.Read, FileShare.Read);
                         }
 
-                        srcLayout = this.IsValidLayoutFile(srcFile);
+                        srcLayout = this.LoadLayoutFile(srcFile);
 
                         if (srcLayout == null)
                         {
@@ -672,7 +672,7 @@ namespace Infragistics.Win.UltraWinGrid.Design {
                         // open the stream, and check if it is a valid destination layout file
                         destFile = File.Open(this.textBoxDestFileName.Text, FileMode.Open, 
                             FileAccess.ReadWrite, FileShare.None);
-                        destLayout = this.IsValidLayoutFile(destFile);
+                        destLayout = this.LoadLayoutFile(destFile);
 						
                         // check if it's not a layout file
                         if (destLayout == null)
@@ -883,7 +883,7 @@ namespace Infragistics.Win.UltraWinGrid.Design {
             }
         }
 
-        private UltraGridLayout IsValidLayoutFile(System.IO.FileStream fs)
+        private UltraGridLayout LoadLayoutFile(System.IO.FileStream fs)
         {
             // open the file and check if its a valid UltraGridLayout file
             UltraGridLayout layout = new UltraGridLayout();
