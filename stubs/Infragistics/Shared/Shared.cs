@@ -1,5 +1,5 @@
-// Stand-in for Infragistics.Shared: the resource customizer that 005's SR asks first, and the property-page
-// attribute that 005's LocalizedUltraPropertyPageAttribute derives from.
+// Stand-in for Infragistics.Shared: the resource customizer that the grid designers' SR asks first, and the
+// property-page attribute that their LocalizedUltraPropertyPageAttribute derives from.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
-// Stand-in for the design-time types of Infragistics.Win.UltraWinGrid.Design that 005's designers and wizards name:
-// the designer base under the name 005's UltraGridDesigner uses, and the wizard pages of its GridWizard.cs.
+// Stand-in for the design-time types of Infragistics.Win.UltraWinGrid.Design that the grid designers and wizards name:
+// the designer base under the name UltraGridDesigner uses, and the wizard pages of GridWizard.cs.
 namespace Infragistics.Win.UltraWinGrid.Design {
 public class UltraControlDesigner : Infragistics.Win.Design.UltraControlDesigner {
 }

@@ -382,7 +382,7 @@ public class UltraGrid : UltraGridBase {
 }
 
 /// <summary>
-/// The grid-based combo of the grid family; here a plain UltraGridBase, for 005's UltraComboDesigner.
+/// The grid-based combo of the grid family; here a plain UltraGridBase, for the grid designers' UltraComboDesigner.
 /// </summary>
 [Designer(typeof(Design.UltraComboDesigner))]
 public class UltraCombo : UltraGridBase {

@@ -1,7 +1,7 @@
 // Stand-in for the layout part of the Infragistics UltraGrid (Infragistics.Win.UltraWinGrid): the display layout and
 // the designer-serialized bands and columns. A band applies to the bound table of the same name, a column to the
 // table column of the same key; the grid (UltraGrid.cs) builds its DataGridView columns from them. The layout's
-// own settings (those of the layout, its boxes and its Override) are what 005's wizards edit, copy, reset, save
+// own settings (those of the layout, its boxes and its Override) are what the grid wizards edit, copy, reset, save
 // and load; bands and value lists stay with the grid.
 using System;
 using System.Collections;
