@@ -98,7 +98,7 @@ public class UltraTree : TreeView, ISupportInitialize {
     }
 
     /// <summary>
-    /// How the connector lines are drawn where they meet a node's border (004's NodeConnectorUIElement).
+    /// How the connector lines are drawn where they meet a node's border (read by NodeConnectorUIElement).
     /// </summary>
     public UIElementBorderStyle NodeConnectorBorderStyle { get; set; }
 
