@@ -373,7 +373,7 @@ namespace Infragistics.Win
 					imagePadding = EditorWithTextUIElement.interElementPadding;
 				}
 				
-				int imageWidth = (int)this.GetLargestImageWidth( );
+				int imageWidth = this.GetLargestImageWidth( );
 
 				Rectangle textRect = textElement.Rect;
 
@@ -382,31 +382,31 @@ namespace Infragistics.Win
 					textRect = clientRect;
 				else if ( imageElement != null )
 				{
-					Rectangle imageRect = this.ClientRect;
+					Rectangle rectBesideImage = this.ClientRect;
 
 					// The text is indented based on the largest image size even when
 					// the image size is empty.
 					// 
-					int imagePadding1 = 1;
+					int imageGap = 1;
 					// Width left for the text after the wider of this image and the largest list
 					// image, plus 1 pixel on each side. For example, width 100 with images 16 and
 					// 20 gives 100 - (20 + 2) = 78.
-					int imagePadding2 = clientRect.Width - ( Math.Max( imageElement.Rect.Width, imageWidth ) + imagePadding1 * 2 );
+					int textWidth = clientRect.Width - ( Math.Max( imageElement.Rect.Width, imageWidth ) + imageGap * 2 );
 
 					if ( appData.ImageHAlign == HAlign.Left )
 					{
-						imageRect = 
-							new Rectangle( Math.Max( imageElement.Rect.Right, imageElement.Rect.Left + imageWidth ) + imagePadding1,
-							clientRect.Top, imagePadding2, clientRect.Height );
+						rectBesideImage = 
+							new Rectangle( Math.Max( imageElement.Rect.Right, imageElement.Rect.Left + imageWidth ) + imageGap,
+							clientRect.Top, textWidth, clientRect.Height );
 					}
 					else if ( appData.ImageHAlign == HAlign.Right )
 					{
-						imageRect =
+						rectBesideImage =
 							new Rectangle( this.ClientRect.Left,
-							clientRect.Top, imagePadding2, clientRect.Height );
+							clientRect.Top, textWidth, clientRect.Height );
 					}
 
-					textRect = imageRect;
+					textRect = rectBesideImage;
 				}
 				else
 				{
@@ -578,12 +578,12 @@ namespace Infragistics.Win
 						!this.editorWithText.TextBox.Focused )
 					{
 						// we need to move the focus to the underlying control 
-						Control eo = this.HighestLevelEmbeddableElement.Owner.GetControl(this.HighestLevelEmbeddableElement.OwnerContext);
-						if ( null != eo )
+						Control ownerControl = this.HighestLevelEmbeddableElement.Owner.GetControl(this.HighestLevelEmbeddableElement.OwnerContext);
+						if ( null != ownerControl )
 						{
 							// If focus cannot be moved to the owning control, edit mode is left
 							// right away, so the editor does not stay in edit mode without focus.
-							if (!eo.Focus( ))
+							if (!ownerControl.Focus( ))
 								ewt.ExitEditMode( true, true );
 						}
 						
@@ -707,10 +707,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				EmbeddableUIElementBase element = null;
-                element = this.GetAncestor( this.Editor.GetEmbeddableElementType() ) as EmbeddableUIElementBase;				
-					
-				return element;
+				return this.GetAncestor( this.Editor.GetEmbeddableElementType() ) as EmbeddableUIElementBase;
 			}
 		}
 
@@ -726,22 +723,22 @@ namespace Infragistics.Win
 				return null;
 
 			// Without a value list the image comes only from the appearance.
-			IValueList svm = this.editorWithText.GetValueList( this );
+			IValueList valueList = this.editorWithText.GetValueList( this );
 
-			if ( svm == null )
+			if ( valueList == null )
 				return this.GetImageFromAppearanceData( ref appData );
 
 			// Check to see if the section contains any images.  If it doesn't
 			// we return the image regardless since the image element should
 			// always be added.
 			//
-			if ( !svm.ShouldDisplayImage )
+			if ( !valueList.ShouldDisplayImage )
 				return null;
 
 			int imageIndex = -1;
 
 			if ( this.IsInEditMode )
-				imageIndex = svm.SelectedItemIndex;
+				imageIndex = valueList.SelectedItemIndex;
 			else
 			{
 				object selectedData = this.Owner.GetEditorContext( this.OwnerContext );
@@ -756,7 +753,7 @@ namespace Infragistics.Win
 
 			if ( imageIndex > -1 )
 			{
-				svm.ResolveItemAppearance( imageIndex, ref appData, ref requestedProps );
+				valueList.ResolveItemAppearance( imageIndex, ref appData, ref requestedProps );
 
 				return this.GetImageFromAppearanceData( ref appData );
 			}
@@ -775,15 +772,15 @@ namespace Infragistics.Win
 			appData.Image = null;
 			Image image = null;
 				
-			if ( svm.ShouldDisplayText )
+			if ( valueList.ShouldDisplayText )
 			{
 				imageIndex = -1;
 
-				svm.GetValue( text, ref imageIndex );
+				valueList.GetValue( text, ref imageIndex );
 
 				if ( imageIndex > -1 )
 				{
-					svm.ResolveItemAppearance( imageIndex, ref appData, ref requestedProps );
+					valueList.ResolveItemAppearance( imageIndex, ref appData, ref requestedProps );
 					
 					if ( appData.HasPropertyBeenSet( AppearancePropFlags.Image ) )
 						image = this.GetImageFromAppearanceData( ref appData );	
@@ -791,7 +788,7 @@ namespace Infragistics.Win
 			}
 			else if ( this.IsInEditMode )
 			{
-				svm.ResolveItemAppearance( svm.SelectedItemIndex, ref appData, ref requestedProps );
+				valueList.ResolveItemAppearance( valueList.SelectedItemIndex, ref appData, ref requestedProps );
 
 				if ( appData.HasPropertyBeenSet( AppearancePropFlags.Image ) )
 					image = this.GetImageFromAppearanceData( ref appData );	
@@ -806,11 +803,11 @@ namespace Infragistics.Win
 				imageIndex = -1;
 				object value = this.Owner.GetValue(this.OwnerContext);
 
-				svm.GetText( value, ref imageIndex );
+				valueList.GetText( value, ref imageIndex );
 
 				if ( imageIndex > -1 )
 				{
-					svm.ResolveItemAppearance( imageIndex, ref appData, ref requestedProps );
+					valueList.ResolveItemAppearance( imageIndex, ref appData, ref requestedProps );
 					
 					if ( appData.HasPropertyBeenSet( AppearancePropFlags.Image ) )
 						image = this.GetImageFromAppearanceData( ref appData );	
@@ -893,7 +890,7 @@ namespace Infragistics.Win
 		#region GetLargestImageWidth
         internal int GetLargestImageWidth()
         {
-            System.Drawing.Size cachedSize = System.Drawing.Size.Empty;
+            System.Drawing.Size imageSize = System.Drawing.Size.Empty;
 
 			// Returns 0 when there is no list, the list shows no images, or no item has a usable
 			// image.
@@ -936,8 +933,8 @@ namespace Infragistics.Win
 				//
 				if ( null != image )
 				{
-					this.GetImageSize( image, out cachedSize );
-					largestWidth = Math.Max( largestWidth, cachedSize.Width );
+					this.GetImageSize( image, out imageSize );
+					largestWidth = Math.Max( largestWidth, imageSize.Width );
 				}				
 			}
 
@@ -946,15 +943,15 @@ namespace Infragistics.Win
 			if ( largestWidth == 0 )
 				return largestWidth;
 
-			if (this.Owner.GetSizeOfImages( this.OwnerContext, out cachedSize ) )
+			if (this.Owner.GetSizeOfImages( this.OwnerContext, out imageSize ) )
 			{
 				// When the owner fixes the image size, that width is used but capped at the client
 				// height. For example, a 32-pixel width in an 18-pixel-high element gives 18.
-				cachedSize.Width = Math.Min( this.ClientRect.Height, cachedSize.Width );
-				return cachedSize.Width;
+				imageSize.Width = Math.Min( this.ClientRect.Height, imageSize.Width );
+				return imageSize.Width;
 			}
 
-			return Math.Max(largestWidth, cachedSize.Width );
+			return Math.Max(largestWidth, imageSize.Width );
 		}		
 		#endregion //GetLargestImageWidth
 

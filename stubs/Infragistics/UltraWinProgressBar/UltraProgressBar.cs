@@ -1,5 +1,5 @@
 // Stand-in for the Infragistics UltraProgressBar (Infragistics.Win.UltraWinProgressBar), built on the WinForms
-// ProgressBar, with 006's designer and Value editor attached.
+// ProgressBar, with the designer and Value editor under Infragistics/Win/UltraWinProgressBar attached.
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Stand-in for the Infragistics.Win appearance types around 006's AppearanceData: its flag and value enums, the
+// Stand-in for the Infragistics.Win appearance types around AppearanceData: its flag and value enums, the
 // static Merge that is the other half of the partial struct, and FontData (the font part of an appearance).
 using System;
 using System.Drawing;

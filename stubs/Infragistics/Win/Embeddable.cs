@@ -1,4 +1,4 @@
-// Stand-in for the Infragistics.Win embeddable editors that 006's EditorWith*UIElement classes belong to: an editor
+// Stand-in for the Infragistics.Win embeddable editors that the EditorWith*UIElement classes belong to: an editor
 // (text, or text with a drop-down list) draws its value through elements inside any owner, and the owner, asked
 // with its own context object, says how (display style, appearance, value, value list, ...).
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Infragistics.Win UI element framework that the fragments 004 and 006 build on: a tree of elements
+// Stand-in for the Infragistics.Win UI element framework that the library's own elements build on: a tree of elements
 // with rectangles whose children are positioned when they are out of date, found by type or by context, and drawn
 // onto a Graphics in one pass (back colour, image background, borders, foreground, then the children). Nothing
 // here routes a control's mouse or paint events to the elements.

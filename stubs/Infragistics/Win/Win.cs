@@ -1,6 +1,6 @@
 // Stand-in for the Infragistics.Win part of the Infragistics controls (appearance, value lists, shared enums).
 // What 001, 002 and the fragments 004-006 call; the grid (UltraWinGrid) reads these settings when it builds its
-// columns. An Appearance keeps its values in 006's AppearanceData.
+// columns. An Appearance keeps its values in an AppearanceData.
 using System.Collections.Generic;
 using System.Drawing;
 
