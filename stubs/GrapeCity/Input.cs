@@ -288,7 +288,7 @@ public class Date : TextBox, ISupportInitialize {
     }
 }
 
-// Masked input (the wizard's postal-code box, 003 CtlWiz0030.mask1), built on MaskedTextBox.
+// Masked input (the wizard's postal-code box, CtlWiz0030.mask1), built on MaskedTextBox.
 // Value is the typed characters without the mask's literals and prompts: "" when nothing is typed.
 public class Mask : MaskedTextBox {
     public string Value {

@@ -1,5 +1,5 @@
 // Stand-in for the InfrAssist helper library (Infragistics helpers of the program's maker).
-// 001's EmeDoc.cs only imports the namespace and uses nothing from it; one type lets the using resolve.
+// Program 1's EmeDoc.cs only imports the namespace and uses nothing from it; one type lets the using resolve.
 namespace InfrAssist {
 internal static class NamespaceMarker { }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Tky2JgdX, the library that converts Tokyo-datum coordinates to JGD2000 (Japanese Geodetic
-// Datum 2000). Only the members that 002's MainDoc.SaveXml_CoordinateTransform calls.
+// Datum 2000). Only the members that eMetaEdit2's MainDoc.SaveXml_CoordinateTransform calls.
 // Tky2Jgd2kBL changes the datum by the published three-parameter geocentric shift from the Tokyo datum
 // (Bessel 1841) to ITRF94 = JGD2000 (GRS80). The official conversion interpolates GSI's correction grid
 // TKY2JGD.par (AppX.ParFile), which is not shipped and not read here: the three-parameter shift is about a

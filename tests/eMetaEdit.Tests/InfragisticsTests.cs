@@ -13,7 +13,7 @@ using Infragistics.Win.UltraWinTree;
 using Xunit;
 
 namespace eMetaEdit.Tests {
-// The Infragistics fragments 004-006 through their own code: AppearanceData, the tree's node connector, the
+// The Infragistics library's own fragments through their own code: AppearanceData, the tree's node connector, the
 // combo editor's elements, a text element's borders, and the grid designer with its two wizards.
 public class InfragisticsTests {
     const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;

@@ -1,5 +1,5 @@
-// Stand-in for the design-time parts of Infragistics.Win that 005 and 006 build on: the control designer base
-// (Infragistics.Win.Design), the slider type editor, and the wizard form with its pages (Infragistics.Win.Forms).
+// Stand-in for the design-time parts of Infragistics.Win that the library's grid designers and elements build on: the
+// control designer base (Infragistics.Win.Design), the slider type editor, and the wizard form with its pages (Infragistics.Win.Forms).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,6 @@
 // Stand-in for the Infragistics.Win part of the Infragistics controls (appearance, value lists, shared enums).
-// What 001, 002 and the fragments 004-006 call; the grid (UltraWinGrid) reads these settings when it builds its
-// columns. An Appearance keeps its values in an AppearanceData.
+// What the two programs and the library's own fragments call; the grid (UltraWinGrid) reads these settings when it
+// builds its columns. An Appearance keeps its values in an AppearanceData.
 using System.Collections.Generic;
 using System.Drawing;
 
