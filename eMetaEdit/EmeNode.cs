@@ -15,7 +15,7 @@ namespace eMetaEdit
 		public string Name{get{return _sName;}}
 		public string Value{get{return _sValue;}}
 		public EmeAttributeCollection Atrs{get{return _Atrs;}}
-		public bool IsChild{get{
+		public bool HasChildren{get{
 				string sKey = Key;
 				UltraTreeNode unode = Doc.XmlTree.UltraTree.GetNodeByKey(sKey);
 				if(unode == null)return false;

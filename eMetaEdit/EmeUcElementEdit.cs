@@ -152,8 +152,8 @@ namespace eMetaEdit {
                 this._btnAddChildElement.Enabled = true;
                 this._btnAddChildText.Enabled = true;
 
-                // The sibling button is disabled when IsParentNode is true for the current node.
-                if( Doc.XmlTree.IsParentNode(Doc.CurNode) ) {
+                // The sibling button is disabled when the current node is a root.
+                if( Doc.XmlTree.IsRootNode(Doc.CurNode) ) {
                     this._btnAddSiblingElement.Enabled = false;
                 }
                 else {

@@ -475,7 +475,7 @@ namespace eMetaEdit
 					// clears the whole tree.
 					EmeElement elParent = t.Tag as EmeElement;
 					EmeElement el = new EmeElement( Doc, sName );
-					UltraTreeNode n2 = AddElement( elParent, el );
+					AddElement( elParent, el );
 					t.Expanded = true;
 					return el.Key;
 				}
@@ -505,7 +505,7 @@ namespace eMetaEdit
 		/// </summary>
 		/// <param name="emeNode">判定ノード</param>
 		/// <returns></returns>
-		public bool IsParentNode( EmeNode emeNode )
+		public bool IsRootNode( EmeNode emeNode )
 		{
 			bool b = false;
 			UltraTreeNode n = _tree.GetNodeByKey( emeNode.Key );
