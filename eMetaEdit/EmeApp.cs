@@ -24,8 +24,7 @@ namespace eMetaEdit
 		public static RegistryKey GetSubRegistryKey(string sSubKey)
 		{
 		string sRegSubKey = LocalRegistryKeyName + @"\" + sSubKey;
-			RegistryKey regSub = Registry.CurrentUser.CreateSubKey(sRegSubKey);
-			return regSub;
+			return Registry.CurrentUser.CreateSubKey(sRegSubKey);
 		}
 
 		/// <summary>

@@ -29,8 +29,7 @@ namespace eMetaEdit
 
 		public EmeAttribute Clone()
 		{
-			EmeAttribute atr = new EmeAttribute(_sName, _sValue);
-			return atr;
+			return new EmeAttribute(_sName, _sValue);
 		}
 	}
 

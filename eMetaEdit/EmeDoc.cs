@@ -352,18 +352,17 @@ namespace eMetaEdit
             , StreamWriter sw
             )
         {
-            StreamWriter w = sw;
-            w.WriteLine(sIndent
+            sw.WriteLine(sIndent
                 + " LocalName:" + n.LocalName
                 + " NodeType:" + n.NodeType
                 + " Name:" + n.Name
                 + " Prefix:" + n.Prefix
                 + " Value:" + n.Value
                 );
-            string s2 = sIndent + "\t";
+            string sChildIndent = sIndent + "\t";
             foreach (XmlNode c in n.ChildNodes)
             {
-                DebugPrintNode(c, s2, sw);
+                DebugPrintNode(c, sChildIndent, sw);
             }
         }
 

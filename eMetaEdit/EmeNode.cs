@@ -26,8 +26,7 @@ namespace eMetaEdit
 								  UltraTreeNode unode = Doc.XmlTree.UltraTree.GetNodeByKey(sKey);
 								  if(unode == null)return null;
 								  if(unode.Parent == null)return null;
-								  EmeNode enParent = unode.Parent.Tag as EmeNode;
-								  return enParent;
+								  return unode.Parent.Tag as EmeNode;
 							  }}
 
 		/// <summary>

@@ -60,8 +60,7 @@ namespace eMetaEdit
 				// before the selection is checked.
 				if( UltraTree.SelectedNodes.Count < 1 )
 					return null;
-				UltraTreeNode node = UltraTree.SelectedNodes[0];
-				return node;
+				return UltraTree.SelectedNodes[0];
 			}
 		}
 
@@ -178,12 +177,6 @@ namespace eMetaEdit
 			// ファイルの最後まで取り込む
 			while (rd.Read()) 
 			{
-				// This indentation string is built for each node but never read afterwards.
-				string space = "";
-				for( int i = 0; i < rd.Depth; i++ ) 
-				{
-					space += "\t";
-				}
 				if( rd.NodeType != XmlNodeType.Whitespace )
 				{
 					// 開始要素の場合
@@ -192,7 +185,7 @@ namespace eMetaEdit
 						// The first element read, when the stack is empty, becomes the root.
 						// AddElement clears the whole tree for a root, so any earlier content is
 						// lost.
-						bool bRoot = stackElement.Count < 1 ? true : false;
+						bool bRoot = stackElement.Count < 1;
 						EmeElement elParent = null;
 						if( !bRoot )
 						{

@@ -392,7 +392,7 @@ namespace eMetaEdit
         private void mnuToolJmp20Wiz_Click(object sender, System.EventArgs e)
         {
             eMetaEdit.Wiz.FrmWizStart frm = new eMetaEdit.Wiz.FrmWizStart();
-            DialogResult ret = frm.ShowDialog(this);
+            frm.ShowDialog(this);
             frm.Dispose();
 
         }
