@@ -461,15 +461,15 @@ namespace eMetaEdit
 			UltraTreeNode n = this.SelectNode;
 			if( n != null )
 			{
-				UltraTreeNode t = n.Parent;
-				if( t != null )
+				UltraTreeNode p = n.Parent;
+				if( p != null )
 				{
 					// If the parent tag is not an element, elParent is null and AddElement then
 					// clears the whole tree.
-					EmeElement elParent = t.Tag as EmeElement;
+					EmeElement elParent = p.Tag as EmeElement;
 					EmeElement el = new EmeElement( Doc, sName );
 					AddElement( elParent, el );
-					t.Expanded = true;
+					p.Expanded = true;
 					return el.Key;
 				}
 			}

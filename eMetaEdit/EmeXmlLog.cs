@@ -19,11 +19,11 @@ namespace eMetaEdit
 		/// </summary>
 		private struct Log
 		{
-			public string _s;
+			public string _sMsg;
 			public Level _level;
 			public Log( string s, Level eLevel )
 			{
-				_s = s;
+				_sMsg = s;
 				_level = eLevel;
 			}
 		}
@@ -79,7 +79,7 @@ namespace eMetaEdit
 						sAdd = "Error: ";
 						break;
 				}
-				sAdd += l._s;
+				sAdd += l._sMsg;
 				sList.Add(sAdd);
 			}
 			

@@ -21,7 +21,7 @@ namespace eMetaEdit
         private System.Windows.Forms.MenuItem mnuToolSchemaCheck;
 		private System.Windows.Forms.MenuItem mnuFileOpenXml;
 		private System.Windows.Forms.MenuItem _mnuDebug;
-		private System.Windows.Forms.MenuItem _mnnDebugXmlDebugOut;
+		private System.Windows.Forms.MenuItem _mnuDebugXmlDebugOut;
 		private System.Windows.Forms.MenuItem mnuFileSaveXml;
 		private System.Windows.Forms.Timer timer1;
 		private System.Windows.Forms.MenuItem mnuOption;
@@ -84,7 +84,7 @@ namespace eMetaEdit
             this.mnuOption = new System.Windows.Forms.MenuItem();
             this.mnuToolJmp20Wiz = new System.Windows.Forms.MenuItem();
             this._mnuDebug = new System.Windows.Forms.MenuItem();
-            this._mnnDebugXmlDebugOut = new System.Windows.Forms.MenuItem();
+            this._mnuDebugXmlDebugOut = new System.Windows.Forms.MenuItem();
             this._statusBar = new System.Windows.Forms.StatusBar();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.Doc = new eMetaEdit.EmeDoc(this.components);
@@ -171,14 +171,14 @@ namespace eMetaEdit
             // 
             this._mnuDebug.Index = 2;
             this._mnuDebug.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this._mnnDebugXmlDebugOut});
+            this._mnuDebugXmlDebugOut});
             this._mnuDebug.Text = "Debug";
             // 
-            // _mnnDebugXmlDebugOut
+            // _mnuDebugXmlDebugOut
             // 
-            this._mnnDebugXmlDebugOut.Index = 0;
-            this._mnnDebugXmlDebugOut.Text = "Xml構造の出力";
-            this._mnnDebugXmlDebugOut.Click += new System.EventHandler(this._mnnDebugXmlDebugOut_Click);
+            this._mnuDebugXmlDebugOut.Index = 0;
+            this._mnuDebugXmlDebugOut.Text = "Xml構造の出力";
+            this._mnuDebugXmlDebugOut.Click += new System.EventHandler(this._mnuDebugXmlDebugOut_Click);
             // 
             // _statusBar
             // 
@@ -339,7 +339,7 @@ namespace eMetaEdit
         /// <summary>
         /// Reached only from the Debug menu, which the constructor hides and disables.
         /// </summary>
-        private void _mnnDebugXmlDebugOut_Click(object sender, System.EventArgs e)
+        private void _mnuDebugXmlDebugOut_Click(object sender, System.EventArgs e)
         {
             SaveFileDialog dlg = new SaveFileDialog();
             if (dlg.ShowDialog(this) == DialogResult.OK)
