@@ -297,15 +297,15 @@ namespace eMetaEdit2
 		internal void UpdatedElement( XmlElement el )
 		{
 			// 単体のチェック
-			UpdatedElement_1( el );
+			UpdatedElement_CheckSection( el );
 
 			if( Doc.Xml.DocumentElement == null ) return;
 
 			// 複数項目から整合性をチェック。
-			UpdatedElement_2();
+			UpdatedElement_CheckHierarchy();
 
 			// mdContactのチェック
-			UpdatedElement_3();
+			UpdatedElement_CheckContacts();
 		}
 
 		/// <summary>
@@ -314,7 +314,7 @@ namespace eMetaEdit2
 		/// present is flagged. Example: an empty rpIndName with rpOrgName filled leaves both clear.
 		/// Absent elements are never flagged.
 		/// </summary>
-		private void UpdatedElement_3()
+		private void UpdatedElement_CheckContacts()
 		{
 			XmlElement rootElement = this.Doc.Xml.DocumentElement as XmlElement;
 			if( rootElement == null ) return;
@@ -381,13 +381,13 @@ namespace eMetaEdit2
 			}
 		}
 		/// <summary>
-		/// Cross-field rules driven by the mdHrLv values directly under the root. bFixed is set
+		/// Cross-field rules driven by the mdHrLv values directly under the root. b005 is set
 		/// when any mdHrLv equals "005", and iCount counts the non-empty ones. Every affected flag
 		/// is cleared first, so the whole document is judged afresh on each call.
 		/// </summary>
-		private void UpdatedElement_2()
+		private void UpdatedElement_CheckHierarchy()
 		{
-			bool bFixed = false;
+			bool b005 = false;
 
 			XmlElement rootElement = this.Doc.Xml.DocumentElement as XmlElement;
 			if( rootElement == null ) return;
@@ -401,7 +401,7 @@ namespace eMetaEdit2
 				{
 					if( mdHrLv.InnerText == "005" )
 					{
-						bFixed = true;
+						b005 = true;
 						iCount ++;
 					}
 					else
@@ -425,9 +425,9 @@ namespace eMetaEdit2
 						{
 							// An empty mdHrLvName is flagged only when no mdHrLv is "005" and at
 							// least one mdHrLv has a value. Example: values {"", "003"} give
-							// iCount 1 and bFixed false, so it is flagged; {"005"} does not flag
+							// iCount 1 and b005 false, so it is flagged; {"005"} does not flag
 							// it.
-							if( !bFixed && iCount > 0 )
+							if( !b005 && iCount > 0 )
 							{
 								if( info != null )
 								{
@@ -450,7 +450,7 @@ namespace eMetaEdit2
 							// This is the opposite of the mdHrLvName rule: an empty tpCat is
 							// flagged when some mdHrLv is "005" or no mdHrLv has a value. Example:
 							// {"005"} flags it; {"003"} does not.
-							if( bFixed || iCount < 1 )
+							if( b005 || iCount < 1 )
 							{
 								if( info != null )
 								{
@@ -473,7 +473,7 @@ namespace eMetaEdit2
 
 								// Same condition as mdHrLvName: mdParentID is flagged only when
 								// some mdHrLv has a value and none is "005".
-								if( !bFixed && iCount > 0 )
+								if( !b005 && iCount > 0 )
 								{
 									if( mdParentID == null || mdParentID.InnerText == null || mdParentID.InnerText.Length <= 0 )
 									{
@@ -552,7 +552,7 @@ namespace eMetaEdit2
 		/// data-typed elements trigger this. The only flags removed here are those on el and on the
 		/// section node; leaves found by the walk are flagged again.
 		/// </summary>
-		private void UpdatedElement_1( XmlElement el )
+		private void UpdatedElement_CheckSection( XmlElement el )
 		{
 			TreeXmlNodeInfo info = this.TreeXml.GetInfo( el );
 			if( info != null )
@@ -641,18 +641,18 @@ namespace eMetaEdit2
 
 		/// <summary>
 		/// Entry point of the required-field walk. An optional section root is not walked at all;
-		/// otherwise each direct tree child goes to UpdatedElement_CheckTree2.
+		/// otherwise each direct tree child goes to UpdatedElement_CheckTreeNode.
 		/// </summary>
-		private void UpdatedElement_CheckTree( TreeXmlNodeInfo info2, ArrayList alInfo )
+		private void UpdatedElement_CheckTree( TreeXmlNodeInfo info, ArrayList alInfo )
 		{
-			if( info2.SchemaElement.MinOccurs < 1 )
+			if( info.SchemaElement.MinOccurs < 1 )
 			{
 				return;
 			}
 
-			foreach( UltraTreeNode n in info2.Node.Nodes )
+			foreach( UltraTreeNode n in info.Node.Nodes )
 			{
-				UpdatedElement_CheckTree2( n, alInfo );
+				UpdatedElement_CheckTreeNode( n, alInfo );
 			}
 		}
 
@@ -663,7 +663,7 @@ namespace eMetaEdit2
 		/// so empty fields inside optional parts are never collected. A node counts as a leaf when
 		/// it has no tree children. Only simple or data-typed leaves are checked.
 		/// </summary>
-		private void UpdatedElement_CheckTree2( UltraTreeNode n, ArrayList alInfo )
+		private void UpdatedElement_CheckTreeNode( UltraTreeNode n, ArrayList alInfo )
 		{
 			TreeXmlNodeInfo info = new TreeXmlNodeInfo( n );
 
@@ -676,7 +676,7 @@ namespace eMetaEdit2
 			{
 				foreach( UltraTreeNode n2 in n.Nodes )
 				{
-					UpdatedElement_CheckTree2( n2, alInfo );
+					UpdatedElement_CheckTreeNode( n2, alInfo );
 				}
 			}
 			else
@@ -813,7 +813,7 @@ namespace eMetaEdit2
 						{
 							el.InnerText = DateTime.Now.ToString( MainDoc.DateFormat );
 						}
-						this.UpdatedElement_1( el );
+						this.UpdatedElement_CheckSection( el );
 					}
 					else
 					{
@@ -821,7 +821,7 @@ namespace eMetaEdit2
 						info_Root = this.TreeXml.GetInfo( Doc.Xml.DocumentElement );
 		
 						info_Root.SetSubElementInnerText( "mdDateSt", DateTime.Now.ToString( MainDoc.DateFormat ) );
-						this.UpdatedElement_1( info_Root.Element );
+						this.UpdatedElement_CheckSection( info_Root.Element );
 					}
 
 					pg.HelpVisible = true;
@@ -2514,7 +2514,7 @@ namespace eMetaEdit2
 						item.Parent.Value is Array
 					)
 					{
-						if( (MyElementNameAttribute)(( item.Parent.PropertyDescriptor ).Attributes[ typeof( MyElementNameAttribute ) ]) != null )
+						if( item.Parent.PropertyDescriptor.Attributes[ typeof( MyElementNameAttribute ) ] != null )
 						{
 							att = (MyElementNameAttribute)(( item.Parent.PropertyDescriptor ).Attributes[ typeof( MyElementNameAttribute ) ]);
 
@@ -2650,7 +2650,7 @@ namespace eMetaEdit2
 						}
 
 						PgRefSysInfo.日付要素 o = (PgRefSysInfo.日付要素)pg.SelectedGridItem.Parent.Value;
-						TreeXmlNodeInfo info2 = o.info;
+						TreeXmlNodeInfo infoRefSys = o.info;
 
 						if( pg.SelectedGridItem.PropertyDescriptor.Name == "refDate" )
 						{
@@ -2670,7 +2670,7 @@ namespace eMetaEdit2
 								return;
 							}
 						}
-						ChangeNodeFromTemplate( info2.Element );
+						ChangeNodeFromTemplate( infoRefSys.Element );
 						return;
 					}
 				}
@@ -2764,7 +2764,7 @@ namespace eMetaEdit2
 		private void DoWriteTemplate()
 		{
 			PgBase pbase = pg.SelectedObject as PgBase;
-			if( pg == null )
+			if( pbase == null )
 			{
 				return;
 			}
@@ -2773,7 +2773,7 @@ namespace eMetaEdit2
 				return;
 			}
 			// 書き出し
-			FrmTemplateOpen f = new FrmTemplateOpen( Doc, FrmTemplateOpen.EMode.Save, ((XmlSchemaType)(pbase.info.XSchemaElement.SchemaComplexType)).Name );
+			FrmTemplateOpen f = new FrmTemplateOpen( Doc, FrmTemplateOpen.EMode.Save, pbase.info.XSchemaElement.SchemaComplexType.Name );
 			if( f.ShowDialog() == DialogResult.OK )
 			{
 				string sFile = f.SelectFileName;
@@ -2787,7 +2787,7 @@ namespace eMetaEdit2
 
 					// _ComplexName を追加する＾＾
 					XmlAttribute a = Doc.Xml.CreateAttribute( _sComplexTypeAtrName );
-					a.Value = ((XmlSchemaType)( pbase.info.XSchemaElement.SchemaComplexType)).Name;
+					a.Value = pbase.info.XSchemaElement.SchemaComplexType.Name;
 					pbase.info.Element.Attributes.Append( a );
 
 					pbase.info.Element.WriteTo( textWriter );
@@ -2811,7 +2811,7 @@ namespace eMetaEdit2
 				return;
 			}
 			// 読み込み
-			FrmTemplateOpen f = new FrmTemplateOpen( Doc, FrmTemplateOpen.EMode.Open, ((XmlSchemaType)(pbase.info.XSchemaElement.SchemaComplexType)).Name );
+			FrmTemplateOpen f = new FrmTemplateOpen( Doc, FrmTemplateOpen.EMode.Open, pbase.info.XSchemaElement.SchemaComplexType.Name );
 			if( f.ShowDialog() == DialogResult.OK )
 			{
 				string sFile = f.SelectFileName;
@@ -2869,8 +2869,8 @@ namespace eMetaEdit2
 		{
 			// 保存
 			string sMsg = "現在の編集データを保存して終了しますか";
-			DialogResult moji = MessageBox.Show( this, sMsg, Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question );
-			if( moji == DialogResult.Yes )
+			DialogResult result = MessageBox.Show( this, sMsg, Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question );
+			if( result == DialogResult.Yes )
 			{
 				Doc.XmlEncodingCheck( true, true );
 				if( !DoSaveAs() )
@@ -2879,7 +2879,7 @@ namespace eMetaEdit2
 					return;
 				}
 			}
-			else if( moji == DialogResult.No )
+			else if( result == DialogResult.No )
 			{
 			}
 			else
@@ -3429,13 +3429,13 @@ namespace eMetaEdit2
 				{
 					// With a null buffer and zero length, ImmGetCompositionString returns the size
 					// of the composition string in bytes.
-					int resultStr = BZ.Win32.ImmGetCompositionString( hIMC, ( 0x0008 /*GCS_COMPSTR*/ ), (IntPtr)0, 0 );
+					int iCompSize = BZ.Win32.ImmGetCompositionString( hIMC, ( 0x0008 /*GCS_COMPSTR*/ ), IntPtr.Zero, 0 );
 					
 					if( _iLastImmInput > 0 )
 					{
 						bIME = true;
 					}
-					_iLastImmInput = resultStr;
+					_iLastImmInput = iCompSize;
 				}
 			
 				// Every context taken with ImmGetContext is released here.
@@ -3553,8 +3553,8 @@ namespace eMetaEdit2
 		/// </summary>
 		private void Xml_NodeRemoved(object sender, System.Xml.XmlNodeChangedEventArgs e)
 		{
-			this.UpdatedElement_2();
-			this.UpdatedElement_3();
+			this.UpdatedElement_CheckHierarchy();
+			this.UpdatedElement_CheckContacts();
 			this.Undo.NodeRemoved( sender, e );
 		}
 
