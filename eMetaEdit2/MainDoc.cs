@@ -410,27 +410,27 @@ namespace eMetaEdit2
                     if (sWks.Length > 0)
                     {
                         eMetaEdit2.dd._dd_csvRow r = dd._dd_csv.New_dd_csvRow();
-                        int id = sWks.Length ;
+                        int nCols = sWks.Length ;
 
                         // The first column must be an integer, otherwise loading stops with an
                         // exception. Columns 9 and 10 are ignored.
                         r.ID = int.Parse(sWks[0]);
-                        if (id > 1) r.JNAME = sWks[1];
-                        if (id > 2) r.NAME = sWks[2];
-                        if (id > 3) r.JPATH = sWks[3];
-                        if (id > 4) r.PATH = sWks[4];
-                        if (id > 5) r.FIELD6 = sWks[5];
-                        if (id > 6) r.FIELD7 = sWks[6];
-                        if (id > 7) r.DEFAULTVALUE = sWks[7];
+                        if (nCols > 1) r.JNAME = sWks[1];
+                        if (nCols > 2) r.NAME = sWks[2];
+                        if (nCols > 3) r.JPATH = sWks[3];
+                        if (nCols > 4) r.PATH = sWks[4];
+                        if (nCols > 5) r.FIELD6 = sWks[5];
+                        if (nCols > 6) r.FIELD7 = sWks[6];
+                        if (nCols > 7) r.DEFAULTVALUE = sWks[7];
 
-                        if (id > 10) r.FIELD11 = sWks[10];
-                        if (id > 11) r.DESCRIPTION = sWks[11];
+                        if (nCols > 10) r.FIELD11 = sWks[10];
+                        if (nCols > 11) r.DESCRIPTION = sWks[11];
                         // An empty bitmap column becomes -1, the same value GetImageIndexFromPath
                         // returns for an unknown path.
-                        if (id > 12) r.BITMAPID = sWks[12] == "" ? -1 : int.Parse(sWks[12]);
-                        if (id > 13) r.READONLY = sWks[13] == "1" ? 1 : 0;
-                        if (id > 14) r.TYPENAME = sWks[14];
-                        if (id > 15) r.PATH2 = sWks[15];
+                        if (nCols > 12) r.BITMAPID = sWks[12] == "" ? -1 : int.Parse(sWks[12]);
+                        if (nCols > 13) r.READONLY = sWks[13] == "1" ? 1 : 0;
+                        if (nCols > 14) r.TYPENAME = sWks[14];
+                        if (nCols > 15) r.PATH2 = sWks[15];
 
                         dd._dd_csv.Rows.Add(r);
                     }
@@ -471,24 +471,24 @@ namespace eMetaEdit2
         public dd._dd_csvRow[] GetDdCnvRowFromPath(string sElementPath)
         {
             // 名前空間プレフィックスを除いたパスで引き当てる
-            string[] s1 = sElementPath.Split('/');
-            System.Text.StringBuilder s2 = new System.Text.StringBuilder();
-            foreach (string s3 in s1)
+            string[] saSteps = sElementPath.Split('/');
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (string sStep in saSteps)
             {
-                if (s3.Length > 0)
+                if (sStep.Length > 0)
                 {
-                    int i = s3.LastIndexOf(':');
-                    s2.Append('/');
+                    int i = sStep.LastIndexOf(':');
+                    sb.Append('/');
                     if (i != -1)
-                        s2.Append(s3.Substring(i + 1));
+                        sb.Append(sStep.Substring(i + 1));
                     else
-                        s2.Append(s3);
+                        sb.Append(sStep);
                 }
             }
 
-            string s4 = s2.ToString().Substring(1);
+            string sPath = sb.ToString().Substring(1);
 
-            return GetDdCnvRowFromPath_2(s4);
+            return GetDdCnvRowFromPath_2(sPath);
         }
 
         public dd._dd_csvRow[] GetDdCnvRowFromPath_2(string sElementPath)
@@ -614,14 +614,14 @@ namespace eMetaEdit2
             // 日本測地系の平面直角座標系の場合
             string sMatch = @"^TD/(?<num>([1-9]|1[0-9]))\(X,Y\)$";
 
-            string sMatch0 = f.TemlateFolder + "\\日本測地系2000：緯度経度.xml";
+            string sTemplateJgd2000 = f.TemlateFolder + "\\日本測地系2000：緯度経度.xml";
 
             // Each cRec path is searched under both the identification extent and the data-quality
             // scope extent.
             foreach (cRec o in cRecs)
             {
-                XmlElement stage = Xml.DocumentElement;
-                XmlNodeList list = stage.SelectNodes(o._sPath, Doc.NamespaceManager);
+                XmlElement root = Xml.DocumentElement;
+                XmlNodeList list = root.SelectNodes(o._sPath, Doc.NamespaceManager);
                 foreach (XmlNode xn in list)
                 {
                     // 第１段階，日本測地系の参照系かどうかを調べる
@@ -707,8 +707,8 @@ namespace eMetaEdit2
                                 System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(xn.InnerText.Replace(" ", ""), sMatch);
                                 // The regex has already matched in the first stage, so the "num"
                                 // group is present here. "TD/9(X,Y)" gives zone 9.
-                                string group9 = match.Groups["num"].Value;
-                                int n = int.Parse(group9);
+                                string sZone = match.Groups["num"].Value;
+                                int n = int.Parse(sZone);
                                 // The west value goes in the first coordinate slot and the south
                                 // value in the second, in the order the Xy2bl call takes them.
                                 // Swapping them changes which stored value is read as X.
@@ -743,7 +743,7 @@ namespace eMetaEdit2
                             // The reference system of the new element is filled from the JGD2000
                             // latitude/longitude template. That is what makes the skip test above
                             // see it on the next save.
-                            InsertTemplate(sMatch0, tiN1R);
+                            InsertTemplate(sTemplateJgd2000, tiN1R);
                             #endregion
                         }
                         else if (o._eType == cRec.Type.境界ポリゴン)
@@ -764,29 +764,29 @@ namespace eMetaEdit2
                                         // 日本測地系緯度経度の数値を日本測地系2000に変換する。
                                         for (int n = 0; n < pt1.Length; n++)
                                         {
-                                            double d2 = 0.0;
-                                            double d3 = 0.0;
+                                            double dLon = 0.0;
+                                            double dLat = 0.0;
                                             // Points are stored as x = longitude and y = latitude.
                                             // The converter takes latitude first and returns
-                                            // latitude in d3 and longitude in d2, so the new point
-                                            // is built back as (d2, d3).
-                                            Tky2JgdX.Convert.Tky2Jgd2kBL(Convert.ToDouble(pt1[n]._y), Convert.ToDouble(pt1[n]._x), false, ref d3, ref d2);
-                                            nodesA.Add(new AppX.DecimalXY(Convert.ToDecimal(d2), Convert.ToDecimal(d3)));
+                                            // latitude in dLat and longitude in dLon, so the new point
+                                            // is built back as (dLon, dLat).
+                                            Tky2JgdX.Convert.Tky2Jgd2kBL(Convert.ToDouble(pt1[n]._y), Convert.ToDouble(pt1[n]._x), false, ref dLat, ref dLon);
+                                            nodesA.Add(new AppX.DecimalXY(Convert.ToDecimal(dLon), Convert.ToDecimal(dLat)));
                                         }
                                     }
                                     else if (nKind == 1)
                                     {
                                         // 日本測地系平面直角座標系の場合
                                         System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(xn.InnerText.Replace(" ", ""), sMatch);
-                                        string group9 = match.Groups["num"].Value;
-                                        int n = int.Parse(group9);
+                                        string sZone = match.Groups["num"].Value;
+                                        int n = int.Parse(sZone);
                                         for (int i = 0; i < pt1.Length; i++)
                                         {
-                                            double d2 = 0.0;
-                                            double d3 = 0.0;
-                                            Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, Convert.ToDouble(pt1[i]._x), Convert.ToDouble(pt1[i]._y), ref d3, ref d2);
-                                            Tky2JgdX.Convert.Tky2Jgd2kBL(d3, d2, false, ref d3, ref d2);
-                                            nodesA.Add(new AppX.DecimalXY(Convert.ToDecimal(d2), Convert.ToDecimal(d3)));
+                                            double dLon = 0.0;
+                                            double dLat = 0.0;
+                                            Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, Convert.ToDouble(pt1[i]._x), Convert.ToDouble(pt1[i]._y), ref dLat, ref dLon);
+                                            Tky2JgdX.Convert.Tky2Jgd2kBL(dLat, dLon, false, ref dLat, ref dLon);
+                                            nodesA.Add(new AppX.DecimalXY(Convert.ToDecimal(dLon), Convert.ToDecimal(dLat)));
                                         }
                                     }
 
@@ -807,7 +807,7 @@ namespace eMetaEdit2
 
                                         // ここで地理図郭座標図幅地理参照系
                                         TreeXmlNodeInfo ti2R = ti2.AddSubElement("exRefSys");
-                                        InsertTemplate(sMatch0, ti2R);
+                                        InsertTemplate(sTemplateJgd2000, ti2R);
                                     }
                                     finally
                                     {
@@ -863,8 +863,8 @@ namespace eMetaEdit2
                             {
                                 // 日本測地系平面直角座標系の場合
                                 System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(xn.InnerText.Replace(" ", ""), sMatch);
-                                string group9 = match.Groups["num"].Value;
-                                int n = int.Parse(group9);
+                                string sZone = match.Groups["num"].Value;
+                                int n = int.Parse(sZone);
                                 Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, dW, dS, ref resultS, ref resultW);
                                 Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, dE, dN, ref resultN, ref resultE);
                                 Tky2JgdX.Convert.Tky2Jgd2kBL(resultS, resultW, false, ref resultS, ref resultW);
@@ -889,7 +889,7 @@ namespace eMetaEdit2
 
                                 // ここで地理図郭座標図幅地理参照系
                                 TreeXmlNodeInfo tiN1R = tiN1.AddSubElement("exRefSys");
-                                InsertTemplate(sMatch0, tiN1R);
+                                InsertTemplate(sTemplateJgd2000, tiN1R);
                             }
                             finally
                             {
@@ -907,7 +907,7 @@ namespace eMetaEdit2
         /// <summary>
         /// XMLドキュメントを指定のXMLファイル名に保存する
         /// </summary>
-        public bool SaveXml(string s, System.Xml.XmlDocument xml_)
+        public bool SaveXml(string sFileName, System.Xml.XmlDocument xml_)
         {
         	
 			bool bSuccess = false;
@@ -957,10 +957,10 @@ namespace eMetaEdit2
 					xml_s = BZ.XML.XXslTransform.Transform(xml_, XsltOutputFileName);
                         XmlDeclaration dec2 = xml_s.CreateXmlDeclaration("1.0", sEncoding, null);
                         xml_s.InsertAfter(dec2, null);
-                        xml_s.Save(s);
+                        xml_s.Save(sFileName);
 				}
 				else
-					xml_.Save(s);
+					xml_.Save(sFileName);
 
                 //４）"日本語"は"jpn"で保存するので、文書を"日本語"に戻す
                 XmlReplace_mdLang(xml_, "jpn",  "日本語");
@@ -999,9 +999,8 @@ namespace eMetaEdit2
         #region CheckXml
         public bool CheckXml(string sErrTitle)
         {
-            string sTitle = sErrTitle;
             System.Xml.XmlDocument xmlChecked = null;
-            return CheckXml(sTitle, out xmlChecked);
+            return CheckXml(sErrTitle, out xmlChecked);
         }
 
         /// <summary>
@@ -1230,19 +1229,19 @@ namespace eMetaEdit2
                 // どのいずれかが入力されていればOK
                 if (b005 == true || iCount < 1)
                 {
-                    bool b = false;
+                    bool bFound = false;
                     string[] as0 = { "./dataIdInfo/dataExt/GeoBndBox", "./dataIdInfo/dataExt/CoordBndBox", "./dataIdInfo/dataExt/GeoDesc" };
                     foreach (string s0 in as0)
                     {
                         nl = n.SelectNodes(s0, MainDoc.Doc.NamespaceManager);
                         if (nl != null && nl.Count >= 1)
                         {
-                            b = true;
+                            bFound = true;
                             break;
                         }
                     }
 
-                    if (b == false)
+                    if (bFound == false)
                     {
                         exces.Add("'階層レベル'が'データ集合'または未入力のとき、'識別情報/範囲/水平要素'内では'地理境界ボックス'、'座標境界ボックス'、'地理識別子'のいずれかに値を設定してください。");
                     }
@@ -1295,7 +1294,7 @@ namespace eMetaEdit2
             System.Xml.XmlDocument retValue = (System.Xml.XmlDocument)Xml.Clone();
             System.Xml.XmlElement n = retValue.DocumentElement;
 
-            ReXml_1(n);
+            ReXml_RemoveEmpty(n);
             return retValue ;
         }
 
@@ -1303,7 +1302,7 @@ namespace eMetaEdit2
         /// Returns true when el_ is left with no text after its own empty children are removed. The
         /// caller then removes el_; the root is never removed, even when empty.
         /// </summary>
-        private bool ReXml_1(XmlElement el_)
+        private bool ReXml_RemoveEmpty(XmlElement el_)
         {
             Stack stDel = new Stack(el_.ChildNodes.Count + 1);//削除用スタック
 
@@ -1313,7 +1312,7 @@ namespace eMetaEdit2
                 ch = n as XmlElement;
                 // Removal is deferred to the stack because removing a child during the foreach
                 // over ChildNodes would break the enumeration.
-                if (ch != null && ReXml_1(ch) == true)
+                if (ch != null && ReXml_RemoveEmpty(ch) == true)
                     stDel.Push(ch);
             }
 
@@ -1331,30 +1330,30 @@ namespace eMetaEdit2
         /// <summary>
         /// 不要なエラー文字列を削除して、辞書テーブルを用いて日本語に戻す
         /// </summary>
-        private static void CheckXml_ReCheckLog_2(BZ.XML.XLoadXml load_)
+        private static void CheckXml_ReCheckLog_FromErrors(BZ.XML.XLoadXml load_)
         {
-            string s1 = "";
+            string sMsg = "";
             StringCollection sc = new StringCollection();
             foreach (BZ.XML.XLoadXml.ErrorInfo err in load_.Exceptions)
             {
                 // 検証のエラーメッセージ中のエレメント名を日本語に置換
-                s1 = CheckXml_ReCheckLog_RepJPATH_1(err);
-                if (s1 == null)
-                    s1 = err._ex.Message;
+                sMsg = CheckXml_ReCheckLog_RepJPATH_FromError(err);
+                if (sMsg == null)
+                    sMsg = err._ex.Message;
 
                 // 不必要なエラーメッセージの内容を削除
-                if (s1.StartsWith("要素 "))
+                if (sMsg.StartsWith("要素 "))
                 {
-                    int n1 = s1.IndexOf('。');
+                    int n1 = sMsg.IndexOf('。');
                     if (n1 != -1)
-                        s1 = s1.Substring(n1 + 1);
+                        sMsg = sMsg.Substring(n1 + 1);
                 }
 
                 // 辞書テーブルを用いてエレメント名を日本語に置換
-                s1 = CheckXml_ReCheckLog_RepJPATH_2(s1);
-                if (s1 != null)
+                sMsg = CheckXml_ReCheckLog_RepJPATH_FromText(sMsg);
+                if (sMsg != null)
                 {
-                    sc.Add(s1);
+                    sc.Add(sMsg);
                 }
             }
             load_.Log = sc;
@@ -1365,7 +1364,7 @@ namespace eMetaEdit2
         /// Finds every dictionary NAME that occurs as a word of the message. Each occurrence
         /// is replaced with the JPATH minus its first segment, e.g. "JMP2.0/問合せ先" gives "問合せ先".
         /// </summary>
-        private static string CheckXml_ReCheckLog_RepJPATH_1(BZ.XML.XLoadXml.ErrorInfo er)
+        private static string CheckXml_ReCheckLog_RepJPATH_FromError(BZ.XML.XLoadXml.ErrorInfo er)
         {
             // er._ex.Message文字列中に手続きエレメント名があるかどうかを検索
             Hashtable ht = new Hashtable();
@@ -1385,7 +1384,7 @@ namespace eMetaEdit2
             foreach (System.Collections.DictionaryEntry ent in ht)
             {
                 eMetaEdit2.dd._dd_csvRow r =
-                    CheckXml_ReCheckLog_RepJPATH_1_sub0(ent, er);
+                    CheckXml_ReCheckLog_RepJPATH_SelectRow(ent, er);
                 if (r != null)
                 {
                     int n = r.JPATH.IndexOf('/');
@@ -1401,7 +1400,7 @@ namespace eMetaEdit2
             return sb.ToString();
         }
 
-        private static eMetaEdit2.dd._dd_csvRow CheckXml_ReCheckLog_RepJPATH_1_sub0(
+        private static eMetaEdit2.dd._dd_csvRow CheckXml_ReCheckLog_RepJPATH_SelectRow(
                                 System.Collections.DictionaryEntry ent_,
                                 BZ.XML.XLoadXml.ErrorInfo er_)
         {
@@ -1434,7 +1433,7 @@ namespace eMetaEdit2
         /// <summary>
         /// 検証のエラーメッセージを辞書テーブルを用いて日本語に戻す
         /// </summary>
-        private static string CheckXml_ReCheckLog_RepJPATH_2(string s_)
+        private static string CheckXml_ReCheckLog_RepJPATH_FromText(string s_)
         {
             // The NAME to JPATH pair list is built once from the dictionary and cached on Doc.
             // Dictionary rows added later are not seen.
@@ -1486,7 +1485,7 @@ namespace eMetaEdit2
         /// </summary>
         internal static void CheckXml_ReCheckLog(BZ.XML.XLoadXml load_)
         {
-            CheckXml_ReCheckLog_2(load_);
+            CheckXml_ReCheckLog_FromErrors(load_);
         }
         #endregion
         #region XMLスキーマ
@@ -1502,7 +1501,7 @@ namespace eMetaEdit2
 				_xsd = null;
 
 			string sFolder = AppX.StartupFolder;
-			string sXsd = sFolder + "\\" + "JMP20_prototype_shortTag.xsd";
+			string sXsd = sFolder + "\\" + DefaultXsdFileName;
 
 			if (System.IO.File.Exists(sXsd) == false)
 			{
@@ -1527,7 +1526,7 @@ namespace eMetaEdit2
 				return false;
 
 			// シリアライズ時のソートのためにsschema.Itemsに含まれる"mdExtInfo"要素を削除する。
-			bool b=false;
+			bool bRemoved=false;
 			// Removes mdExtInfo from the MD_Metadata sequence so it is left out when elements are
 			// ordered by the sequence. The loops stop at the first removal, because changing
 			// seq.Items further would break the foreach.
@@ -1545,14 +1544,14 @@ namespace eMetaEdit2
 							if (el != null && el.Name == "mdExtInfo")
 							{
 								seq.Items.Remove(o);
-								b =true;
+								bRemoved =true;
 								break;
 							}
 						}
 					}
 				}
 
-				if (b)
+				if (bRemoved)
 					break;
 			}
             return true;
