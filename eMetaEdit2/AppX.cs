@@ -60,8 +60,7 @@ namespace eMetaEdit2
         public static string StartupFolder
         {
             get {
-                string s = System.Windows.Forms.Application.StartupPath;
-                return s;
+                return System.Windows.Forms.Application.StartupPath;
             }
         }
 
@@ -72,8 +71,7 @@ namespace eMetaEdit2
         {
             get
             {
-                string s = StartupFolder + @"\print.xsl";
-                return s;
+                return StartupFolder + @"\print.xsl";
             }
         }
 
@@ -84,8 +82,7 @@ namespace eMetaEdit2
         {
             get
             {
-                string s = StartupFolder + @"\TKY2JGD.par";
-                return s;
+                return StartupFolder + @"\TKY2JGD.par";
             }
         }
 
@@ -97,8 +94,7 @@ namespace eMetaEdit2
             string sPath = LocalRegistryKeyName + @"\" + sSubKey;
             // Like the root key, the section subkey is created on first use, so reads of an
             // unknown section yield null values rather than failing.
-            RegistryKey soft = Registry.CurrentUser.CreateSubKey(sPath);
-            return soft;
+            return Registry.CurrentUser.CreateSubKey(sPath);
         }
 
         /// <summary>
@@ -160,8 +156,7 @@ namespace eMetaEdit2
             // The section is the short type name of the object, so two classes with the same name
             // in different namespaces share one section.
             string typeName = o.GetType().Name;
-            string obj = GetRegistry(typeName, sKey);
-            return obj;
+            return GetRegistry(typeName, sKey);
         }
 
         /// <summary>
@@ -230,9 +225,7 @@ namespace eMetaEdit2
                 sb.Append(xy_[i]._x + "," + xy_[i]._y);
             }
 
-            string s = sb.ToString();
-
-            return s;
+            return sb.ToString();
 
         }
         public static AppX.DecimalXY[] CoordinatesToXY(string s_)
@@ -259,14 +252,11 @@ namespace eMetaEdit2
                     // non-numeric text, aborting the whole list.
                     decimal x = decimal.Parse(xy[0]);
                     decimal y = decimal.Parse(xy[1]);
-                    AppX.DecimalXY dxy = new DecimalXY(x, y);
-                    al.Add(dxy);
+                    al.Add(new DecimalXY(x, y));
                 }
             }
 
-            DecimalXY[] list = (DecimalXY[])al.ToArray(typeof(DecimalXY));
-
-            return list;
+            return (DecimalXY[])al.ToArray(typeof(DecimalXY));
 
         }
 

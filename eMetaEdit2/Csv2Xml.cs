@@ -187,8 +187,6 @@ namespace eMetaEdit2
 
         public void WriteFile(int index, string sFileName)
         {
-            string sFile = sFileName;
-
             XmlDocument xmlDoc = CreateXml(index);
 
             string sEncoding = "UTF-8";
@@ -241,7 +239,7 @@ namespace eMetaEdit2
                 xmlDoc.InsertAfter(dec, null);
             }
 
-            xmlDoc.Save(sFile);
+            xmlDoc.Save(sFileName);
         }
 
         public string GetFileName(int index)
@@ -349,7 +347,7 @@ namespace eMetaEdit2
                     for (int k = enumerator; k < number; k++)
                     {
                         node = (XmlElement)parentElem.AppendChild(
-                            xmlDoc.CreateElement(eleName, @"http://zgate.gsi.go.jp/ch/jmp/")
+                            xmlDoc.CreateElement(eleName, MainDoc.XmlNameSpaceJmp20)
                             );
                     }
 
@@ -368,18 +366,18 @@ namespace eMetaEdit2
 
         internal static XmlDocument CreateXmlDocument()
         {
-            XmlDocument xx = null;
+            XmlDocument xml = null;
 
             if (MODE == EMode.EX &&
                 File.Exists(Csv2Xml.DefXmlHeader))
             {
-                xx = new XmlDocument();
+                xml = new XmlDocument();
                 // With no resolver, the header template's external DTD or entity references are
                 // not fetched.
-                xx.XmlResolver = null;
+                xml.XmlResolver = null;
 
-                xx.Load(Csv2Xml.DefXmlHeader);
-                return xx;
+                xml.Load(Csv2Xml.DefXmlHeader);
+                return xml;
             }
             else
             {
@@ -416,8 +414,7 @@ namespace eMetaEdit2
         {
             get
             {
-                string sFileName = AppX.StartupFolder + @"\csv2xml_Header.xml";
-                return sFileName;
+                return AppX.StartupFolder + @"\csv2xml_Header.xml";
             }
         }
 

@@ -201,8 +201,7 @@ namespace eMetaEdit2
             {
                 return null;
             }
-            UltraTreeNode n = Tree.GetNodeByKey(key);
-            return n;
+            return Tree.GetNodeByKey(key);
         }
         public TreeXmlNodeInfo GetInfo(XmlElement el)
         {
@@ -211,9 +210,7 @@ namespace eMetaEdit2
             {
                 return null;
             }
-            TreeXmlNodeInfo info = new TreeXmlNodeInfo(n);
-            
-            return info;
+            return new TreeXmlNodeInfo(n);
         }
         /// <summary>
         /// Rebuilds the whole tree from the document: first the nodes for the existing elements,
@@ -340,7 +337,7 @@ namespace eMetaEdit2
             // up to and including the target slot; the new node is inserted before that child.
             // Example: sequence a,b,c with target b and children a,a,c gives pos 2, so the new b
             // goes between the last a and c.
-            int pos = 0 - 1;
+            int pos = -1;
             for (int i = 0; i < parentNode.Nodes.Count; i++ )
             {
                 TreeXmlNodeTag tag = GetTreeXmlNodeTagFromNode(parentNode.Nodes[i]);
@@ -401,9 +398,9 @@ namespace eMetaEdit2
         public UltraTreeNode AddNode(UltraTreeNode parentNode , XmlElement el , XmlSchemaElement sel)
         {
             UltraTreeNode ret = null;
-            TreeXmlNodeTag info = GetTreeXmlNodeTagFromNode(parentNode);
-            XmlSchemaElement schemaParent = info.SchemaElement;
-            XmlSchemaComplexType ct = info.SchemaElement.ElementType as XmlSchemaComplexType;
+            TreeXmlNodeTag tag = GetTreeXmlNodeTagFromNode(parentNode);
+            XmlSchemaElement schemaParent = tag.SchemaElement;
+            XmlSchemaComplexType ct = tag.SchemaElement.ElementType as XmlSchemaComplexType;
             XmlSchemaSequence ss = ct.ContentTypeParticle as XmlSchemaSequence;
             int n = ss.Items.Count;
             for ( int i = 0; i < n; i++ )

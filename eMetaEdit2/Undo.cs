@@ -78,8 +78,7 @@ namespace eMetaEdit2
 				// The schema element is stored now, while the node is still in the tree, because
 				// undoing the removal has to rebuild the tree node from it.
 				TreeXmlNodeInfo info = MainDoc.Doc.f.TreeXml.GetInfo( Node as XmlElement);
-				XmlSchemaElement selectNodeXsd = info.SchemaElement;
-				selRemoving = selectNodeXsd;
+				selRemoving = info.SchemaElement;
 				if( Node is XmlElement && OldParenet is XmlElement)
 				{
 					XmlElement parent = OldParenet as XmlElement;
@@ -107,7 +106,7 @@ namespace eMetaEdit2
 				sInsertingText = Node.InnerText;
 			}
 			else if( this.eType == Type.Inserted && Node is XmlElement && 
-				Node is XmlElement && NewParenet is XmlElement)
+				NewParenet is XmlElement)
 			{
 				XmlElement parent = NewParenet as XmlElement;
 				int count = parent.ChildNodes.Count;
@@ -236,7 +235,7 @@ namespace eMetaEdit2
 							case UndoRecord.Type.Changing:
 								if( recIng != null && recIt != null && recIng.eType == UndoRecord.Type.Changed)
 								{
-                                    bRet = (UndoChange(recIt, recIng));
+                                    bRet = UndoChange(recIt, recIng);
                                     if (bRet)
                                     {
                                         if(recIng.Node is XmlElement)
@@ -251,7 +250,7 @@ namespace eMetaEdit2
 								}
 								else
 								{
-                                    bRet = (true);
+                                    bRet = true;
 								}
 								recPre = null;
 								recIng = null;
@@ -259,7 +258,7 @@ namespace eMetaEdit2
 							case UndoRecord.Type.Inserting:
 								if( recIng != null && recIt != null && recIng.eType == UndoRecord.Type.Inserted)
 								{
-                                    bRet = (UndoInsert(recIt, recIng));
+                                    bRet = UndoInsert(recIt, recIng);
                                     if (bRet)
                                     {
                                         selEl = (recIng.NewParenet as XmlElement);
@@ -267,7 +266,7 @@ namespace eMetaEdit2
 								}
 								else
 								{
-                                    bRet = (true);
+                                    bRet = true;
 								}
 								recPre = null;
 								recIng = null;
@@ -275,7 +274,7 @@ namespace eMetaEdit2
 							case UndoRecord.Type.Removing:
                                 if (recIng != null && recIt != null && recIng.eType == UndoRecord.Type.Removed)
 								{
-                                    bRet = (UndoRemove(recIt, recIng));
+                                    bRet = UndoRemove(recIt, recIng);
                                     if (bRet)
                                     {
                                         selEl = (recPre.Node as XmlElement);
@@ -283,7 +282,7 @@ namespace eMetaEdit2
 								}
 								else
 								{
-                                    bRet = (true);
+                                    bRet = true;
 								}
 								recPre = null;
 								recIng = null;
@@ -363,7 +362,7 @@ namespace eMetaEdit2
                             case UndoRecord.Type.Changed:
 								if( recIng != null && recIt != null && recIng.eType == UndoRecord.Type.Changing)
 								{
-									bRet = (RedoChange(recIng,recIt));
+									bRet = RedoChange(recIng,recIt);
 									if( bRet)
 									{
 										if(recIt.Node is XmlElement)
@@ -378,7 +377,7 @@ namespace eMetaEdit2
 								}
 								else
 								{
-									bRet = (true);
+									bRet = true;
 								}
 								recIng = null;
 								recPre = null;
@@ -386,7 +385,7 @@ namespace eMetaEdit2
 							case UndoRecord.Type.Inserted:
 								if( recIng != null && recIt != null && recIng.eType == UndoRecord.Type.Inserting)
 								{
-									bRet = (RedoInsert(recIng,recIt));
+									bRet = RedoInsert(recIng,recIt);
 									if( bRet)
 									{
 										selEl = (recIt.NewParenet as XmlElement);
@@ -394,7 +393,7 @@ namespace eMetaEdit2
 								}
 								else
 								{
-									bRet = (true);
+									bRet = true;
 								}
 								recIng = null;
 								recPre = null;
@@ -402,7 +401,7 @@ namespace eMetaEdit2
 							case UndoRecord.Type.Removed:
                                 if (recIng != null && recIt != null && recIng.eType == UndoRecord.Type.Removing)
 								{
-                                    bRet = (RedoRemove(recIng, recIt));
+                                    bRet = RedoRemove(recIng, recIt);
                                     if (bRet)
                                     {
                                         selEl = (recIng.Node as XmlElement);
@@ -410,7 +409,7 @@ namespace eMetaEdit2
 								}
 								else
 								{
-                                    bRet = (true);
+                                    bRet = true;
 								}
 								recIng = null;
 								recPre = null;
@@ -533,7 +532,7 @@ namespace eMetaEdit2
 			{
 				return false;
 			}
-			TreeXml xml = MainDoc.Doc.f.TreeXml;
+			TreeXml treeXml = MainDoc.Doc.f.TreeXml;
 			if( recIng.NewParenet == rec.NewParenet &&
 				recIng.Node == rec.Node)
 			{
@@ -574,8 +573,8 @@ namespace eMetaEdit2
 						info.Element.AppendChild( rec.Node);
 					}
 					XmlSchemaElement xsdElm = info.XSchemaElement.GetSubSchemaElement( rec.Node.Name);
-					UltraTreeNode newNode = xml.AddNode( info,nodeCount,rec.Node as XmlElement,xsdElm);
-					xml.Init( newNode);
+					UltraTreeNode newNode = treeXml.AddNode( info,nodeCount,rec.Node as XmlElement,xsdElm);
+					treeXml.Init( newNode);
 				
 					return true;
 				}
@@ -598,8 +597,8 @@ namespace eMetaEdit2
 			// The removing record holds the position and the schema element captured before the
 			// removal.
 			int iInsertPos = recIng.iRemovingPos;
-			TreeXml xml = _doc.f.TreeXml;
-			TreeXmlNodeInfo info = xml.GetInfo( rec.OldParenet as XmlElement);
+			TreeXml treeXml = _doc.f.TreeXml;
+			TreeXmlNodeInfo info = treeXml.GetInfo( rec.OldParenet as XmlElement);
 			int count = info.Element.ChildNodes.Count;
 			int nodeCount = 0;
 			bool bFoundMark  = false;
@@ -626,8 +625,8 @@ namespace eMetaEdit2
 				return true;
 			}
 			XmlSchemaElement xsdElm = recIng.selRemoving;
-			UltraTreeNode newNode = xml.AddNode( info,iInsertPos,recIng.Node as XmlElement,xsdElm);
-			xml.Init( newNode);
+			UltraTreeNode newNode = treeXml.AddNode( info,iInsertPos,recIng.Node as XmlElement,xsdElm);
+			treeXml.Init( newNode);
 			return true;
 		}
 		private bool RedoRemove(UndoRecord recIng,UndoRecord rec)

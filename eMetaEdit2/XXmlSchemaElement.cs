@@ -235,8 +235,7 @@ namespace eMetaEdit2
             {
                 string ns = this.SchemaElement.QualifiedName.Namespace;
                 System.Xml.XmlNamespaceManager nsmgr = MainDoc.Doc.NamespaceManager;
-                string pre = nsmgr.LookupPrefix(nsmgr.NameTable.Get(ns));
-                return pre;
+                return nsmgr.LookupPrefix(nsmgr.NameTable.Get(ns));
             }
         }
 
@@ -423,10 +422,8 @@ namespace eMetaEdit2
         {
             ArrayList al = new ArrayList();
             GetSubSchemaElement2FromMinOcc(iMinOcc, al);
-            XXmlSchemaElement[] xsels =
-                (XXmlSchemaElement[])al.ToArray(
+            return (XXmlSchemaElement[])al.ToArray(
                                                     typeof(XXmlSchemaElement));
-            return xsels;
         }
         /// <summary>
         /// Depth-first: only leaf elements, those with no child items, are collected, and only when
@@ -597,8 +594,7 @@ namespace eMetaEdit2
                     }
                 }
             }
-            BZ.Tool.PairString[] ccPss = (BZ.Tool.PairString[])al.ToArray(typeof(BZ.Tool.PairString));
-            return ccPss;
+            return (BZ.Tool.PairString[])al.ToArray(typeof(BZ.Tool.PairString));
         }
         #endregion
     }

@@ -82,8 +82,7 @@ namespace eMetaEdit2
             // Paths are resolved with the main document's namespace manager, not one built from
             // this file.
             XmlNode pENode = this._doc.SelectSingleNode(sPath, MainDoc.Doc.NamespaceManager);
-            XmlElement pEle = pENode as XmlElement;
-            return pEle;
+            return pENode as XmlElement;
         }
 
         private void CreatePath(XmlNode n_, string s_, StringCollection sc_)
@@ -115,7 +114,7 @@ namespace eMetaEdit2
                     // Indices count siblings with the same qualified name and start at 1, so the
                     // second <b> under /a yields /a/b[2]; the path uses that name too, prefix
                     // included, as the root step does.
-                    string sLocalName = s_ + "/" + pNode.Name + "[" + (int)vHT[sLocalPath] + "]";
+                    string sLocalName = s_ + "/" + pNode.Name + "[" + vHT[sLocalPath] + "]";
                     CreatePath(pNode, sLocalName, sc_);
                 }
             }
