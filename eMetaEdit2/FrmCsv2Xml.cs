@@ -89,7 +89,7 @@ namespace eMetaEdit2
 		{
 			// Returns true only when the generated XML, or its transform output when a stylesheet
 			// exists, passes validation.
-			bool	b = false;
+			bool	bRet = false;
 			string	xmlDataFileXslt = "CheckXslt.xml";
 			string	xmlDataFileX = "Check.xml";
 			string	s_file = AppX.StartupFolder + "\\" + xmlDataFileXslt;
@@ -121,17 +121,17 @@ namespace eMetaEdit2
 				// entry by row index.
 				_hsLog[index] = xload;
 				this.SetValidateError( index, true );
-				b = false;
+				bRet = false;
 			}
 			else {
 				this.SetValidateError( index, false );
-				b = true;
+				bRet = true;
 			}
 			// Both files are deleted every time because every check reuses the same two names in
 			// the startup folder. File.Delete does not throw when a file does not exist.
 			File.Delete( x_file );
 			File.Delete( s_file );
-			return b;
+			return bRet;
 		}
 		#region Windows Form Designer generated code
 		//===============================================================================
@@ -346,25 +346,25 @@ namespace eMetaEdit2
 						for( int ii = 0; ii < nCount; ii ++ ) {
 							// Every row must have a name before any file is written, so a missing
 							// name stops the run with nothing written.
-							string	xsltFileName = _sheet[0,ii].Text;
-							if( xsltFileName == null || xsltFileName.Length < 1 ) {
+							string	outFileName = _sheet[0,ii].Text;
+							if( outFileName == null || outFileName.Length < 1 ) {
 								ErrorMsgBox( "出力ファイル名が指定されていません。" );
 								return;
 							}
 						}
 						//------------ XML一括生成 -------------
 						for( int ii = 0; ii < nCount; ii ++ ) {
-							string	xsltFileName = _sheet[0,ii].Text;
+							string	outFileName = _sheet[0,ii].Text;
 							try {
 								BZ.XML.XLoadXml	xload = _hsLog[ii] as BZ.XML.XLoadXml;
 								// Rows whose stored check failed are skipped without a message.
 								// Rows with no entry are written.
 								if( xload == null || xload.Success ) {
-									_csv2xml.WriteFile( ii, xsltFileName );
+									_csv2xml.WriteFile( ii, outFileName );
 								}
 							}
 							catch( System.Exception ex ) {
-								string s = "'" + xsltFileName + "'の出力に失敗\r\n" + ex.Message;
+								string s = "'" + outFileName + "'の出力に失敗\r\n" + ex.Message;
 								ErrorMsgBox( s );
 							}
 						}
@@ -471,12 +471,12 @@ namespace eMetaEdit2
 						// The high bit of GetKeyState's result is set while a key is held. Holding
 						// either of these keys lets a row whose last check failed be written
 						// anyway.
-						uint	b1 = (uint)(BZ.Windows.API.GetKeyState(0xA0) & int.MinValue);
-						uint	b2 = (uint)(BZ.Windows.API.GetKeyState(0xA1) & int.MinValue);
+						uint	bLShift = (uint)(BZ.Windows.API.GetKeyState((int)Keys.LShiftKey) & int.MinValue);
+						uint	bRShift = (uint)(BZ.Windows.API.GetKeyState((int)Keys.RShiftKey) & int.MinValue);
 						if( _sheet[0, e.Position.Row].Text == null || _sheet[0, e.Position.Row].Text.Length < 1 ) {
 							this.ErrorMsgBox( "出力ファイル名を指定してください。" );
 						}
-						else if( b1 == 0 && b2 == 0 && logX != null && !logX.Success ) {
+						else if( bLShift == 0 && bRShift == 0 && logX != null && !logX.Success ) {
 							this.ErrorMsgBox( "XMLチェックでエラーが発生しています。出力できません。" );
 						}
 						else {

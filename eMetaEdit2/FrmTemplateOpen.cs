@@ -170,7 +170,7 @@ namespace eMetaEdit2
 							if (xtr.NodeType == XmlNodeType.Element)
 							{
 								string stype;
-								stype = xtr.GetAttribute("_ComplexName");
+								stype = xtr.GetAttribute(MainForm._sComplexTypeAtrName);
 
 								if (stype == null)
 								{

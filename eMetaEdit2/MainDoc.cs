@@ -1658,7 +1658,7 @@ namespace eMetaEdit2
 								{
 									TreeXmlNodeInfo ti2 = insInfo_;
 									// 保存したファイルの種類が合致しているか確認する
-											string sName = tr.GetAttribute("_ComplexName");
+											string sName = tr.GetAttribute(MainForm._sComplexTypeAtrName);
 									// A _ComplexName attribute is compared with the schema complex
 									// type name, which allows templates whose root element name
 									// differs.
