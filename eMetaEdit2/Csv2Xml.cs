@@ -195,19 +195,19 @@ namespace eMetaEdit2
             {
                 XmlNamespaceManager nsmgr = GetNamespaceManager(xmlDoc);
 
-                XmlNode node2 = xmlDoc.DocumentElement.SelectSingleNode(
+                XmlNode nodeChar = xmlDoc.DocumentElement.SelectSingleNode(
                     "./jmp20:characterSet", nsmgr);
 
                 // The XML declaration's encoding is taken from the character-set element of the
                 // built document, so it must be created before saving.
-                sEncoding = MainDoc.GetMdChar2Encoding(node2);
+                sEncoding = MainDoc.GetMdChar2Encoding(nodeChar);
             }
             else
             {
-                XmlNode node1 = xmlDoc.DocumentElement.SelectSingleNode(
+                XmlNode nodeChar = xmlDoc.DocumentElement.SelectSingleNode(
                     "./mdChar");
 
-                sEncoding = MainDoc.GetMdChar2Encoding(node1);
+                sEncoding = MainDoc.GetMdChar2Encoding(nodeChar);
             }
 
             XmlDeclaration dec = xmlDoc.CreateXmlDeclaration("1.0",

@@ -80,11 +80,11 @@ namespace eMetaEdit2
 					printFont.GetHeight(ev.Graphics));
 				// PrintLine reassigns overflowText, so this loop ends once the remaining tail fits
 				// or the page is full.
-				int y = PrintLine(ev, overflowText, yPos);
+				int nLines = PrintLine(ev, overflowText, yPos);
 				
 				// Advances by wrapped lines, not by one, so a long line that wraps three times
 				// takes three rows.
-				count+=y;
+				count+=nLines;
 			}
 
 			// åJÇËï‘ÇµèàóùÇ≈èàóùÇ∑ÇÈçsÇë´ÇµçûÇ›
@@ -93,8 +93,8 @@ namespace eMetaEdit2
 			{
 				yPos = topMargin + (count * 
 					printFont.GetHeight(ev.Graphics));
-				int y = PrintLine(ev, line, yPos);
-				count+=y;
+				int nLines = PrintLine(ev, line, yPos);
+				count+=nLines;
 			}
 
 			// éüÇÃÉyÅ[ÉWÇÃóLñ≥

@@ -2960,9 +2960,9 @@ namespace eMetaEdit2
 						foreach( XmlSchemaObject o in items )
 						{
 							XmlSchemaElement el = o as XmlSchemaElement;
-							XXmlSchemaElement el2 = new XXmlSchemaElement( el );
+							XXmlSchemaElement xe = new XXmlSchemaElement( el );
 			
-							if( el2.SchemaComplexType.Name == "PolygonType" )
+							if( xe.SchemaComplexType.Name == "PolygonType" )
 							{
 								_alAddElementMenu.Add( el );
 								break;
@@ -2980,9 +2980,9 @@ namespace eMetaEdit2
 								foreach( XmlSchemaObject o2 in ch.Items )
 								{
 									XmlSchemaElement el = o2 as XmlSchemaElement;
-									XXmlSchemaElement el2 = new XXmlSchemaElement( el );
+									XXmlSchemaElement xe = new XXmlSchemaElement( el );
 				
-									if( el2.Name == "exterior" )
+									if( xe.Name == "exterior" )
 									{
 										_alAddElementMenu.Add( el );
 										bExit = true;
@@ -3006,9 +3006,9 @@ namespace eMetaEdit2
 								foreach( XmlSchemaObject o2 in ch.Items )
 								{
 									XmlSchemaElement el = o2 as XmlSchemaElement;
-									XXmlSchemaElement el2 = new XXmlSchemaElement( el );
+									XXmlSchemaElement xe = new XXmlSchemaElement( el );
 				
-									if( el2.Name == "coordinates" )
+									if( xe.Name == "coordinates" )
 									{
 										_alAddElementMenu.Add( el );
 										break;
@@ -3023,9 +3023,9 @@ namespace eMetaEdit2
 						foreach( XmlSchemaObject o in items )
 						{
 							XmlSchemaElement el = o as XmlSchemaElement;
-							XXmlSchemaElement el2 = new XXmlSchemaElement( el );
+							XXmlSchemaElement xe = new XXmlSchemaElement( el );
 			
-							if( el2.Name != "Z" )
+							if( xe.Name != "Z" )
 							{
 								TreeXmlNodeInfo[] xis = info.GetSubInfo( el );
 								if( el.MaxOccurs > xis.Length )

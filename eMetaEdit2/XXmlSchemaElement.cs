@@ -41,15 +41,15 @@ namespace eMetaEdit2
             {
                 // A directly wrapped schema element takes precedence over the wrapped interface;
                 // exactly one of the two is set, depending on which constructor was used.
-                if (_sel2 != null)
-                    return _sel2;
+                if (_schemaElement != null)
+                    return _schemaElement;
                 return _sel.SchemaElement;
             }
         }
         #endregion
 
         private IXmlSchemaElement _sel = null;
-        private System.Xml.Schema.XmlSchemaElement _sel2 = null;
+        private System.Xml.Schema.XmlSchemaElement _schemaElement = null;
 
         public XXmlSchemaElement.ESchemaElementType SchemaElementType
         {
@@ -260,7 +260,7 @@ namespace eMetaEdit2
         }
         public XXmlSchemaElement(System.Xml.Schema.XmlSchemaElement sel)
         {
-            _sel2 = sel;
+            _schemaElement = sel;
         }
         #endregion
 
@@ -484,7 +484,7 @@ namespace eMetaEdit2
             if (this.SchemaSimpleType != null)
             {
                 //csv
-                BZ.Tool.PairString[] ccPss = this.GetEnumInfoFromCsv_0();
+                BZ.Tool.PairString[] ccPss = this.GetEnumPairsFromCsv();
                 // When a code-list CSV exists, its display labels replace the raw facet values;
                 // otherwise the schema enumeration values are used.
                 if (ccPss.Length >= 1)
@@ -550,7 +550,7 @@ namespace eMetaEdit2
         }
         private System.Collections.Hashtable GetEnumInfoFromCsv()
         {
-            BZ.Tool.PairString[] ccPss = this.GetEnumInfoFromCsv_0();
+            BZ.Tool.PairString[] ccPss = this.GetEnumPairsFromCsv();
 
             System.Collections.Hashtable ht = new Hashtable();
             foreach (BZ.Tool.PairString pair in ccPss)
@@ -567,7 +567,7 @@ namespace eMetaEdit2
         /// label "Tokyo" for code "001". Lines with fewer than two fields are skipped, and a
         /// missing file gives an empty array.
         /// </summary>
-        private BZ.Tool.PairString[] GetEnumInfoFromCsv_0()
+        private BZ.Tool.PairString[] GetEnumPairsFromCsv()
         {
             ArrayList al = new ArrayList();
             if (this.SchemaSimpleType != null)
