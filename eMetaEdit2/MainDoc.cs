@@ -734,9 +734,9 @@ namespace eMetaEdit2
                             tiN1.SetSubElementInnerText("eastBL", resultE.ToString());
 
                             // ここで地理図郭地理参照系
-                            TreeXmlNodeInfo[] t_ = tiN1.GetSubInfo("exRefSys");
+                            TreeXmlNodeInfo[] subRefSys = tiN1.GetSubInfo("exRefSys");
                             TreeXmlNodeInfo tiN1R = null;
-                            if (t_.Length > 0) tiN1R = t_[0];
+                            if (subRefSys.Length > 0) tiN1R = subRefSys[0];
                             if (tiN1R == null)
                                 tiN1R = tiN1.AddSubElement("exRefSys");
 
@@ -757,12 +757,12 @@ namespace eMetaEdit2
                             {
                                 if (no.InnerText != null && no.InnerText.Length > 0)
                                 {
-                                    AppX.DecimalXY[] pt1 = AppX.CoordinatesToXY(no.InnerText);
-                                    System.Collections.ArrayList nodesA = new System.Collections.ArrayList();
+                                    AppX.DecimalXY[] points = AppX.CoordinatesToXY(no.InnerText);
+                                    System.Collections.ArrayList alConverted = new System.Collections.ArrayList();
                                     if (nKind == 0)
                                     {
                                         // 日本測地系緯度経度の数値を日本測地系2000に変換する。
-                                        for (int n = 0; n < pt1.Length; n++)
+                                        for (int n = 0; n < points.Length; n++)
                                         {
                                             double dLon = 0.0;
                                             double dLat = 0.0;
@@ -770,8 +770,8 @@ namespace eMetaEdit2
                                             // The converter takes latitude first and returns
                                             // latitude in dLat and longitude in dLon, so the new point
                                             // is built back as (dLon, dLat).
-                                            Tky2JgdX.Convert.Tky2Jgd2kBL(Convert.ToDouble(pt1[n]._y), Convert.ToDouble(pt1[n]._x), false, ref dLat, ref dLon);
-                                            nodesA.Add(new AppX.DecimalXY(Convert.ToDecimal(dLon), Convert.ToDecimal(dLat)));
+                                            Tky2JgdX.Convert.Tky2Jgd2kBL(Convert.ToDouble(points[n]._y), Convert.ToDouble(points[n]._x), false, ref dLat, ref dLon);
+                                            alConverted.Add(new AppX.DecimalXY(Convert.ToDecimal(dLon), Convert.ToDecimal(dLat)));
                                         }
                                     }
                                     else if (nKind == 1)
@@ -780,13 +780,13 @@ namespace eMetaEdit2
                                         System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(xn.InnerText.Replace(" ", ""), sMatch);
                                         string sZone = match.Groups["num"].Value;
                                         int n = int.Parse(sZone);
-                                        for (int i = 0; i < pt1.Length; i++)
+                                        for (int i = 0; i < points.Length; i++)
                                         {
                                             double dLon = 0.0;
                                             double dLat = 0.0;
-                                            Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, Convert.ToDouble(pt1[i]._x), Convert.ToDouble(pt1[i]._y), ref dLat, ref dLon);
+                                            Tky2JgdX.Convert.Xy2bl(Tky2JgdX.Convert.Ellip.BESSEL, (short)n, Convert.ToDouble(points[i]._x), Convert.ToDouble(points[i]._y), ref dLat, ref dLon);
                                             Tky2JgdX.Convert.Tky2Jgd2kBL(dLat, dLon, false, ref dLat, ref dLon);
-                                            nodesA.Add(new AppX.DecimalXY(Convert.ToDecimal(dLon), Convert.ToDecimal(dLat)));
+                                            alConverted.Add(new AppX.DecimalXY(Convert.ToDecimal(dLon), Convert.ToDecimal(dLat)));
                                         }
                                     }
 
@@ -802,8 +802,8 @@ namespace eMetaEdit2
 
                                         // 変換した数値を格納
                                         TreeXmlNodeInfo ti2 = ti.AddSubElement("BoundPoly");
-                                        string str0 = AppX.CoordinatesToString((AppX.DecimalXY[])nodesA.ToArray(typeof(AppX.DecimalXY)));
-                                        ti2.SetSubElementInnerText("polygon/polygon/exterior/LinearRing/coordinates".Split('/'), str0);
+                                        string sCoordinates = AppX.CoordinatesToString((AppX.DecimalXY[])alConverted.ToArray(typeof(AppX.DecimalXY)));
+                                        ti2.SetSubElementInnerText("polygon/polygon/exterior/LinearRing/coordinates".Split('/'), sCoordinates);
 
                                         // ここで地理図郭座標図幅地理参照系
                                         TreeXmlNodeInfo ti2R = ti2.AddSubElement("exRefSys");
