@@ -1581,17 +1581,17 @@ namespace eMetaEdit2
         /// </summary>
         internal bool XmlEncodingCheck(bool bErrMsgBox, bool bChangeShiftJis)
         {
-            System.Xml.XmlDocument xml2 = new System.Xml.XmlDocument();
+            System.Xml.XmlDocument xmlTest = new System.Xml.XmlDocument();
             System.Xml.XmlDeclaration dec
-                = xml2.CreateXmlDeclaration("1.0", this.XmlEncoding, null);
-            xml2.InsertAfter(dec, null);
+                = xmlTest.CreateXmlDeclaration("1.0", this.XmlEncoding, null);
+            xmlTest.InsertAfter(dec, null);
             System.IO.MemoryStream mst = new System.IO.MemoryStream();//出力結果のXMLドキュメント
 
             bool bRet = true;
 
             try
             {
-                xml2.Save(mst);
+                xmlTest.Save(mst);
             }
             catch (System.Exception)
             {
@@ -1689,11 +1689,11 @@ namespace eMetaEdit2
 
 									#region まずはすでにある要素は全て取る
 									// まずTreeXmlInfoについているサブノードデータは全て除く
-									TreeXmlNodeInfo[] ti3 =ti.GetSubInfo();
+									TreeXmlNodeInfo[] subs =ti.GetSubInfo();
 									// Existing children are removed only after the root check
 									// passes. A rejected template leaves the node as it was.
-									if (ti3.Length > 0)
-										ti.Remove(ti3);
+									if (subs.Length > 0)
+										ti.Remove(subs);
 									#endregion
 
 								}

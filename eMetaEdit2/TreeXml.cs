@@ -567,10 +567,10 @@ namespace eMetaEdit2
                 return null;
 
             // Drops the root name. Example: {"root","a","b"} becomes {"a","b"}.
-            string[] sa2 = new string[n-1];
-            Array.Copy(saSubElementName, 1 , sa2, 0 , n-1);
+            string[] saSubPath = new string[n-1];
+            Array.Copy(saSubElementName, 1 , saSubPath, 0 , n-1);
             TreeXmlNodeInfo rootNodeInfo = new TreeXmlNodeInfo(Tree.Nodes[0]);
-            return rootNodeInfo.AddSubElement(sa2);
+            return rootNodeInfo.AddSubElement(saSubPath);
         }
     }
 }

@@ -32,8 +32,8 @@ namespace eMetaEdit2
 				}
 				else
 				{
-					ElementInfo be = stk.Peek() as ElementInfo;
-					_sXsdPath = be._sXsdPath + sb.ToString();
+					ElementInfo parent = stk.Peek() as ElementInfo;
+					_sXsdPath = parent._sXsdPath + sb.ToString();
 				}
 				sb.Append("[");
 				// The stored count is 0-based and the path index is 1-based: the third same-named
@@ -46,8 +46,8 @@ namespace eMetaEdit2
 				}
 				else
 				{
-					ElementInfo be2 = stk.Peek() as ElementInfo;
-					_sPath = be2._sPath + sb.ToString();
+					ElementInfo parent = stk.Peek() as ElementInfo;
+					_sPath = parent._sPath + sb.ToString();
 				}
 			}
 		}
