@@ -40,54 +40,52 @@ namespace eMetaEdit2
             // existing occurrence, plus an add entry while the schema still allows another.
             if (context.Instance != null)
             {
-                string spath = "";
+                string sPath = "";
                 PgBasePropertyDescripter pgd = context.PropertyDescriptor as PgBasePropertyDescripter;
                 if (pgd != null)
                 {
-                    spath = pgd.GetPath();
+                    sPath = pgd.GetPath();
                 }
 
                 // GetPath returns null when the property carries no MyElementNameAttribute, and
-                // then spath.Length throws, so only an empty path falls through to the base list.
-                if (spath.Length > 0)
+                // then sPath.Length throws, so only an empty path falls through to the base list.
+                if (sPath.Length > 0)
                 {
                     // The node comes from the grid's selected object rather than context.Instance,
                     // so the list always reflects whatever the main property grid currently shows.
-                    PgBase c = MainDoc.Doc.f.pg.SelectedObject as PgBase;
-                    TreeXmlNodeInfo p = c.info;
+                    PgBase pgSelected = MainDoc.Doc.f.pg.SelectedObject as PgBase;
+                    TreeXmlNodeInfo info = pgSelected.info;
 
-                    var info = p;
-                    var path = spath;
                     // The path is split on '/' so that nested repeated elements are counted at the
                     // depth the attribute names, not just as direct children.
-                    TreeXmlNodeInfo[] ayui = info.GetSubInfo(path.Split('/'));
+                    TreeXmlNodeInfo[] subInfos = info.GetSubInfo(sPath.Split('/'));
 
-                    System.Xml.Schema.XmlSchemaElement ee = p.XSchemaElement.GetSubSchemaElement(spath);
+                    System.Xml.Schema.XmlSchemaElement xse = info.XSchemaElement.GetSubSchemaElement(sPath);
 
-                    int ninfo = ayui.Length;
-                    int nidx = 0;
-                    string[] arr = null;
+                    int count = subInfos.Length;
+                    int iFirstNumber = 0;
+                    string[] saEntries = null;
                     // A null schema element is treated as unbounded. With MaxOccurs 3 and 2
                     // existing items the list is add, item 0, item 1; with 3 items the add entry
                     // is dropped.
-                    if (ee == null || ee.MaxOccurs > ninfo)
+                    if (xse == null || xse.MaxOccurs > count)
                     {
-                        arr = new string[ninfo + 1];
-                        arr[0] = PgBase.CollectionCell.DropDownText_Add;
-                        nidx = 1;
+                        saEntries = new string[count + 1];
+                        saEntries[0] = PgBase.CollectionCell.DropDownText_Add;
+                        iFirstNumber = 1;
                     }
                     else
                     {
-                        arr = new string[ninfo];
-                        nidx = 0;
+                        saEntries = new string[count];
+                        iFirstNumber = 0;
                     }
-                    for (int i = 0; i < ninfo; i++)
+                    for (int i = 0; i < count; i++)
                     {
                         // Numbered entries start after the add entry when it is present, so
-                        // arr[nidx + i] keeps the add entry in slot 0.
-                        arr[nidx + i] = PgBase.CollectionCell.DropDownText_Number2Text(i);
+                        // saEntries[iFirstNumber + i] keeps the add entry in slot 0.
+                        saEntries[iFirstNumber + i] = PgBase.CollectionCell.DropDownText_Number2Text(i);
                     }
-                    return new StandardValuesCollection(arr);
+                    return new StandardValuesCollection(saEntries);
                 }
             }
             return base.GetStandardValues(context);
@@ -103,26 +101,26 @@ namespace eMetaEdit2
         {
             // An empty value means nothing was chosen and the document is left unchanged.
             if (value.Length < 1) return;
-            TreeXmlNodeInfo[] yyi;
+            TreeXmlNodeInfo[] subInfos;
 
             // Choosing the add entry appends a new occurrence and moves the editor straight to it,
             // so the new node is shown for editing at once.
             if (PgBase.CollectionCell.IsDropDownText_Add(value))
             {
                 // 新規追加の場合
-                TreeXmlNodeInfo yyinew = info.AddSubElement(saElementName);
-                MainDoc.Doc.f.ChangeNodeFromTemplate(yyinew.Element);
+                TreeXmlNodeInfo infoNew = info.AddSubElement(saElementName);
+                MainDoc.Doc.f.ChangeNodeFromTemplate(infoNew.Element);
                 MainDoc.Doc.f.ChangeSelectTab(false, true);
             }
             else
             {
                 // 既存の場合
-                int nval = PgBase.CollectionCell.DropDownText_Text2Number(value);
-                yyi = info.GetSubInfo(saElementName);
+                int index = PgBase.CollectionCell.DropDownText_Text2Number(value);
+                subInfos = info.GetSubInfo(saElementName);
                 // A number past the last entry selects nothing.
-                if (nval < yyi.Length)
+                if (index < subInfos.Length)
                 {
-                    MainDoc.Doc.f.ChangeNodeFromTemplate(yyi[nval].Element);
+                    MainDoc.Doc.f.ChangeNodeFromTemplate(subInfos[index].Element);
                     MainDoc.Doc.f.ChangeSelectTab(false, true);
                 }
             }
@@ -138,11 +136,9 @@ namespace eMetaEdit2
         {
             // Only the count of occurrences is shown in the grid cell; the individual values are
             // reached through the drop-down.
-            TreeXmlNodeInfo[] yyi = info.GetSubInfo(saElementName);
+            TreeXmlNodeInfo[] subInfos = info.GetSubInfo(saElementName);
 
-            string sval = string.Format("({0}件のデータが登録されています。)", yyi.Length);
-
-            return sval;
+            return string.Format("({0}件のデータが登録されています。)", subInfos.Length);
         }
     }
 
@@ -156,7 +152,6 @@ namespace eMetaEdit2
     public class JumpEditor : System.Drawing.Design.UITypeEditor
     {
         /// <summary>
-        /// interface #2
         /// ポップアップのprovider
         /// </summary>
         /// <param name="context"></param>
@@ -169,69 +164,67 @@ namespace eMetaEdit2
             // only the navigation side effect.
             if (context != null && context.Instance != null && provider != null)
             {
-                string spath = "";
+                string sPath = "";
                 PgBasePropertyDescripter pgd = context.PropertyDescriptor as PgBasePropertyDescripter;
                 if (pgd != null)
                 {
-                    spath = pgd.GetPath();
+                    sPath = pgd.GetPath();
                 }
 
-                if (spath.Length > 0)
+                if (sPath.Length > 0)
                 {
-                    bool jumpok = false;
-                    PgBase c = MainDoc.Doc.f.pg.SelectedObject as PgBase;
-                    TreeXmlNodeInfo p = c.info;
+                    bool bJumped = false;
+                    PgBase pgSelected = MainDoc.Doc.f.pg.SelectedObject as PgBase;
+                    TreeXmlNodeInfo info = pgSelected.info;
 
                     {
                         // ユーザーが使用しようとしているノードを取る            
-                        var info = p;
-                        var path = spath;
-                        TreeXmlNodeInfo[] ayui = info.GetSubInfo(path.Split('/'));
+                        TreeXmlNodeInfo[] subInfos = info.GetSubInfo(sPath.Split('/'));
                         // When the full path already exists, the first occurrence is jumped to and
                         // no nodes are created.
-                        if (ayui.Length > 0)
+                        if (subInfos.Length > 0)
                         {
-                            MainDoc.Doc.f.ChangeNodeFromTemplate(ayui[0].Element);
+                            MainDoc.Doc.f.ChangeNodeFromTemplate(subInfos[0].Element);
                             MainDoc.Doc.f.ChangeSelectTab(false, true);
-                            jumpok = true;
+                            bJumped = true;
                         }
                     }
 
-                    if (jumpok == false)
+                    if (bJumped == false)
                     {
                         // Otherwise the path is walked one step at a time, reusing the first
                         // existing child and adding a child only where one is missing, so the
                         // parts of the chain that already exist are never duplicated.
-                        TreeXmlNodeInfo ninfoto = p; // 辿っているノード
+                        TreeXmlNodeInfo infoStep = info; // 辿っているノード
 
-                        string[] albl = spath.Split('/'); // こどものえれめんとめい
-                        foreach (string spathrev in albl)
+                        string[] saPath = sPath.Split('/'); // こどものえれめんとめい
+                        foreach (string sElementName in saPath)
                         {
-                            System.Xml.Schema.XmlSchemaElement ee = ninfoto.XSchemaElement.GetSubSchemaElement(spathrev);
+                            System.Xml.Schema.XmlSchemaElement xse = infoStep.XSchemaElement.GetSubSchemaElement(sElementName);
                             // A step with no matching schema element is skipped, and the walk
                             // continues from the same node.
-                            if (ee != null)
+                            if (xse != null)
                             {
-                                TreeXmlNodeInfo[] ayui = ninfoto.GetSubInfo(ee);
-                                if (ayui != null && ayui.Length > 0)
+                                TreeXmlNodeInfo[] subInfos = infoStep.GetSubInfo(xse);
+                                if (subInfos != null && subInfos.Length > 0)
                                 {
-                                    ninfoto = ayui[0];
+                                    infoStep = subInfos[0];
                                 }
                                 else
                                 {
-                                    ninfoto = ninfoto.AddSubElement(spathrev);
+                                    infoStep = infoStep.AddSubElement(sElementName);
                                 }
 
                                 // Stop as soon as a step cannot be added, so no further steps are
                                 // attached to a null node.
-                                if (ninfoto == null) break;
+                                if (infoStep == null) break;
                             }
                         }
                         // If the loop ended early, nothing is jumped to. If every step was
                         // skipped, the jump goes to the starting node.
-                        if (ninfoto != null)
+                        if (infoStep != null)
                         {
-                            MainDoc.Doc.f.ChangeNodeFromTemplate(ninfoto.Element);
+                            MainDoc.Doc.f.ChangeNodeFromTemplate(infoStep.Element);
                             MainDoc.Doc.f.ChangeSelectTab(false, true);
                         }
                     }
@@ -449,26 +442,24 @@ namespace eMetaEdit2
             PgBasePropertyDescripter pgd = context.PropertyDescriptor as PgBasePropertyDescripter;
             if (pgd != null)
             {
-                PgBase c = MainDoc.Doc.f.pg.SelectedObject as PgBase;
-                if (c != null)
+                PgBase pg = MainDoc.Doc.f.pg.SelectedObject as PgBase;
+                if (pg != null)
                 {
                     string sPath = pgd.GetPath();
 
-                    XXmlSchemaElement ex = c.info.XSchemaElement.GetSubSchemaElement2(sPath);
-                    if (ex != null)
+                    XXmlSchemaElement xse = pg.info.XSchemaElement.GetSubSchemaElement2(sPath);
+                    if (xse != null)
                     {
-                        string[] assrR = ex.GetEnumDisplays();
-                        return new StandardValuesCollection(assrR);
+                        return new StandardValuesCollection(xse.GetEnumDisplays());
                     }
                     else if (context.Instance is PgBase)
                     {
-                        c = (PgBase)context.Instance;
+                        pg = (PgBase)context.Instance;
 
-                        ex = c.info.XSchemaElement.GetSubSchemaElement2(sPath);
-                        if (ex != null)
+                        xse = pg.info.XSchemaElement.GetSubSchemaElement2(sPath);
+                        if (xse != null)
                         {
-                            string[] assrR = ex.GetEnumDisplays();
-                            return new StandardValuesCollection(assrR);
+                            return new StandardValuesCollection(xse.GetEnumDisplays());
                         }
                     }
                 }
@@ -562,9 +553,7 @@ namespace eMetaEdit2
 
         public override object GetValue(object component)
         {
-            object oRet = basePropertyDescriptor.GetValue(component);
-
-            return oRet;
+            return basePropertyDescriptor.GetValue(component);
         }
 
         /// <summary>
@@ -643,14 +632,12 @@ namespace eMetaEdit2
         internal string GetPath()
         {
             // The first MyElementNameAttribute found wins; any later one is ignored.
-            var aa = this.Attributes;
-
-            foreach (var a1 in aa)
+            foreach (Attribute attr in this.Attributes)
             {
-                if (a1 is MyElementNameAttribute)
+                if (attr is MyElementNameAttribute)
                 {
-                    MyElementNameAttribute ena = (MyElementNameAttribute)a1;
-                    return ena.ElementPath;
+                    MyElementNameAttribute ma = (MyElementNameAttribute)attr;
+                    return ma.ElementPath;
                 }
             }
             return null;
@@ -660,35 +647,35 @@ namespace eMetaEdit2
         {
             // These array types get their element editors wrapped, so editing goes through the
             // wrapper classes; every other type keeps the default editor.
-            object aa = base.GetEditor(editorBaseType);
-            if (aa is System.Drawing.Design.UITypeEditor)
+            object editor = base.GetEditor(editorBaseType);
+            if (editor is System.Drawing.Design.UITypeEditor)
             {
                 if (this.PropertyType == typeof(PgRefSysInfo.日付要素[]))
                 {
-                    aa = new UITypeDateEditor((System.Drawing.Design.UITypeEditor)aa);
+                    editor = new UITypeDateEditor((System.Drawing.Design.UITypeEditor)editor);
                 }
                 else if (this.PropertyType == typeof(PgIdCitation.日付要素[]))
                 {
-                    aa = new UITypeDateEditor((System.Drawing.Design.UITypeEditor)aa);
+                    editor = new UITypeDateEditor((System.Drawing.Design.UITypeEditor)editor);
                 }
                 else if (this.PropertyType == typeof(Surface[]))
                 {
-                    aa = new DefUITypeEditor((System.Drawing.Design.UITypeEditor)aa);
+                    editor = new DefUITypeEditor((System.Drawing.Design.UITypeEditor)editor);
                 }
                 else if (this.PropertyType == typeof(配布形式要素[]))
                 {
-                    aa = new DefUITypeEditor((System.Drawing.Design.UITypeEditor)aa);
+                    editor = new DefUITypeEditor((System.Drawing.Design.UITypeEditor)editor);
                 }
                 else if (this.PropertyType == typeof(交換任意選択要素[]))
                 {
-                    aa = new DefUITypeEditor((System.Drawing.Design.UITypeEditor)aa);
+                    editor = new DefUITypeEditor((System.Drawing.Design.UITypeEditor)editor);
                 }
                 else if (this.PropertyType == typeof(オンライン要素[]))
                 {
-                    aa = new DefUITypeEditor((System.Drawing.Design.UITypeEditor)aa);
+                    editor = new DefUITypeEditor((System.Drawing.Design.UITypeEditor)editor);
                 }
             }
-            return aa;
+            return editor;
         }
     }
 
@@ -714,8 +701,7 @@ namespace eMetaEdit2
         {
             // Each override only calls the base TypeConverter, so no expandable behaviour is
             // added.
-            var aa = base.CanConvertFrom(context, sourceType);
-            return aa;
+            return base.CanConvertFrom(context, sourceType);
         }
         //
         // まとめ:
@@ -758,8 +744,7 @@ namespace eMetaEdit2
         //     変換を実行できない場合。
         public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
         {
-            object or = base.ConvertFrom(context, culture, value);
-            return or;
+            return base.ConvertFrom(context, culture, value);
         }
         //
         // まとめ:
@@ -789,8 +774,7 @@ namespace eMetaEdit2
         //     変換を実行できないときにスローされます。
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
         {
-            object or = base.ConvertTo(context, culture, value, destinationType);
-            return or;
+            return base.ConvertTo(context, culture, value, destinationType);
         }
         //
         // まとめ:
