@@ -80,8 +80,7 @@ namespace eMetaEdit2
 		public TypeConverter GetConverter() {
 			// A new converter is returned on every call rather than the one TypeDescriptor would
 			// find for this type.
-			PgBaseTypeConverter c2 = new PgBaseTypeConverter();
-			return c2;
+			return new PgBaseTypeConverter();
 		}
 		/// <summary>
 		/// 既定のイベントを返却します。
@@ -98,7 +97,7 @@ namespace eMetaEdit2
 			return TypeDescriptor.GetDefaultProperty( this, true );
 		}
 		/// <summary>
-		/// 設定用のESitor情報を返却します。
+		/// 設定用のEditor情報を返却します。
 		/// </summary>
 		/// <param name="editorBaseType"></param>
 		/// <returns>設定</returns>

@@ -21,7 +21,7 @@ namespace eMetaEdit2 {
         /// </summary>
         /// <param name="t"></param>
         /// <returns></returns>
-        internal static TemplateInfo GetRootElementName(Type t) {
+        internal static TemplateInfo GetTemplateInfo(Type t) {
             foreach(TemplateInfo ti in _AryTemp) {
                 if(ti.t == t) {
                     return ti;
@@ -246,16 +246,16 @@ namespace eMetaEdit2 {
                                                     //配列でした.
                                                     TreeXmlNodeInfo parent_ = work.Parent;
                                                     XmlNodeList nodeList = parent_.Element.SelectNodes("./" + work.Element.Name, MainDoc.Doc.NamespaceManager);
-                                                    int iXXX = 0;
+                                                    int iPosition = 0;
                                                     foreach(XmlNode nn in nodeList) {
                                                         if(nn == work.Element) {
                                                             gitem.Expanded = true;
-                                                            if(gitem.GridItems.Count > iXXX) {
-                                                                gitem = gitem.GridItems[iXXX];
+                                                            if(gitem.GridItems.Count > iPosition) {
+                                                                gitem = gitem.GridItems[iPosition];
                                                                 break;
                                                             }
                                                         }
-                                                        iXXX++;
+                                                        iPosition++;
                                                     }
                                                 }
                                             }
@@ -379,26 +379,26 @@ namespace eMetaEdit2 {
                 }
             }
             if(ti == null) {
-                ti = IsPorpertyPgBaseObject(info, out infoRoot);
+                ti = IsPropertyPgBaseObject(info, out infoRoot);
             }
             TreeXmlNodeInfo infoItem = null;
             if(ti == null) {
                 TemplateInfo tiItem = null;
                 TreeXmlNodeInfo infoWork = info;
-                ArrayList aryXxx = new ArrayList();
+                ArrayList aryPassed = new ArrayList();
 
                 // Without root selection, the node itself is treated as an item and the search
                 // starts at its parent.
                 if(!bRootSelectTemplate && infoWork != null && infoWork.Parent != null) {
                     infoItem = infoWork;
                     infoWork = infoWork.Parent;
-                    aryXxx.Add(infoItem);
+                    aryPassed.Add(infoItem);
                 } 
                 for(; infoWork != null; ) {
                     if(null != (tiItem = GetTypeFromInfo(infoWork))) { //からのbreak
                         break;
                     }
-                    aryXxx.Add(infoWork);
+                    aryPassed.Add(infoWork);
                     infoItem = infoWork;
                     infoWork = infoWork.Parent;
                 }
@@ -407,22 +407,22 @@ namespace eMetaEdit2 {
                 if(infoWork == null) {
                     infoItem = null;
                 } else {
-                    int a = aryXxx.Count;
-                    System.Text.StringBuilder s = new System.Text.StringBuilder();
+                    int count = aryPassed.Count;
+                    System.Text.StringBuilder sbPath = new System.Text.StringBuilder();
                     // Builds a path from the template root downward one segment at a time, e.g.
                     // "a", then "a/b"; the first prefix that some template declares as a property
                     // path picks that template and node.
-                    for(int ix = a - 1; ix >= 0; ix--) {
-                        TreeXmlNodeInfo t = (TreeXmlNodeInfo)aryXxx[ix];
-                        if(s.Length > 0) {
-                            s.Append("/");
+                    for(int ix = count - 1; ix >= 0; ix--) {
+                        TreeXmlNodeInfo infoPassed = (TreeXmlNodeInfo)aryPassed[ix];
+                        if(sbPath.Length > 0) {
+                            sbPath.Append("/");
                         }
-                        s.Append((t.Element).LocalName);
+                        sbPath.Append((infoPassed.Element).LocalName);
                         foreach(TemplateInfo tiT in _AryTemp) {
                             string[] saElement = tiT.GetElementMember();
-                            int iFind = Array.IndexOf(saElement, s.ToString());
+                            int iFind = Array.IndexOf(saElement, sbPath.ToString());
                             if(iFind != -1) {
-                                info = t;
+                                info = infoPassed;
                                 ti = tiT;
                                 break;
                             }
@@ -508,7 +508,7 @@ namespace eMetaEdit2 {
         /// <returns>
         /// 適合すればテンプレート情報を返す.
         /// </returns>
-        private static TemplateInfo IsPorpertyPgBaseObject(TreeXmlNodeInfo info_, out TreeXmlNodeInfo rootInfo_) {
+        private static TemplateInfo IsPropertyPgBaseObject(TreeXmlNodeInfo info_, out TreeXmlNodeInfo rootInfo_) {
             rootInfo_ = null;
 
             string sPath = info_.GetElementPath();
