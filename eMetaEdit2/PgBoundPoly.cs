@@ -44,13 +44,12 @@ namespace eMetaEdit2
 		#region	プロパティ
 
 		internal const string	_polygon = "polygon";
-		internal const string __polygon = "polygon";
 		internal const string _box = "box";
 
 		[MyElementName(_polygon), TypeConverter(typeof(MyArrayConverter))]
 		public string polygon
 		{
-			get { return MyArrayConverter.GetDisplayValue(info, __polygon); }
+			get { return MyArrayConverter.GetDisplayValue(info, _polygon); }
 
 			set
 			{
@@ -60,8 +59,8 @@ namespace eMetaEdit2
 				// vertices. Any other text selects an existing polygon by index.
 				if (PgBase.CollectionCell.IsDropDownText_Add(value))
 				{
-					FrmPolygon fBox = new FrmPolygon(this.info);
-					if (fBox.ShowDialog(Doc.f) == DialogResult.OK)
+					FrmPolygon frmAdd = new FrmPolygon(this.info);
+					if (frmAdd.ShowDialog(Doc.f) == DialogResult.OK)
 					{
 						try
 						{
@@ -72,10 +71,10 @@ namespace eMetaEdit2
 							// failure would leave it off for every later AddSubElement call.
 							TreeXmlNodeInfo.bAddSubElementWithMinOccElement = false;
 
-							TreeXmlNodeInfo bound = this.info.AddSubElement(__polygon);
+							TreeXmlNodeInfo bound = this.info.AddSubElement(_polygon);
 							bound = bound.AddSubElement(_saPath_gml_LinearRing);
 							StringBuilder pointList = new StringBuilder();
-							foreach (FrmPolygon.InputType tp in fBox.InputDatas)
+							foreach (FrmPolygon.InputType tp in frmAdd.InputDatas)
 							{
 								// Vertices are joined as "x,y" pairs separated by single spaces.
 								// For example, (139.5, 35.6) and (140, 36) give "139.5,35.6
@@ -95,23 +94,23 @@ namespace eMetaEdit2
 				}
 
 				int index = PgBase.CollectionCell.DropDownText_Text2Number(value);
-				TreeXmlNodeInfo[] Polygon = info.GetSubInfo(__polygon);
-				if (index >= Polygon.Length) return;
+				TreeXmlNodeInfo[] polygons = info.GetSubInfo(_polygon);
+				if (index >= polygons.Length) return;
 
 				ArrayList coordList = new ArrayList();
-				TreeXmlNodeInfo tar = Polygon[index];
+				TreeXmlNodeInfo polygonInfo = polygons[index];
 				// Only the first LinearRing and its first coordinates element are read. If either
 				// is missing, the dialog opens with no vertices.
-				TreeXmlNodeInfo[] LinearRings = tar.GetSubInfo(_saPath_gml_LinearRing);
+				TreeXmlNodeInfo[] LinearRings = polygonInfo.GetSubInfo(_saPath_gml_LinearRing);
 				if (LinearRings.Length > 0)
 				{
 					TreeXmlNodeInfo LinearRing = LinearRings[0];
 					TreeXmlNodeInfo[] coordinates = LinearRing.GetSubInfo("coordinates");
 					if (coordinates.Length > 0)
 					{
-						TreeXmlNodeInfo crd = coordinates[0];
-						string sval = ((System.Xml.XmlNode)crd.Element).InnerText;
-						string[] words = Regex.Split(sval, @"\s");
+						TreeXmlNodeInfo coordinatesInfo = coordinates[0];
+						string sCoordinates = coordinatesInfo.Element.InnerText;
+						string[] words = Regex.Split(sCoordinates, @"\s");
 						foreach (string wd in words)
 						{
 							string[] values = wd.Split(',');
@@ -128,9 +127,9 @@ namespace eMetaEdit2
 						}
 					}
 				}
-				FrmPolygon fBox2 = new FrmPolygon(this.info);
-				fBox2.InputDatas = (FrmPolygon.InputType[])coordList.ToArray(typeof(FrmPolygon.InputType));
-				if (fBox2.ShowDialog(Doc.f) == DialogResult.OK)
+				FrmPolygon frmEdit = new FrmPolygon(this.info);
+				frmEdit.InputDatas = (FrmPolygon.InputType[])coordList.ToArray(typeof(FrmPolygon.InputType));
+				if (frmEdit.ShowDialog(Doc.f) == DialogResult.OK)
 				{
 					try
 					{
@@ -139,10 +138,10 @@ namespace eMetaEdit2
 
 						// Everything under the selected polygon is removed before the ring is
 						// rebuilt, so none of its other children are kept.
-						tar.RemoveAll();
-						TreeXmlNodeInfo bound = tar.AddSubElement(_saPath_gml_LinearRing);
+						polygonInfo.RemoveAll();
+						TreeXmlNodeInfo bound = polygonInfo.AddSubElement(_saPath_gml_LinearRing);
 						StringBuilder pointList = new StringBuilder();
-						foreach (FrmPolygon.InputType tp in fBox2.InputDatas)
+						foreach (FrmPolygon.InputType tp in frmEdit.InputDatas)
 						{
 							if (pointList.Length > 0) pointList.Append(" ");
 							pointList.Append(tp._x.ToString() + "," + tp._y.ToString());

@@ -72,25 +72,25 @@ namespace eMetaEdit2
                 // replacement in one step.
                 MainDoc.Doc.f.UndoAddSavePoint();
 
-                string spol = "";
+                string sKind = "";
                 if (this.種類 == SurfaceSelect.polygon)
                 {
-                    spol = "polygon";
+                    sKind = "polygon";
                 }
                 else
                 {
-                    spol = "box";
+                    sKind = "box";
                 }
 
                 // 念のためすべて削除
                 _subInfo.RemoveAll();
 
-                _subInfo.SetSubElementInnerText(spol, this.値, true);
+                _subInfo.SetSubElementInnerText(sKind, this.値, true);
 
                 MainDoc.Doc.f.UndoAddSavePoint();
             }
         }
-        public static void UpdateElements(PgBoundPoly pg, Surface[] v)
+        public static void UpdateElements(PgBoundPoly pg, Surface[] surfaces)
         {
             TreeXmlNodeInfo info = pg.info;
 
@@ -98,31 +98,31 @@ namespace eMetaEdit2
             {
                 // Removes the existing polygon wrappers first, so the rewrite mirrors the array
                 // exactly and leaves no stale entries; an empty array leaves none at all.
-                TreeXmlNodeInfo[] ayui = info.GetSubInfo(new string[] { "polygon" });
-                if (ayui.Length > 0)
+                TreeXmlNodeInfo[] subInfos = info.GetSubInfo(new string[] { "polygon" });
+                if (subInfos.Length > 0)
                 {
-                    ayui[0].Parent.Remove(ayui);
+                    subInfos[0].Parent.Remove(subInfos);
                 }
             }
 
-            foreach (Surface s in v)
+            foreach (Surface s in surfaces)
             {
                 string spath = "polygon";
-                string spoly = "";
+                string sKind = "";
                 if (s.種類 == SurfaceSelect.polygon)
                 {
-                    spoly = "polygon";
+                    sKind = "polygon";
                 }
                 else
                 {
-                    spoly = "box";
+                    sKind = "box";
                 }
 
                 // Each surface gets its own new wrapper node and is relinked to it, so later
                 // real-time edits go to the rewritten node and not to the removed one.
-                TreeXmlNodeInfo ninfonew = info.AddSubElement(new string[] { spath });
-                ninfonew.SetSubElementInnerText(spoly, s.値, true);
-                s._subInfo = ninfonew;
+                TreeXmlNodeInfo infoNew = info.AddSubElement(new string[] { spath });
+                infoNew.SetSubElementInnerText(sKind, s.値, true);
+                s._subInfo = infoNew;
             }
         }
         public override string ToString()
