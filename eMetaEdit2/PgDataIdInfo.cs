@@ -125,7 +125,7 @@ namespace eMetaEdit2
 				// This queries resConst/useLimit with the document namespace manager. The useLimit
 				// children of every resConst element come back in one array, in document order,
 				// and finding none gives an empty array.
-				var useLimits = ((System.Xml.XmlNode)info.Element).SelectNodes(_resConst + "/" + _useLimit, MainDoc.Doc.NamespaceManager);
+				var useLimits = info.Element.SelectNodes(_resConst + "/" + _useLimit, MainDoc.Doc.NamespaceManager);
 				var vals = new string[useLimits.Count];
 				for(var i = 0; i < vals.Length; i++)
 					vals[i] = useLimits[i].InnerText;

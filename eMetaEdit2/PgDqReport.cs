@@ -103,7 +103,7 @@ namespace eMetaEdit2 {
       // empty array, never null.
       get {
         XmlNodeList nodes =
-          ((XmlNode)info.Element).SelectNodes("." + "/" + PATH_quanVal);
+          info.Element.SelectNodes("." + "/" + PATH_quanVal);
         if (nodes.Count < 1) {
           return new string[0];
         }
@@ -133,9 +133,9 @@ namespace eMetaEdit2 {
           }
           SetInnerTextAry(PATH_quanVal, value);
           // First quanVal after the write; used below to apply the template.
-          TreeXmlNodeInfo[] i2 = info.GetSubInfo(PATH_quanVal.Split('/'));
-          if (i2.Length > 0) {
-            targetInfo = i2[0];
+          TreeXmlNodeInfo[] quanVals = info.GetSubInfo(PATH_quanVal.Split('/'));
+          if (quanVals.Length > 0) {
+            targetInfo = quanVals[0];
           }
         } finally {
           TreeXmlNodeInfo.bAddSubElementWithMinOccElement = true;

@@ -15,7 +15,7 @@ namespace eMetaEdit2 {
             get { return GetInnerText(_resTitle); }
             set { SetInnerText(_resTitle, value); }
         }
-        //--识别----
+        //--識別--
         [MyElementName(_resRefDate)]
         //--出版資料--
         [TypeConverter(typeof(DefArrayConverter))]

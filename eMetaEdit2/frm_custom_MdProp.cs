@@ -37,7 +37,7 @@ namespace eMetaEdit2
         {
             get
             {
-                var node = ((System.Xml.XmlNode)info.Element).SelectSingleNode(_equScale + "/" + _rfDenom, MainDoc.Doc.NamespaceManager);
+                var node = info.Element.SelectSingleNode(_equScale + "/" + _rfDenom, MainDoc.Doc.NamespaceManager);
                 // A missing element and empty text both give null, so the grid shows a blank cell.
                 if (node == null || node.InnerText == null || node.InnerText.Length < 1)
                     return null;
@@ -54,8 +54,7 @@ namespace eMetaEdit2
                     // Text that is not a whole number, such as "1.5", throws FormatException, and
                     // values beyond Int32 range throw OverflowException. In both cases nothing is
                     // written.
-                    var vv = Convert.ToInt32(value);
-                    value = vv.ToString();
+                    value = Convert.ToInt32(value).ToString();
                 }
                 info.SetSubElementInnerText(new string[] { _equScale, _rfDenom }, value);
             }
@@ -82,8 +81,7 @@ namespace eMetaEdit2
                     // decimal.Parse uses the current culture and keeps trailing zeros, so "0.50"
                     // stays "0.50". Exponent forms such as "1e3" and non-numeric text throw
                     // FormatException before anything is written.
-                    var decimalValue = decimal.Parse(value);
-                    value = decimalValue.ToString();
+                    value = decimal.Parse(value).ToString();
                 }
                 SetInnerText(PATH_value, value);
             }
@@ -186,8 +184,8 @@ namespace eMetaEdit2
                 for(var i = 0; i < infos.Length; i++)
                 {
                     var formatName = infos[i].GetSubElementInnerText(_formatName);
-                    var formatDate = infos[i].GetSubElementInnerText(_formatVer);
-                    formatNames[i] = new 配布形式要素(infos[i], formatName, formatDate);
+                    var formatVer = infos[i].GetSubElementInnerText(_formatVer);
+                    formatNames[i] = new 配布形式要素(infos[i], formatName, formatVer);
                 }
                 return formatNames;
             }
@@ -229,12 +227,12 @@ namespace eMetaEdit2
             get
             {
                 var infos = info.GetSubInfo(_distTranOps);
-                var formatNames = new 交換任意選択要素[infos.Length];
+                var tranOps = new 交換任意選択要素[infos.Length];
                 for(var i = 0; i < infos.Length; i++)
                 {
-                    formatNames[i] = new 交換任意選択要素(infos[i]);
+                    tranOps[i] = new 交換任意選択要素(infos[i]);
                 }
-                return formatNames;
+                return tranOps;
             }
             set
             {
