@@ -409,7 +409,7 @@ namespace eMetaEdit2
 
             _grid.Select();
             _grid.Refresh();
-            _grid.Rows[(0)].Cells[1].Activate();
+            _grid.Rows[0].Cells[1].Activate();
         }
 
         /// <summary>

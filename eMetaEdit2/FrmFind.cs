@@ -127,7 +127,7 @@ namespace eMetaEdit2
             this.m_btnFind.Name = "_btnFind";
             this.m_btnFind.TabIndex = 1;
             this.m_btnFind.Text = "検索";
-            this.m_btnFind.Click += new System.EventHandler(this.button1_Click);
+            this.m_btnFind.Click += new System.EventHandler(this.m_btnFind_Click);
             // 
             // panel1
             // 
@@ -331,7 +331,7 @@ namespace eMetaEdit2
         }
 		#endregion
 
-        private void button1_Click(object sender, System.EventArgs e)
+        private void m_btnFind_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -376,7 +376,7 @@ namespace eMetaEdit2
 
         /// <summary>
         /// Holds the search mode and pattern for one search. In Regex mode the pattern is compiled
-        /// here, so an invalid pattern throws and button1_Click shows the error.
+        /// here, so an invalid pattern throws and m_btnFind_Click shows the error.
         /// </summary>
         class FindOption {
             public EOption eOption;

@@ -510,7 +510,7 @@ namespace eMetaEdit2
 						{
 							info.Element.FirstChild.Value = info.Element.FirstChild.Value.Replace(textFind.Text, textRep.Text);
 						}
-						_doc.f.ChangeSelectTab((false));
+						_doc.f.ChangeSelectTab(false);
 					}
 
 					//次を検索

@@ -45,8 +45,6 @@ namespace eMetaEdit2
 
 			for ( int i=0; i<XmlFiles.Length; i++ )
 			{
-				FileInfo fi = new FileInfo( XmlFiles[i] );
-
 				XmlFileItem xfi = new XmlFileItem();
 
 				try
@@ -275,8 +273,8 @@ namespace eMetaEdit2
 			for ( int iRow=0; iRow<max; iRow++ )
 			{
 				// A locked value cell marks a row without the element.
-				if ( _sheet0[1, iRow].Lock ) continue;
-				_sheet0[1, iRow].Text = _textRep.Text;
+				if ( _sheet0[COLUMN_VALUE, iRow].Lock ) continue;
+				_sheet0[COLUMN_VALUE, iRow].Text = _textRep.Text;
 			}
 		}
 
@@ -298,7 +296,7 @@ namespace eMetaEdit2
 
 			for ( int iRow=0; iRow<max; iRow++ )
 			{
-				if ( _sheet0[1, iRow].Lock ) continue;
+				if ( _sheet0[COLUMN_VALUE, iRow].Lock ) continue;
 
 				// Only ticked rows are applied.
 				if ( (int)_sheet0[2,iRow].Value == 0 ) continue;
@@ -310,7 +308,7 @@ namespace eMetaEdit2
 				XmlElement elem = xfi.GetElement(path);
 
 				// This changes the document in memory only. Nothing reaches disk until Save.
-				elem.InnerText = _sheet0[1, iRow].Text;
+				elem.InnerText = _sheet0[COLUMN_VALUE, iRow].Text;
 			}
 
 			// Rebuilding shows the applied text as the current value and clears the new-value

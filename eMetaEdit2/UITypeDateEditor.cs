@@ -54,23 +54,23 @@ namespace eMetaEdit2
                 {
                     if (o is PgRefSysInfo.日付要素)
                     {
-                        PgRefSysInfo.日付要素 i = (PgRefSysInfo.日付要素)o;
+                        PgRefSysInfo.日付要素 date = (PgRefSysInfo.日付要素)o;
                         // Real-time updating is switched off on the old entries before they are
                         // read, so the dialog's edits do not reach them directly; the result array
                         // is built from new entries instead.
-                        i._bUpdateRealTime = false;
+                        date._bUpdateRealTime = false;
                         FrmDateCollection.InputType inp = new FrmDateCollection.InputType();
-                        inp._dt = i.refDate;
-                        inp._sType = xseType.GetCodeFromEnumDisplay(i.refDateType);
+                        inp._dt = date.refDate;
+                        inp._sType = xseType.GetCodeFromEnumDisplay(date.refDateType);
                         alin.Add(inp);
                     }
                     else if (o is PgIdCitation.日付要素)
                     {
-                        PgIdCitation.日付要素 i = (PgIdCitation.日付要素)o;
-                        i._bUpdateRealTime = false;
+                        PgIdCitation.日付要素 date = (PgIdCitation.日付要素)o;
+                        date._bUpdateRealTime = false;
                         FrmDateCollection.InputType inp = new FrmDateCollection.InputType();
-                        inp._dt = i.refDate;
-                        inp._sType = xseType.GetCodeFromEnumDisplay(i.refDateType);
+                        inp._dt = date.refDate;
+                        inp._sType = xseType.GetCodeFromEnumDisplay(date.refDateType);
                         alin.Add(inp);
                     }
                 }
