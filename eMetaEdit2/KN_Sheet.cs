@@ -103,8 +103,7 @@ namespace eMetaEdit2 {
             if(index >= elmList.Length) {
                 return null;
             }
-            XmlElement ret = elmList[index];
-            return ret;
+            return elmList[index];
         }
         private string GetXmlElementText(int iRow, int index) {
             XmlElement node = GetXmlElement(iRow, index);
@@ -200,7 +199,7 @@ namespace eMetaEdit2 {
             // node can add elements to the document. For example, MinOccurs 2 with 0 present adds
             // 2 and sets index to 2.
             if(_info.XSchemaElement.SchemaElementType == XXmlSchemaElement.ESchemaElementType.ComplexType_Seqence &&
-                    (decimal)index < sel2.MinOccurs
+                    index < sel2.MinOccurs
                     ) {
                 int nAdd = Convert.ToInt32(sel2.MinOccurs - Convert.ToDecimal(index));
                 for(int i=0; i<nAdd; i++) {
@@ -313,7 +312,7 @@ namespace eMetaEdit2 {
                     Sheet0[this.ColumnIndexValue, nRow].Editor = be;
                 }
             }
-            else if((decimal)index < (decimal)sel2.MaxOccurs) {
+            else if(index < sel2.MaxOccurs) {
                 if(_info.XSchemaElement.SchemaElementType == XXmlSchemaElement.ESchemaElementType.ComplexType_Choice &&
                     index == 0) {
                     ButtonEditor be = new ButtonEditor(BUTTON_NAME_CHOICE);
@@ -488,7 +487,7 @@ namespace eMetaEdit2 {
                             be.ShowFocusRectangle = false;
                             Sheet0[this.ColumnIndexValue, sheet0Index].Editor = be;
                         }
-                        else if((decimal)index < (decimal)sel.MaxOccurs) {
+                        else if(index < sel.MaxOccurs) {
                             ButtonEditor be = new ButtonEditor(BUTTON_NAME_ADD);
                             be.ShowFocusRectangle = false;
                             Sheet0[this.ColumnIndexValue, sheet0Index].Editor = be;
@@ -558,19 +557,19 @@ namespace eMetaEdit2 {
                             frm.textBox.Lines = (string[])astrOld.Clone();
                             if(frm.ShowDialog(f) == DialogResult.OK) {
                                 // 何か変更があった場合だけ
-                                bool bChanged = true;
+                                bool bUnchanged = true;
                                 if(frm.textBox.Lines.Length == astrOld.Length) {
                                     for(i=0; i<astrOld.Length; i++) {
                                         if(frm.textBox.Lines[i] != astrOld[i]) {
-                                            bChanged = false;
+                                            bUnchanged = false;
                                             break;
                                         }
                                     }
                                 }
                                 else {
-                                    bChanged = false;
+                                    bUnchanged = false;
                                 }
-                                if(bChanged == false) {
+                                if(bUnchanged == false) {
                                     // All existing elements of this name are removed and rebuilt
                                     // from the dialog lines; trailing empty lines are dropped and
                                     // the count is cut to MaxOccurs. For example, lines "a", "b",
@@ -585,7 +584,7 @@ namespace eMetaEdit2 {
                                             iCount--;
                                         } while(iCount > 0);
 
-                                        if((decimal)iCount > schemaElement.MaxOccurs) {
+                                        if(iCount > schemaElement.MaxOccurs) {
                                             iCount = (int)schemaElement.MaxOccurs;
                                         }
 
@@ -603,7 +602,7 @@ namespace eMetaEdit2 {
                         else {
                             // The menu offers add while under MaxOccurs, then one numbered entry
                             // per existing occurrence.
-                            bool bAdd = ((schemaElement.MaxOccurs > aSubInfo.Length) ? true : false);
+                            bool bAdd = schemaElement.MaxOccurs > aSubInfo.Length;
                             ContextMenu mnu = new ContextMenu();
                             mnu.MenuItems.Clear();
                             if(bAdd) {

@@ -176,10 +176,10 @@ namespace eMetaEdit2
                             }
                             else
                             {
-                                string s1 = f.comboBox.Items[f.comboBox.SelectedIndex].ToString();
+                                string sDisplay = f.comboBox.Items[f.comboBox.SelectedIndex].ToString();
                                 // Enumerations show their display text in the list, so the text is
                                 // mapped back to the schema code before it is stored.
-                                _info.Element.InnerText = _info.XSchemaElement.GetCodeFromEnumDisplay(s1);
+                                _info.Element.InnerText = _info.XSchemaElement.GetCodeFromEnumDisplay(sDisplay);
                             }
                         }
                     }
@@ -312,17 +312,17 @@ namespace eMetaEdit2
                 if (xstr.BaseTypeName.Name == "string")
                 {
                     f.comboBox.Items.Clear();
-                    string[] s = _info.XSchemaElement.GetEnumDisplays();
-                    if (s.Length > 0)
+                    string[] astrEnum = _info.XSchemaElement.GetEnumDisplays();
+                    if (astrEnum.Length > 0)
                     {
                         f.gbComboBox.Dock = DockStyle.Fill;
                         f.gbComboBox.Text = _info.GetJName();
-                        f.comboBox.Items.AddRange(s);
+                        f.comboBox.Items.AddRange(astrEnum);
                         // The stored code is turned into its display text. SelectedItem then picks
                         // the matching entry, and it picks none if nothing matches.
-                        string s2 = _info.XSchemaElement.GetEnumDisplayFromCode(_info.Element.InnerText);
+                        string sDisplay = _info.XSchemaElement.GetEnumDisplayFromCode(_info.Element.InnerText);
                         VisibleMode = EVisibleMode.ComboBox;
-                        f.comboBox.SelectedItem = s2;
+                        f.comboBox.SelectedItem = sDisplay;
                         _eInputMode = EInputMode.COMBOBOX;
                     }
                     //  選択肢がない場合;
