@@ -138,7 +138,7 @@ namespace eMetaEdit2 {
 		/// </summary>
 		[CategoryAttribute("Declaration"),
 		DescriptionAttribute("エンコーディングを指定します。"),
-		TypeConverter(typeof(EncodingConvereter))]
+		TypeConverter(typeof(EncodingConverter))]
 		public string Encoding {
 			get {
 				return _Encoding;
@@ -151,7 +151,7 @@ namespace eMetaEdit2 {
 	/// <summary>
 	/// プロパティグリッドでエンコーディングを列挙型として扱うためのコンバータです。
 	/// </summary>
-	public class EncodingConvereter : StringConverter  {
+	public class EncodingConverter : StringConverter  {
 		/// <summary>
 		/// ドロップダウンのリストから選択する形式にします。
 		/// </summary>
