@@ -16,7 +16,7 @@ namespace eMetaEdit2
 	{
 		//------------------------------------------------------------------------
 
-		private const int COLUMN_PATH = 0;
+		private const int COLUMN_CURRENT = 0;
 		private const int COLUMN_VALUE = 1;
 
 		private GrapeCity.Win.ElTabelle.WorkBook _wb;
@@ -167,7 +167,7 @@ namespace eMetaEdit2
 
 			sheet.ColumnHeaders.AlignHorizontal = GrapeCity.Drawing.AlignHorizontal.Center;
 			sheet.ColumnHeaders.AlignVertical = GrapeCity.Drawing.AlignVertical.Center;
-			sheet.ColumnHeaders[COLUMN_PATH].Caption = "現在の値";
+			sheet.ColumnHeaders[COLUMN_CURRENT].Caption = "現在の値";
 			sheet.ColumnHeaders[COLUMN_VALUE].Caption = "新しい値";
 
 			sheet.AutofitColumnWidth();
@@ -189,17 +189,17 @@ namespace eMetaEdit2
 			if ( w < sheet.Width )
 			{
 				int c = sheet.Width - w;
-				c += sheet.Columns[COLUMN_PATH].Width + sheet.Columns[COLUMN_VALUE].Width;
+				c += sheet.Columns[COLUMN_CURRENT].Width + sheet.Columns[COLUMN_VALUE].Width;
 				c /= 2;
 
-				sheet.Columns[COLUMN_PATH].Width  = c;
+				sheet.Columns[COLUMN_CURRENT].Width  = c;
 				sheet.Columns[COLUMN_VALUE].Width = c;
 			}
 
 			// With Protect on, only unlocked cells accept input, so only the new-value column is
 			// editable.
 			sheet.Protect = true;
-			sheet.Columns[COLUMN_PATH].Lock = true;
+			sheet.Columns[COLUMN_CURRENT].Lock = true;
 			sheet.Columns[COLUMN_VALUE].Lock = false;
 
 			// There is one row per loaded file, and row i is read from _items[i].
@@ -229,27 +229,27 @@ namespace eMetaEdit2
 					// handlers skip locked value cells, so such rows are never changed.
 					if ( e == null )
 					{
-						sheet[COLUMN_PATH, i ].Text = "<ありません>";
+						sheet[COLUMN_CURRENT, i ].Text = "<ありません>";
 						sheet[COLUMN_VALUE,i ].Text = "<処理されません>";
 
-						sheet[COLUMN_PATH, i ].Lock = true;
+						sheet[COLUMN_CURRENT, i ].Lock = true;
 						sheet[COLUMN_VALUE,i ].Lock = true;
 
 						continue;
 					}
 
-					sheet[COLUMN_PATH, i ].Text = e.InnerText;
+					sheet[COLUMN_CURRENT, i ].Text = e.InnerText;
 					sheet[COLUMN_VALUE,i ].Text = "";
 
-					sheet[COLUMN_PATH, i ].Lock = true;
+					sheet[COLUMN_CURRENT, i ].Lock = true;
 					sheet[COLUMN_VALUE,i ].Lock = false;
 				}
 				else
 				{
-					sheet[COLUMN_PATH, i ].Text = "" ;
+					sheet[COLUMN_CURRENT, i ].Text = "" ;
 					sheet[COLUMN_VALUE,i ].Text = "" ;
 
-					sheet[COLUMN_PATH, i ].Lock = true;
+					sheet[COLUMN_CURRENT, i ].Lock = true;
 					sheet[COLUMN_VALUE,i ].Lock = true;
 				}
 			}
