@@ -65,11 +65,11 @@ namespace eMetaEdit2
 				var elementpath = _idStatus;
 				var xschem = info.XSchemaElement.GetSubSchemaElement2(elementpath);
 				
-				var edstatus = GetInnerTextAry(elementpath);
-				var ary = new MD_ProgressCode[edstatus.Length];
-				for(int i = 0; i < edstatus.Length ; i++)
+				var codes = GetInnerTextAry(elementpath);
+				var ary = new MD_ProgressCode[codes.Length];
+				for(int i = 0; i < codes.Length ; i++)
 				{
-					ary[i] = new MD_ProgressCode(xschem.GetEnumDisplayFromCode(edstatus[i]));
+					ary[i] = new MD_ProgressCode(xschem.GetEnumDisplayFromCode(codes[i]));
 				}
 				return ary;
 			}
@@ -146,11 +146,11 @@ namespace eMetaEdit2
 				// Same read and write pattern as idStatus, applied to spatRpType codes.
 				var elementpath = _spatRpType;
 				var xschem = info.XSchemaElement.GetSubSchemaElement2(elementpath);
-				var edstatus = GetInnerTextAry(elementpath);
-				var ary = new 空間表現型要素[edstatus.Length];
-				for(int i = 0; i < edstatus.Length ; i++)
+				var codes = GetInnerTextAry(elementpath);
+				var ary = new 空間表現型要素[codes.Length];
+				for(int i = 0; i < codes.Length ; i++)
 				{
-					ary[i] = new 空間表現型要素(xschem.GetEnumDisplayFromCode(edstatus[i]));
+					ary[i] = new 空間表現型要素(xschem.GetEnumDisplayFromCode(codes[i]));
 				}
 				return ary;
 			}
@@ -189,11 +189,11 @@ namespace eMetaEdit2
 				// Same read and write pattern as idStatus, applied to dataLang codes.
 				var elementpath = _dataLang;
 				var xschem = info.XSchemaElement.GetSubSchemaElement2(elementpath);
-				var edlang = GetInnerTextAry(elementpath);
-				var ary = new MD_LanguageCode[edlang.Length];
-				for(int i = 0; i < edlang.Length ; i++)
+				var codes = GetInnerTextAry(elementpath);
+				var ary = new MD_LanguageCode[codes.Length];
+				for(int i = 0; i < codes.Length ; i++)
 				{
-					ary[i] = new MD_LanguageCode(xschem.GetEnumDisplayFromCode(edlang[i]));
+					ary[i] = new MD_LanguageCode(xschem.GetEnumDisplayFromCode(codes[i]));
 				}
 				return ary;
 			}
@@ -215,11 +215,11 @@ namespace eMetaEdit2
 				// Same read and write pattern as idStatus, applied to dataChar codes.
 				var elementpath = _dataChar;
 				var xschem = info.XSchemaElement.GetSubSchemaElement2(elementpath);
-				var edchar = GetInnerTextAry(elementpath);
-				var ary = new MD_CharacterSetCode[edchar.Length];
-				for(int i = 0; i < edchar.Length ; i++)
+				var codes = GetInnerTextAry(elementpath);
+				var ary = new MD_CharacterSetCode[codes.Length];
+				for(int i = 0; i < codes.Length ; i++)
 				{
-					ary[i] = new MD_CharacterSetCode(xschem.GetEnumDisplayFromCode(edchar[i]));
+					ary[i] = new MD_CharacterSetCode(xschem.GetEnumDisplayFromCode(codes[i]));
 				}
 				return ary;
 			}
@@ -241,11 +241,11 @@ namespace eMetaEdit2
 				// Same read and write pattern as idStatus, applied to tpCat codes.
 				var elementpath = _tpCat;
 				var xschem = info.XSchemaElement.GetSubSchemaElement2(elementpath);
-				var edcat = GetInnerTextAry(elementpath);
-				var ary = new 主題分類要素[edcat.Length];
-				for(int i = 0; i < edcat.Length ; i++)
+				var codes = GetInnerTextAry(elementpath);
+				var ary = new 主題分類要素[codes.Length];
+				for(int i = 0; i < codes.Length ; i++)
 				{
-					ary[i] = new 主題分類要素(xschem.GetEnumDisplayFromCode(edcat[i]));
+					ary[i] = new 主題分類要素(xschem.GetEnumDisplayFromCode(codes[i]));
 				}
 				return ary;
 			}
