@@ -285,7 +285,7 @@ namespace eMetaEdit2 {
                         string str = GetXmlElementText(nRow, 0);
                         // An empty value or 0001/01/01, the DateTime minimum in this format, shows
                         // as an empty date cell.
-                        if(str.Length < 1 || str == "0001/01/01") {
+                        if(str.Length < 1 || str == MainDoc.NullDateText) {
                             Sheet0[this.ColumnIndexValue, nRow].Value = null;
                         }
                         else {

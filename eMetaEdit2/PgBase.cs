@@ -274,13 +274,13 @@ namespace eMetaEdit2 {
             // Missing or empty text maps to DateTime.MinValue, the same value as unparsable text,
             // so callers cannot tell the two apart.
             if(sValue == null || sValue.Length < 1) {
-                return DateTime.Parse("0001/01/01");
+                return MainDoc.NullDate;
             }
             try {
                 // Parsing uses the current culture, while writing uses MainDoc.DateFormat.
                 return DateTime.Parse(sValue);
             } catch(Exception) {
-                return DateTime.Parse("0001/01/01");
+                return MainDoc.NullDate;
             }
         }
         internal void SetDate(string sElement_, DateTime dt) {

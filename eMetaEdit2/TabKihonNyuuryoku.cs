@@ -249,7 +249,7 @@ namespace eMetaEdit2
                     f.gbDate2.Text = _info.GetJName();
                     // An empty text and "0001/01/01" both open as a cleared picker rather than as
                     // a date.
-                    if (_info.Element.InnerText == "" || _info.Element.InnerText == "0001/01/01")
+                    if (_info.Element.InnerText == "" || _info.Element.InnerText == MainDoc.NullDateText)
                     {
                         f.dateTimePicker2.Clear();
                     }
