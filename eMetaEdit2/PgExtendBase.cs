@@ -259,9 +259,9 @@ namespace eMetaEdit2
 
             // Only a GridItem context can be expanded after editing, so other hosts fall back to
             // the base editor.
-            System.Windows.Forms.GridItem g = context as System.Windows.Forms.GridItem;
+            System.Windows.Forms.GridItem gridItem = context as System.Windows.Forms.GridItem;
 
-            if (g != null)
+            if (gridItem != null)
             {
                 // The exact-type check makes other array types fall through unchanged. A null
                 // value would throw here.
@@ -275,7 +275,7 @@ namespace eMetaEdit2
                         if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
                         {
                             // Expanding the row shows the newly edited elements at once.
-                            g.Expanded = true;             // まるではたらきかたのだめなやつやん
+                            gridItem.Expanded = true;             // まるではたらきかたのだめなやつやん
                             return fr.InputStrings;
                         }
                     }
@@ -301,8 +301,8 @@ namespace eMetaEdit2
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
 
-            System.Windows.Forms.GridItem g = context as System.Windows.Forms.GridItem;
-            if (g != null)
+            System.Windows.Forms.GridItem gridItem = context as System.Windows.Forms.GridItem;
+            if (gridItem != null)
             {
                 // Same flow as the string editor, for decimal arrays.
                 if (value.GetType() == typeof(decimal[]))
@@ -312,7 +312,7 @@ namespace eMetaEdit2
                         fr.InputDecimals = (decimal[])value;
                         if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
                         {
-                            g.Expanded = true;             // まるではたらきかたのだめなやつやん
+                            gridItem.Expanded = true;             // まるではたらきかたのだめなやつやん
                             return fr.InputDecimals;
                         }
                     }
@@ -338,8 +338,8 @@ namespace eMetaEdit2
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
 
-            System.Windows.Forms.GridItem g = context as System.Windows.Forms.GridItem;
-            if (g != null)
+            System.Windows.Forms.GridItem gridItem = context as System.Windows.Forms.GridItem;
+            if (gridItem != null)
             {
                 // Same flow as the string editor, for int arrays.
                 if (value.GetType() == typeof(int[]))
@@ -349,7 +349,7 @@ namespace eMetaEdit2
                         fr.InputInt32s = (int[])value;
                         if (System.Windows.Forms.DialogResult.OK == fr.ShowDialog())
                         {
-                            g.Expanded = true;             // まるではたらきかたのだめなやつやん
+                            gridItem.Expanded = true;             // まるではたらきかたのだめなやつやん
                             return fr.InputInt32s;
                         }
                     }
