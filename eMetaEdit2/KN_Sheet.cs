@@ -180,40 +180,40 @@ namespace eMetaEdit2 {
         /// position stored in the hidden column, and index ends as the number of matching child
         /// elements.
         /// </summary>
-        private void InitRow(XmlSchemaElement sel2, int nRow, int nIndexSchema) {
+        private void InitRow(XmlSchemaElement sel, int nRow, int nIndexSchema) {
             int index = 0;
             // Counts only direct children with the same name.
             foreach(XmlNode node in _info.Element.ChildNodes) {
                 if(node == null) {
                     continue;
                 }
-                if(node.Name == sel2.Name) {
+                if(node.Name == sel.Name) {
                     index++;
                 }
             }
                         
             Sheet0[this.ColumnIndexSchemaIndex, nRow].Value = nIndexSchema;
-            Sheet0[this.ColumnIndexElmentName, nRow].Value = _info.GetJName(sel2.Name);
+            Sheet0[this.ColumnIndexElmentName, nRow].Value = _info.GetJName(sel.Name);
                                     
             // In a sequence, missing required children are created here, so merely displaying a
             // node can add elements to the document. For example, MinOccurs 2 with 0 present adds
             // 2 and sets index to 2.
             if(_info.XSchemaElement.SchemaElementType == XXmlSchemaElement.ESchemaElementType.ComplexType_Seqence &&
-                    index < sel2.MinOccurs
+                    index < sel.MinOccurs
                     ) {
-                int nAdd = Convert.ToInt32(sel2.MinOccurs - Convert.ToDecimal(index));
+                int nAdd = Convert.ToInt32(sel.MinOccurs - Convert.ToDecimal(index));
                 for(int i=0; i<nAdd; i++) {
-                    _info.AddSubElement(sel2);
+                    _info.AddSubElement(sel);
                 }
-                index = Convert.ToInt32(sel2.MinOccurs);
+                index = Convert.ToInt32(sel.MinOccurs);
             }
 
 
             // Single-occurrence elements get an input cell or an edit button; repeating elements
             // fall through to add, edit or choose buttons, or a read-only label once MaxOccurs is
             // reached.
-            if(sel2.MaxOccurs == 1) {
-                object o = sel2.ElementType;
+            if(sel.MaxOccurs == 1) {
+                object o = sel.ElementType;
                 
                 if(o is XmlSchemaSimpleType ) {
                     XmlSchemaSimpleType t = (XmlSchemaSimpleType)o;
@@ -222,7 +222,7 @@ namespace eMetaEdit2 {
                     o = t.BaseSchemaType;
                 }
                 if(o is XmlSchemaDatatype) {
-                    XXmlSchemaElement xType = new XXmlSchemaElement(sel2);
+                    XXmlSchemaElement xType = new XXmlSchemaElement(sel);
                     
                     XmlSchemaDatatype type = o as XmlSchemaDatatype;
                     if(xType.SchemaElementType == XXmlSchemaElement.ESchemaElementType.SimpleType_Restriction) {
@@ -312,7 +312,7 @@ namespace eMetaEdit2 {
                     Sheet0[this.ColumnIndexValue, nRow].Editor = be;
                 }
             }
-            else if(index < sel2.MaxOccurs) {
+            else if(index < sel.MaxOccurs) {
                 if(_info.XSchemaElement.SchemaElementType == XXmlSchemaElement.ESchemaElementType.ComplexType_Choice &&
                     index == 0) {
                     ButtonEditor be = new ButtonEditor(BUTTON_NAME_CHOICE);
@@ -320,18 +320,18 @@ namespace eMetaEdit2 {
                     Sheet0[this.ColumnIndexValue, nRow].Editor = be;
                 }
                 else {
-                    XmlSchemaDatatype t = sel2.ElementType as XmlSchemaDatatype;
+                    XmlSchemaDatatype t = sel.ElementType as XmlSchemaDatatype;
                     string buttonText = null;
                     // A repeating string element is always edited as a block of lines, even when
                     // none exist yet, so it shows the edit button instead of add.
-                    if(new Decimal(1) < sel2.MaxOccurs && t != null && t.ValueType == typeof(string)) {
+                    if(new Decimal(1) < sel.MaxOccurs && t != null && t.ValueType == typeof(string)) {
                         buttonText = BUTTON_NAME_EDIT;
                     }
                     else {
                         // The inner test repeats the condition already ruled out above, so for
                         // index 0 the add button is always chosen here.
                         if(index == 0) {
-                            if(!(new Decimal(1) < sel2.MaxOccurs && t != null && t.ValueType == typeof(string))){
+                            if(!(new Decimal(1) < sel.MaxOccurs && t != null && t.ValueType == typeof(string))){
                                 buttonText = BUTTON_NAME_ADD;
                             }
                             else {
@@ -354,8 +354,8 @@ namespace eMetaEdit2 {
                 Sheet0[this.ColumnIndexValue, nRow].Editor = label;
                 Sheet0[this.ColumnIndexValue, nRow].Value = "";
             }
-            Sheet0[this.ColumnIndexMinOccurs, nRow].Value = sel2.MinOccursString;
-            Sheet0[this.ColumnIndexMaxOccurs, nRow].Value = sel2.MaxOccursString;
+            Sheet0[this.ColumnIndexMinOccurs, nRow].Value = sel.MinOccursString;
+            Sheet0[this.ColumnIndexMaxOccurs, nRow].Value = sel.MaxOccursString;
             Sheet0[this.ColumnIndexOccurs, nRow].Value = index.ToString();
             // Row height follows the header height plus 2 pixels so button cells fit.
             Sheet0.Rows[nRow].Height = Sheet0.ColumnHeaders.Height + 2;
