@@ -103,7 +103,7 @@ namespace eMetaEdit2 {
       // empty array, never null.
       get {
         XmlNodeList nodes =
-          info.Element.SelectNodes("." + "/" + PATH_quanVal);
+          info.Element.SelectNodes("./" + PATH_quanVal);
         if (nodes.Count < 1) {
           return new string[0];
         }

@@ -40,8 +40,7 @@ namespace eMetaEdit2 {
         if (value == null || value.Length < 1) {
           SetInnerText(_vertMinVal, value);
         } else {
-          decimal d = decimal.Parse(value);
-          SetInnerText(_vertMinVal, d.ToString());
+          SetInnerText(_vertMinVal, decimal.Parse(value).ToString());
         }
       }
     }
@@ -61,8 +60,7 @@ namespace eMetaEdit2 {
         if (value == null || value.Length < 1) {
           SetInnerText(_vertMaxVal, value);
         } else {
-          decimal d = decimal.Parse(value);
-          SetInnerText(_vertMaxVal, d.ToString());
+          SetInnerText(_vertMaxVal, decimal.Parse(value).ToString());
         }
       }
     }
