@@ -34,7 +34,7 @@ namespace eMetaEdit2 {
         /// </summary>
         /// <param name="info_"></param>
         /// <returns></returns>
-        internal static TemplateInfo GetRootComplexName(TreeXmlNodeInfo info_) {
+        internal static TemplateInfo GetTemplateInfoFromComplexType(TreeXmlNodeInfo info_) {
             // Only the schema type name is used here; element names are ignored.
             XmlSchemaComplexType type = info_.XSchemaElement.SchemaComplexType;
             if(type == null) {
