@@ -5,22 +5,22 @@ namespace eMetaEdit2
     using System.IO;
 
 	/// <summary>
-	/// EmXmlPrintDocument Ç÷ÇÃó™çûÇ›ÉNÉâÉX
+	/// XML テキストを印刷するドキュメント
 	/// </summary>
 	public class EmXmlPrintDocument : PrintDocument
 	{
 		/// <summary>
-		/// ÇÙÇé¿çsóÒ
+		/// 印刷する文字列
 		/// </summary>
         private string _sXmlBuff = null;
 
 		/// <summary>
-		/// ÇÙÇéÉäÅ[É_
+		/// 印刷する文字列のリーダ
 		/// </summary>
         private StringReader _sr = null;
 
 		/// <summary>
-		/// â¸èàóùÇÃìñÇΩÇËîªíË
+		/// 印刷フォント
 		/// </summary>
 		Font printFont = null;
 		/// <summary>
@@ -30,19 +30,19 @@ namespace eMetaEdit2
 		string overflowText = null;
 
 		/// <summary>
-		/// ÉRÉìÉXÉgÉâÉNÉ^
+		/// コンストラクタ
 		/// </summary>
         public EmXmlPrintDocument(string sXmlBuff)
         {
-			// ÇÙÇé¿çsóÒÇÃê›íË
+			// 印刷する文字列の設定
 			_sXmlBuff = sXmlBuff;
 			
-			// â¸èàóùÇÃìñÇΩÇËîªíË
+			// 印刷フォント
 			printFont = new Font("ＭＳ Ｐゴシック", 10);
         }
 
 		/// <summary>
-		/// ÉvÉäÉìÉgäJén
+		/// プリント開始
 		/// </summary>
 		/// <param name="e"></param>
 		protected override void OnBeginPrint(System.Drawing.Printing.PrintEventArgs e)
@@ -55,7 +55,7 @@ namespace eMetaEdit2
 		}
 
 		/// <summary>
-		/// ÉvÉäÉìÉçÉWÉbÉNèàóù
+		/// ページの印刷処理
 		/// </summary>
 		/// <param name="ev"></param>
 		protected override void OnPrintPage(System.Drawing.Printing.PrintPageEventArgs ev)
@@ -69,11 +69,11 @@ namespace eMetaEdit2
 			float topMargin = ev.MarginBounds.Top;
 			string line=null;
 
-			// ÉyÅ[ÉWì‡Ç…âΩçsìoòèÇ∑ÇÈÇ©åvéZ
+			// ページ内に何行印刷できるか計算
 			linesPerPage = ev.MarginBounds.Height / 
 				printFont.GetHeight(ev.Graphics);
 
-			// ç≈èâÇÃçs
+			// 最初の行
 			while((count < linesPerPage) && (overflowText != null))
 			{
 				yPos = topMargin + (count * 
@@ -87,7 +87,7 @@ namespace eMetaEdit2
 				count+=nLines;
 			}
 
-			// åJÇËï‘ÇµèàóùÇ≈èàóùÇ∑ÇÈçsÇë´ÇµçûÇ›
+			// 繰り返し処理で次の行を読み込んで印刷
 			while(count < linesPerPage && overflowText == null &&
 				((line=_sr.ReadLine()) != null)) 
 			{
@@ -97,7 +97,7 @@ namespace eMetaEdit2
 				count+=nLines;
 			}
 
-			// éüÇÃÉyÅ[ÉWÇÃóLñ≥
+			// 次のページの有無
 			if(overflowText != null || _sr.Peek() != -1)
 			{
 				// Another page follows while a line's tail is carried in overflowText or the reader
@@ -111,7 +111,7 @@ namespace eMetaEdit2
 		}
 
 		/// <summary>
-		/// àÛç¸èàóù
+		/// 印刷処理
 		/// </summary>
 		/// <param name="e"></param>
 		/// <param name="text"></param>
@@ -126,7 +126,7 @@ namespace eMetaEdit2
 			RectangleF printbound =  new RectangleF(margins.Left, yStartPos, e.MarginBounds.Width, 
 				e.MarginBounds.Bottom - yStartPos);
 
-			// ï∂éöóÒÇÕÇ«ÇÃà íuÇ≈é˚Ç‹ÇÈÇ©ï\é¶
+			// 文字列がどの位置まで収まるか計測
 			g.MeasureString(text, printFont, printbound.Size, format, out charactersFitted, out linesFilled);
 			// A rectangle reaching to the bottom margin lets MeasureString report the whole lines
 			// that fit on the rest of the page; the remainder is saved as overflow.
@@ -139,10 +139,10 @@ namespace eMetaEdit2
 				overflowText = null;
 			}
 
-			// à¯êî
+			// 描画
 			g.DrawString(text, printFont, Brushes.Black, printbound, format); 
 
-			// åJÇËï‘Çµèàóùèáñ⁄
+			// 使った行数
 			if(linesFilled == 0)
 				linesFilled = 1;
 
@@ -151,7 +151,7 @@ namespace eMetaEdit2
 		}
 
 		/// <summary>
-		/// ÉvÉäÉìÉgèÌì¸
+		/// プリント終了
 		/// </summary>
 		/// <param name="e"></param>
 		protected override void OnEndPrint(System.Drawing.Printing.PrintEventArgs e)
